@@ -1,0 +1,12 @@
+namespace BLL.Interface
+{
+    /// <summary>
+    /// This class holds no members and only has a constructor.
+    /// </summary>
+    public class GetEtypeArCastReport
+    {
+        public GetEtypeArCastReport()
+        { }
+
+    }
+}

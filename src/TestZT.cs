@@ -1,0 +1,49 @@
+using System.Data;
+using DBUtility;//Please add references
+using Model;
+using System.Security.Cryptography;
+
+namespace BLL.Interface
+{
+    public class TestZT
+    {
+        private readonly DBUtility.PhoneInterface.TestZT dal = new DBUtility.PhoneInterface.TestZT();
+        public TestZT()
+        { }
+
+        /// <summary>
+        /// 自由中台系统连接测试
+        /// </summary>
+        public bool GetList(string ZTCode)
+        {
+            return dal.GetList(ZTCode);
+        }
+
+        /// <summary>
+        /// 组织管理
+        /// </summary>
+        public bool GetListvirytual(string ZTCode, string name)
+        {
+            return dal.GetListvirytual(ZTCode, name);
+        }
+        /// <summary>
+        /// 组织管理
+        /// </summary>
+        public DataTable GetListvirtualData(string virtualname)
+        {
+            return dal.GetListvirtualData(virtualname);
+        }
+        /// <summary>
+        /// 自由中台系统连接测试
+        /// 自由中台账户名
+        /// 自由中台密码
+        /// </summary>
+        public DataTable GetListData()
+        {
+            DataTable dt = new DataTable();
+            dt = dal.GetListData().Copy();
+            return dt;
+        }
+
+    }
+}
