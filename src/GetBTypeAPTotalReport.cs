@@ -4,7 +4,6 @@ using System.Linq;
 using DBUtility;
 using System.Data;
 using System.Transactions;
-using BaseHash;
 using DBUtility.PhoneInterface;
 namespace BLL.Interface
 {

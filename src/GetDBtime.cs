@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using Model.Interface;
 using DBUtility.PhoneInterface;
 using DBUtility;
 

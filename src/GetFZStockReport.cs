@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using DBUtility.PhoneInterface;
-using BaseHash;
 using DBUtility;
 using Newtonsoft.Json;
 namespace BLL.Interface

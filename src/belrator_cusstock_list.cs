@@ -1,7 +1,6 @@
 using System.Data;
 using System.Collections.Generic;
 using DBUtility; 
-using BaseHash;
 namespace BLL.Interface
 {
 	/// <summary>

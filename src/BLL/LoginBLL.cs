@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 
 using DBUtility;
 using DBUtility.DBManager;
-using BaseHash;
 
 namespace BLL
 {

@@ -3,7 +3,6 @@ using System.Data;
 
 using DBUtility;
 using DBUtility.DBManager;
-using BaseHash;
 
 namespace BLL
 {
