@@ -217,6 +217,7 @@ namespace BLL.Interface
                 det.Comment = dt.Rows[i]["Comment"].ToString().Trim();
                 det.BTypeid = dt.Rows[i]["BTypeid"].ToString().Trim();
                 det.BTypeName = dt.Rows[i]["BTypeName"].ToString().Trim();
+                det.Balance = kyue.ToString();
                 list.Add(det);
             }
 

@@ -293,6 +293,67 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
 -- == end issue 8 ==
 
 -- == issue 9: business bill and account reports ==
+-- A bill's delivery date ('' when none), shown and filtered by the business bill reports.
+ALTER TABLE BillIndex ADD COLUMN DeliveryDate TEXT NOT NULL DEFAULT '';
+
+-- The image of an accounting bill: GZip-compressed on editions named "Standard...", plain on
+-- the others.
+CREATE TABLE IF NOT EXISTS Belrator_BillImage (
+    Vchcode INTEGER PRIMARY KEY,
+    BillImage BLOB
+);
+
+-- Attachments of a bill (BillNumberID is the bill's Vchcode); Uploadid is a Belrator_User
+-- LoginID; Data is the file as Base64 text.
+CREATE TABLE IF NOT EXISTS Belrator_BillFujin (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillNumberID TEXT NOT NULL,
+    FileName TEXT NOT NULL DEFAULT '',
+    Size TEXT NOT NULL DEFAULT '',
+    Uploadid TEXT NOT NULL DEFAULT '',
+    Uploaddate TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT '',
+    Data TEXT NOT NULL DEFAULT ''
+);
+
+-- Workshops.
+CREATE TABLE IF NOT EXISTS wtype (
+    typeId TEXT PRIMARY KEY,
+    UserCode TEXT NOT NULL DEFAULT '',
+    FullName TEXT NOT NULL DEFAULT '',
+    deleted INTEGER NOT NULL DEFAULT 0
+);
+
+-- Production bills: a workshop makes Qty (base units) of PTypeID, ToQty of it done so far;
+-- InputNo is the employee who made the bill. The lines are the materials and products
+-- (UsedType) of the bill.
+CREATE TABLE IF NOT EXISTS ProductionBill (
+    BillID INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillDate TEXT NOT NULL DEFAULT '',
+    BillCode TEXT NOT NULL DEFAULT '',
+    WTypeID TEXT NOT NULL DEFAULT '',
+    PTypeID TEXT NOT NULL DEFAULT '',
+    UnitID INTEGER NOT NULL DEFAULT 1,
+    Qty REAL NOT NULL DEFAULT 0,
+    ToQty REAL NOT NULL DEFAULT 0,
+    BTypeID TEXT NOT NULL DEFAULT '',
+    InputNo TEXT NOT NULL DEFAULT '',
+    DateBegin TEXT NOT NULL DEFAULT '',
+    DateEnd TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS ProductionBillDetail (
+    DetailID INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillID INTEGER NOT NULL,
+    UsedType TEXT NOT NULL DEFAULT '',
+    DlyOrder TEXT NOT NULL DEFAULT '',
+    PTypeID TEXT NOT NULL DEFAULT '',
+    UnitID INTEGER NOT NULL DEFAULT 1,
+    Qty REAL NOT NULL DEFAULT 0,
+    ToQty REAL NOT NULL DEFAULT 0,
+    Comment TEXT NOT NULL DEFAULT ''
+);
 
 -- == end issue 9 ==
 
