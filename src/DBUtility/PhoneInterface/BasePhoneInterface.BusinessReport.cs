@@ -12,7 +12,9 @@ namespace DBUtility.PhoneInterface
     public partial class BasePhoneInterface
     {
         /// <summary>
-        /// The bill type codes of each business class (IsBusiness) of the business bill report.
+        /// The bill type codes of each business class (IsBusiness) of the business bill report:
+        /// 0 purchase, 1 sale, 3 material issue, 4 transfer, 5 loss, 6 overflow, 7 stock count,
+        /// 8 expense. Another class selects no bill.
         /// </summary>
         private static readonly Dictionary<string, string> BizClasses = new Dictionary<string, string>
         {
@@ -39,7 +41,8 @@ namespace DBUtility.PhoneInterface
             "and (@etype = '' or b.EtypeId = @etype) and (@dtype = '' or b.DtypeId = @dtype) and " + BizUserSees("b.EtypeId") + ") x ";
 
         /// <summary>
-        /// A product's unit u of the unit id in column; name and rate fall back to the base unit.
+        /// Joins u, the PtypeUnit row of the given product and unit columns (callers fall back to
+        /// the base unit where it is missing).
         /// </summary>
         private static string BizUnitJoin(string ptype, string unit)
         {
@@ -98,7 +101,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         private static string BizInList(string parm, string column)
         {
-            return "(" + parm + " = '' or ';' || replace(" + parm + ", '|', ';') || ';' like '%;' || " + column + " || ';%')";
+            return "(" + parm + " = '' or instr(';' || replace(" + parm + ", '|', ';') || ';', ';' || " + column + " || ';') > 0)";
         }
 
         /// <summary>
@@ -112,6 +115,7 @@ namespace DBUtility.PhoneInterface
 
         /// <summary>
         /// The lines of one bill (BillNumberID is its Vchcode), of type BillTypeID when given.
+        /// The bill is named by its number: SortID, UsedType and IsBusiness select nothing more.
         /// </summary>
         public DataTable GetBusinessBillListReport(string DbName, string SortID, string UsedType, string IsBusiness, string BillTypeID, string BillNumberID)
         {
@@ -198,6 +202,7 @@ namespace DBUtility.PhoneInterface
         /// The header of one bill with its totals, payment account and image. Column names are
         /// those the caller reads: UserCode the customer's name, BillCode the employee's name,
         /// Number the bill code, BillTypeID the cancelled flag, Explain the payment account.
+        /// The bill is named by its number: sortid and IsBusiness select nothing more.
         /// </summary>
         public DataTable GetBusinessBillReport(string DbName, string sortid, string IsBusiness, string BillTypeID, string BillNumberID)
         {
@@ -314,6 +319,7 @@ namespace DBUtility.PhoneInterface
         /// <summary>
         /// Balances of the accounting items (sums of their posted bill lines) in branch STypeID_
         /// for UserID: the tree level under ATypeID_ (ANum '' or '0') or each item under it.
+        /// SortID names an item class that the atype table does not keep; it selects nothing.
         /// </summary>
         public DataTable GetATypeTotalReport(string DbName, string SortID, string STypeID_, string ATypeID_, string ANum, string UserID)
         {
