@@ -277,6 +277,56 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
 -- == end issue 4 ==
 
 -- == issue 5: posting and approval ==
+-- Phone bills pushed to the accounting bill tables: the phone bill's GUID, the accounting bill
+-- (BillIndex.Vchcode) that it became, and the image sent with it.
+CREATE TABLE IF NOT EXISTS Belrator_SubmitBill (
+    BillNumberID TEXT PRIMARY KEY,
+    Vchcode INTEGER NOT NULL,
+    Image TEXT NOT NULL DEFAULT '',
+    SubmitDate TEXT NOT NULL DEFAULT ''
+);
+
+-- Cargo locations of a warehouse.
+CREATE TABLE IF NOT EXISTS KtypeCargo (
+    KtypeId TEXT NOT NULL,
+    CargoID TEXT NOT NULL,
+    CargoName TEXT NOT NULL DEFAULT '',
+    deleted INTEGER NOT NULL DEFAULT 0,
+    PRIMARY KEY (KtypeId, CargoID)
+);
+
+-- Audit steps of a bill type (VchType), done in Step order; any auditor of a step may pass it.
+-- AudType 1 audit, 2 price check.
+CREATE TABLE IF NOT EXISTS BillAuditStep (
+    VchType INTEGER NOT NULL,
+    Step INTEGER NOT NULL,
+    EtypeId TEXT NOT NULL,
+    AudType INTEGER NOT NULL DEFAULT 1,
+    PRIMARY KEY (VchType, Step, EtypeId)
+);
+
+-- The audit trail of bills: AudState 1 passed, 2 rejected.
+CREATE TABLE IF NOT EXISTS BillAudit (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Vchcode INTEGER NOT NULL,
+    Step INTEGER NOT NULL,
+    EtypeId TEXT NOT NULL DEFAULT '',
+    AudState INTEGER NOT NULL,
+    AuditReason TEXT NOT NULL DEFAULT '',
+    AuditDate TEXT NOT NULL DEFAULT ''
+);
+
+-- The audit state of each bill: CurStep is the first step not yet passed (NULL when all are);
+-- AudState 0 waiting, 1 approved (or no steps), 2 rejected.
+CREATE VIEW IF NOT EXISTS BillAuditState AS
+SELECT Vchcode, Steps, CurStep,
+    CASE WHEN Rejected > 0 THEN 2 WHEN CurStep IS NULL THEN 1 ELSE 0 END AS AudState
+FROM (SELECT b.Vchcode,
+        (SELECT count(DISTINCT t.Step) FROM BillAuditStep t WHERE t.VchType = b.VchType) AS Steps,
+        (SELECT min(t.Step) FROM BillAuditStep t WHERE t.VchType = b.VchType AND t.Step NOT IN
+            (SELECT a.Step FROM BillAudit a WHERE a.Vchcode = b.Vchcode AND a.AudState = 1)) AS CurStep,
+        (SELECT count(*) FROM BillAudit a WHERE a.Vchcode = b.Vchcode AND a.AudState <> 1) AS Rejected
+    FROM BillIndex b);
 
 -- == end issue 5 ==
 
