@@ -72,9 +72,8 @@ namespace BLL.Interface
                     UpLimit = num;
                 }
             }
-            // This loop maps every row of the table. The page bounds above only decide the early
-            // empty return.
-            for (int i = 0; i < num; i++)
+            // Only the rows of the requested page are mapped.
+            for (int i = DownLimit; i < UpLimit; i++)
             {
                 string billtype = "";
                 // The code is first translated by the edition-specific bill-type lookup. If that

@@ -281,6 +281,24 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
 -- == end issue 5 ==
 
 -- == issue 6: stock and account reports ==
+-- Cargo locations (bins) of a warehouse, and the stock held in each.
+CREATE TABLE IF NOT EXISTS Cargo (
+    CargoID TEXT PRIMARY KEY,
+    CargoName TEXT NOT NULL DEFAULT '',
+    KtypeId TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS CargoStocks (
+    CargoID TEXT NOT NULL,
+    PtypeId TEXT NOT NULL,
+    Qty REAL NOT NULL DEFAULT 0,
+    PRIMARY KEY (CargoID, PtypeId)
+);
+
+-- A product's approval number and maker; the dealer (customer) that owns a warehouse.
+ALTER TABLE ptype ADD COLUMN PerMitNo TEXT NOT NULL DEFAULT '';
+ALTER TABLE ptype ADD COLUMN Vendor TEXT NOT NULL DEFAULT '';
+ALTER TABLE stock ADD COLUMN DealerBtypeId TEXT NOT NULL DEFAULT '';
 
 -- == end issue 6 ==
 
