@@ -260,7 +260,7 @@ namespace BLL.Tests
             Assert.Equal("销售收款单", rows[2].BillType);
             Assert.Equal("", rows[2].BillName);
             List<GetStockReport.BTypeDetailReport> pay = bll.GetPayableListfz(Ed, "", "2026-01-01", "2026-01-31", "B2", "1", db);
-            Assert.Equal("70:0:70,0:40:30", Ids(pay, r => r.Naddtotal + ":" + r.Rectotal + ":" + r.Nystotal));
+            Assert.Equal("70:0:70:0,0:40:30:0", Ids(pay, r => r.Naddtotal + ":" + r.Rectotal + ":" + r.Nystotal + ":" + r.BeforeData));
             Assert.Equal("70", bll.GetPayableListfz(Ed, "", "2026-01-12", "2026-01-31", "B2", "1", db).Single().BeforeData);
         }
 

@@ -166,12 +166,12 @@ namespace DBUtility.PhoneInterface
         /// <summary>
         /// An account's bills in the dates, the added amount as incAs and the paid one as paidAs
         /// (no BillName: the caller names the types); dt1 gets the balance before BeginDate with
-        /// its sign turned (paid less added), as the callers read it.
+        /// its sign turned (paid less added), as the callers read it, and no row when it is 0.
         /// </summary>
         private static DataTable StockAccountListfz(string DbName, int incType, int decType, int paidType, string STypeID_, string BeginDate, string EndDate, string BTypeID_, string incAs, string paidAs, ref DataTable dt1)
         {
             string cte = StockAccountCte(incType, decType, paidType);
-            dt1 = StockTable(DbName, cte + "select ifnull(sum(Paid - Inc), 0) as BeforeData from m where date(BillDate) < date(@begin)",
+            dt1 = StockTable(DbName, cte + "select sum(Paid - Inc) as BeforeData from m where date(BillDate) < date(@begin) having ifnull(sum(Paid - Inc), 0) <> 0",
                 "@b", BTypeID_, "@s", STypeID_, "@begin", BeginDate);
             return StockTable(DbName, cte + "select BillNumberId, BillDate, BillCode, Comment, BillType, BTypeId, Inc as " + incAs + ", Paid as " + paidAs
                 + " from m where date(BillDate) between date(@begin) and date(@end) order by BillDate, BillNumberId",
