@@ -289,7 +289,23 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
 -- == end issue 7 ==
 
 -- == issue 8: sales reports ==
-
+-- Colours and sizes; a bill line names its colour and size in BillDetail (empty when the
+-- product has none).
+CREATE TABLE IF NOT EXISTS ColorType (
+    ColorId TEXT PRIMARY KEY,
+    ColorName TEXT NOT NULL DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS SizeType (
+    SizeId TEXT PRIMARY KEY,
+    SizeName TEXT NOT NULL DEFAULT ''
+);
+ALTER TABLE BillDetail ADD COLUMN ColorId TEXT NOT NULL DEFAULT '';
+ALTER TABLE BillDetail ADD COLUMN SizeId TEXT NOT NULL DEFAULT '';
+-- Sale orders (176): the quantity delivered against an order line, and the delivery date.
+ALTER TABLE BillDetail ADD COLUMN ToQty REAL NOT NULL DEFAULT 0;
+ALTER TABLE BillIndex ADD COLUMN DeliveryDate TEXT NOT NULL DEFAULT '';
+-- The time a bill was saved.
+ALTER TABLE BillIndex ADD COLUMN SaveDate TEXT NOT NULL DEFAULT '';
 -- == end issue 8 ==
 
 -- == issue 9: business bill and account reports ==
