@@ -81,7 +81,7 @@ namespace DBUtility.PhoneInterface
         /// Sale and sale return lines: one row a bill line (perLine) or a bill and product, with
         /// colour and size, in area order (byArea) or by amount (sortid "1") or date.
         /// </summary>
-        private static DataTable SaleDetail(string EditionName, string DbName, string sortid, bool perLine, bool byArea, int NotZreo, object[] filter)
+        private static DataTable SaleDetail(string DbName, string sortid, bool perLine, bool byArea, int NotZreo, object[] filter)
         {
             string colour = perLine ? "l.ColorId as ColorID, l.SizeId as SizeID, c.ColorName, z.SizeName" : "'' as ColorID, '' as SizeID, '' as ColorName, '' as SizeName";
             string sql = "select " + colour + ", l.BillCode, l.BillDate, l.VchType as BillType, l.VchType as Type, "
@@ -94,7 +94,7 @@ namespace DBUtility.PhoneInterface
                 + "group by " + (perLine ? "l.DetailId" : "l.Vchcode, l.PtypeId") + " having @nz = 0 or total(l.Qty) <> 0 "
                 + "order by " + (byArea ? "p.Area, " : "") + "case when @sort = '1' then total(l.Total) end desc, l.BillDate, l.BillCode, min(l.DetailId)";
             List<object> pairs = new List<object>(filter) { "@nz", NotZreo, "@sort", (sortid ?? "").Trim() };
-            return Billtype.GetBillTypeName(EditionName, SaleQuery(DbName, sql, pairs.ToArray()));
+            return Billtype.GetBillTypeName(null, SaleQuery(DbName, sql, pairs.ToArray()));
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public DataTable GetSaleDetailReport(string DbName, string sortid, string stypeid_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZreo)
         {
-            return SaleDetail(null, DbName, sortid, true, false, NotZreo, SaleFilter(BeginDate, EndDate, stypeid_, KTypeID_, PTypeID_, ETypeID, BTypeID_, "", UserId));
+            return SaleDetail(DbName, sortid, true, false, NotZreo, SaleFilter(BeginDate, EndDate, stypeid_, KTypeID_, PTypeID_, ETypeID, BTypeID_, "", UserId));
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public DataTable GetSaleDetaillxReport(string DbName, string sortid, string stypeid_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum)
         {
-            return SaleDetail(null, DbName, sortid, false, false, 0, SaleFilter(BeginDate, EndDate, stypeid_, KTypeID_, PTypeID_, ETypeID, BTypeID_, "", UserId));
+            return SaleDetail(DbName, sortid, false, false, 0, SaleFilter(BeginDate, EndDate, stypeid_, KTypeID_, PTypeID_, ETypeID, BTypeID_, "", UserId));
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public DataTable GetFZSaleDetailReport(string DbName, string sortid, string stypeid_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum)
         {
-            return SaleDetail(null, DbName, sortid, true, true, 0, SaleFilter(BeginDate, EndDate, stypeid_, KTypeID_, PTypeID_, ETypeID, BTypeID_, "", UserId));
+            return SaleDetail(DbName, sortid, true, true, 0, SaleFilter(BeginDate, EndDate, stypeid_, KTypeID_, PTypeID_, ETypeID, BTypeID_, "", UserId));
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public DataTable GetFZSaleDetaillxReport(string DbName, string sortid, string stypeid_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum)
         {
-            return SaleDetail(null, DbName, sortid, false, true, 0, SaleFilter(BeginDate, EndDate, stypeid_, KTypeID_, PTypeID_, ETypeID, BTypeID_, "", UserId));
+            return SaleDetail(DbName, sortid, false, true, 0, SaleFilter(BeginDate, EndDate, stypeid_, KTypeID_, PTypeID_, ETypeID, BTypeID_, "", UserId));
         }
 
         /// <summary>
