@@ -369,7 +369,8 @@ CREATE TABLE IF NOT EXISTS SizeType (
 );
 ALTER TABLE BillDetail ADD COLUMN ColorId TEXT NOT NULL DEFAULT '';
 ALTER TABLE BillDetail ADD COLUMN SizeId TEXT NOT NULL DEFAULT '';
--- Sale orders (176): the quantity delivered against an order line, and the delivery date.
+-- Sale orders (176): the quantity delivered against an order line; a bill's delivery date
+-- ('' when none).
 ALTER TABLE BillDetail ADD COLUMN ToQty REAL NOT NULL DEFAULT 0;
 ALTER TABLE BillIndex ADD COLUMN DeliveryDate TEXT NOT NULL DEFAULT '';
 -- The time a bill was saved.
@@ -377,9 +378,6 @@ ALTER TABLE BillIndex ADD COLUMN SaveDate TEXT NOT NULL DEFAULT '';
 -- == end issue 8 ==
 
 -- == issue 9: business bill and account reports ==
--- A bill's delivery date ('' when none), shown and filtered by the business bill reports.
-ALTER TABLE BillIndex ADD COLUMN DeliveryDate TEXT NOT NULL DEFAULT '';
-
 -- The image of an accounting bill: GZip-compressed on editions named "Standard...", plain on
 -- the others.
 CREATE TABLE IF NOT EXISTS Belrator_BillImage (
