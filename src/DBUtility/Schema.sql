@@ -269,6 +269,25 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
 );
 
 -- == issue 3: registration ==
+-- Phones registered to the service. PhoneNum is the phone's serial number (IMEI); State is
+-- 0 in use, 1 stopped, 2 frozen, 3 refused; AuthCode is the authorisation code that the
+-- licensing side writes (empty until then); Deleted is '0' for a live row; VirtualName is the
+-- virtual directory of the account set ('' when the database serves one).
+CREATE TABLE IF NOT EXISTS Belrator_Register (
+    GUID TEXT PRIMARY KEY,
+    PhoneNum TEXT NOT NULL DEFAULT '',
+    PhoneType TEXT NOT NULL DEFAULT '',
+    PhoneTel TEXT NOT NULL DEFAULT '',
+    LoginID TEXT NOT NULL DEFAULT '',
+    LoginName TEXT NOT NULL DEFAULT '',
+    UsePeople TEXT NOT NULL DEFAULT '',
+    RegDate TEXT NOT NULL DEFAULT '',
+    State INTEGER NOT NULL DEFAULT 0,
+    UpID TEXT NOT NULL DEFAULT '',
+    AuthCode TEXT NOT NULL DEFAULT '',
+    Deleted TEXT NOT NULL DEFAULT '0',
+    VirtualName TEXT NOT NULL DEFAULT ''
+);
 
 -- == end issue 3 ==
 
