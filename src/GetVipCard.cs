@@ -296,7 +296,7 @@ namespace BLL.Interface
                 getVipCardConsumptionModel.Add(new GetVipCardConsumptionModel()
                 {
                     BillID = dt.Rows[i]["BillID"].ToString(),
-                    BillType = dt.Rows[i]["billtypedesc"].ToString(),
+                    BillType = dt.Rows[i]["BillName"].ToString(),
                     cardno = dt.Rows[i]["卡号"].ToString(),
                     CardType = dt.Rows[i]["CardType"].ToString(),
                     billdate = dt.Rows[i]["结算日期"].ToString(),

@@ -320,6 +320,73 @@ CREATE TABLE IF NOT EXISTS Belrator_Register (
 -- == end issue 10 ==
 
 -- == issue 11: membership cards ==
+-- Membership card types.
+CREATE TABLE IF NOT EXISTS VipCardType (
+    TypeID TEXT PRIMARY KEY,
+    TypeName TEXT NOT NULL DEFAULT ''
+);
+
+-- Membership cards. CardState is 0 normal, 1 lost, 2 returned, 4 dormant; IFZhuzhi 'Y' marks a
+-- main card; STypeID is the issuing branch. The balance is BeginMoney plus the recharges less
+-- the card's posted bills (a sale return, 179, gives back); Jf and LjJf are the current and
+-- accumulated points.
+CREATE TABLE IF NOT EXISTS VipCard (
+    CardID INTEGER PRIMARY KEY AUTOINCREMENT,
+    VipCardCode TEXT NOT NULL UNIQUE,
+    CardTypeID TEXT NOT NULL DEFAULT '',
+    VipCardName TEXT NOT NULL DEFAULT '',
+    VipCardPhone TEXT NOT NULL DEFAULT '',
+    Birthday TEXT NOT NULL DEFAULT '',
+    CardholderAddress TEXT NOT NULL DEFAULT '',
+    CardholderID TEXT NOT NULL DEFAULT '',
+    CardholderOrganization TEXT NOT NULL DEFAULT '',
+    LevelName TEXT NOT NULL DEFAULT '',
+    STypeID TEXT NOT NULL DEFAULT '',
+    CardActivateDate TEXT NOT NULL DEFAULT '',
+    BeginMoney REAL NOT NULL DEFAULT 0,
+    BeginCent REAL NOT NULL DEFAULT 0,
+    Jf REAL NOT NULL DEFAULT 0,
+    LjJf REAL NOT NULL DEFAULT 0,
+    Discount REAL NOT NULL DEFAULT 1,
+    CardState INTEGER NOT NULL DEFAULT 0,
+    IFZhuzhi TEXT NOT NULL DEFAULT 'Y',
+    Graph TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT '',
+    Deleted INTEGER NOT NULL DEFAULT 0
+);
+
+-- Card top-ups: PayMoney paid in (into PayATypeID) plus Preferential given; TotalAfter is the
+-- balance after the top-up.
+CREATE TABLE IF NOT EXISTS VipCardRecharge (
+    RechargeID INTEGER PRIMARY KEY AUTOINCREMENT,
+    CardID INTEGER NOT NULL,
+    BillCode TEXT NOT NULL DEFAULT '',
+    BillDate TEXT NOT NULL DEFAULT '',
+    ETypeID TEXT NOT NULL DEFAULT '',
+    STypeID TEXT NOT NULL DEFAULT '',
+    PayATypeID TEXT NOT NULL DEFAULT '',
+    PayMoney REAL NOT NULL DEFAULT 0,
+    Preferential REAL NOT NULL DEFAULT 0,
+    TotalAfter REAL NOT NULL DEFAULT 0,
+    Comment TEXT NOT NULL DEFAULT '',
+    LoginID TEXT NOT NULL DEFAULT ''
+);
+
+-- Bills (BillIndex) paid with a card; Kind is '消费' for a purchase, '内购' for an in-house one.
+CREATE TABLE IF NOT EXISTS VipCardBill (
+    Vchcode INTEGER PRIMARY KEY,
+    CardID INTEGER NOT NULL,
+    Kind TEXT NOT NULL DEFAULT '消费'
+);
+
+-- Colour and size of a bill line (BillDetail) where the product keeps them.
+CREATE TABLE IF NOT EXISTS BillDetailColorSize (
+    DetailId INTEGER PRIMARY KEY,
+    ColorID TEXT NOT NULL DEFAULT '',
+    ColorName TEXT NOT NULL DEFAULT '',
+    SizeID TEXT NOT NULL DEFAULT '',
+    SizeName TEXT NOT NULL DEFAULT ''
+);
 
 -- == end issue 11 ==
 
