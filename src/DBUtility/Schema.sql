@@ -305,6 +305,83 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
 -- == end issue 11 ==
 
 -- == issue 12: check-in and attendance ==
+-- Field check-ins; obligate holds the route id, Endtime the check-out.
+CREATE TABLE IF NOT EXISTS Belrator_Signing (
+    SignID INTEGER PRIMARY KEY AUTOINCREMENT,
+    EmployeeID TEXT NOT NULL DEFAULT '',
+    EmployeeName TEXT NOT NULL DEFAULT '',
+    DepartmentID TEXT NOT NULL DEFAULT '',
+    DepartmentName TEXT NOT NULL DEFAULT '',
+    BtypeId TEXT NOT NULL DEFAULT '',
+    BTypeName TEXT NOT NULL DEFAULT '',
+    Time TEXT NOT NULL DEFAULT '',
+    Endtime TEXT NOT NULL DEFAULT '',
+    longitude TEXT NOT NULL DEFAULT '',
+    latitude TEXT NOT NULL DEFAULT '',
+    Accuracy TEXT NOT NULL DEFAULT '',
+    QianType TEXT NOT NULL DEFAULT '',
+    OnLinetype TEXT NOT NULL DEFAULT '',
+    Address TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT '',
+    obligate TEXT NOT NULL DEFAULT '',
+    obligate1 TEXT NOT NULL DEFAULT '',
+    obligate2 TEXT NOT NULL DEFAULT '',
+    obligate3 TEXT NOT NULL DEFAULT ''
+);
+
+-- Finished visits of an employee on a route (obligate) and day.
+CREATE TABLE IF NOT EXISTS Belrator_SignCount (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    EmployeeID TEXT NOT NULL DEFAULT '',
+    Time TEXT NOT NULL DEFAULT '',
+    obligate TEXT NOT NULL DEFAULT '',
+    FinishCount INTEGER NOT NULL DEFAULT 0
+);
+
+-- Shift check-ins of employees at customers.
+CREATE TABLE IF NOT EXISTS Belrator_BtypeSign (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    EtypeId TEXT NOT NULL DEFAULT '',
+    BtypeId TEXT NOT NULL DEFAULT '',
+    Date TEXT NOT NULL DEFAULT '',
+    EndTime TEXT NOT NULL DEFAULT '',
+    BetweenTime TEXT NOT NULL DEFAULT '',
+    LeaveAddress TEXT NOT NULL DEFAULT '',
+    LoadTime TEXT NOT NULL DEFAULT '',
+    Address TEXT NOT NULL DEFAULT '',
+    Longitude TEXT NOT NULL DEFAULT '',
+    Latitude TEXT NOT NULL DEFAULT '',
+    Mileage TEXT NOT NULL DEFAULT '',
+    DayMileage TEXT NOT NULL DEFAULT '',
+    Distance TEXT NOT NULL DEFAULT ''
+);
+
+-- Attendance shifts ('HH:mm:ss'); a user's shift is Belrator_User.ShiftID.
+CREATE TABLE IF NOT EXISTS Belrator_Shift (
+    ShiftID TEXT PRIMARY KEY,
+    ShiftName TEXT NOT NULL DEFAULT '',
+    OnTime TEXT NOT NULL DEFAULT '',
+    OffTime TEXT NOT NULL DEFAULT ''
+);
+ALTER TABLE Belrator_User ADD COLUMN ShiftID TEXT NOT NULL DEFAULT '';
+
+-- Attendance signs: SignType '1' in, '2' out; State 正常, 迟到 or 早退.
+CREATE TABLE IF NOT EXISTS Belrator_UserKaoQin (
+    SignID INTEGER PRIMARY KEY AUTOINCREMENT,
+    LoginID TEXT NOT NULL DEFAULT '',
+    SignType TEXT NOT NULL DEFAULT '',
+    SignTime TEXT NOT NULL DEFAULT '',
+    State TEXT NOT NULL DEFAULT '',
+    Longitude TEXT NOT NULL DEFAULT '',
+    Latitude TEXT NOT NULL DEFAULT '',
+    Address TEXT NOT NULL DEFAULT '',
+    Distance TEXT NOT NULL DEFAULT '',
+    Image1 TEXT NOT NULL DEFAULT '',
+    Image2 TEXT NOT NULL DEFAULT '',
+    Image3 TEXT NOT NULL DEFAULT '',
+    Say TEXT NOT NULL DEFAULT '',
+    PhoneNum TEXT NOT NULL DEFAULT ''
+);
 
 -- == end issue 12 ==
 
