@@ -386,6 +386,109 @@ CREATE TABLE IF NOT EXISTS Belrator_UserKaoQin (
 -- == end issue 12 ==
 
 -- == issue 13: visits, notes, plans, daily reports ==
+-- Visit plans and routes of a login: a day's plan has BeginDate = EndDate = date(BillDate);
+-- a route runs from BeginDate to EndDate. Their customers are in Belrator_VisitPlan_List.
+CREATE TABLE IF NOT EXISTS Belrator_VisitPlan (
+    BillNumberID TEXT PRIMARY KEY,
+    LoginID TEXT NOT NULL DEFAULT '',
+    LoginName TEXT NOT NULL DEFAULT '',
+    BillDate TEXT NOT NULL DEFAULT '',
+    BeginDate TEXT NOT NULL DEFAULT '',
+    EndDate TEXT NOT NULL DEFAULT '',
+    Name TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Belrator_VisitPlan_List (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillNumberID TEXT NOT NULL DEFAULT '',
+    BTypeID TEXT NOT NULL DEFAULT '',
+    Sort INTEGER NOT NULL DEFAULT 0,
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+-- Follow-up notes on customers: State '0' open, '1' closed by UserID2 at CompleteDate.
+CREATE TABLE IF NOT EXISTS Belrator_BTypeNote (
+    NoteID INTEGER PRIMARY KEY AUTOINCREMENT,
+    UserID TEXT NOT NULL DEFAULT '',
+    UserName TEXT NOT NULL DEFAULT '',
+    BTypeID TEXT NOT NULL DEFAULT '',
+    NoteDate TEXT NOT NULL DEFAULT '',
+    Content TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT '',
+    State TEXT NOT NULL DEFAULT '',
+    CompleteDate TEXT NOT NULL DEFAULT '',
+    UserID2 TEXT NOT NULL DEFAULT '',
+    UserName2 TEXT NOT NULL DEFAULT '',
+    FinishComment TEXT NOT NULL DEFAULT ''
+);
+
+-- Work plans and daily reports.
+CREATE TABLE IF NOT EXISTS Belrator_Plan (
+    Nub INTEGER PRIMARY KEY AUTOINCREMENT,
+    EmployeeID TEXT NOT NULL DEFAULT '',
+    EmployeeName TEXT NOT NULL DEFAULT '',
+    DepartmentID TEXT NOT NULL DEFAULT '',
+    DepartmentName TEXT NOT NULL DEFAULT '',
+    Theme TEXT NOT NULL DEFAULT '',
+    Time TEXT NOT NULL DEFAULT '',
+    Content TEXT NOT NULL DEFAULT '',
+    CustomerID TEXT NOT NULL DEFAULT '',
+    CustomerName TEXT NOT NULL DEFAULT '',
+    obligate TEXT NOT NULL DEFAULT '',
+    obligate1 TEXT NOT NULL DEFAULT '',
+    obligate2 TEXT NOT NULL DEFAULT '',
+    obligate3 TEXT NOT NULL DEFAULT '',
+    obligate4 TEXT NOT NULL DEFAULT '',
+    obligate5 TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Belrator_Daily (
+    Nub INTEGER PRIMARY KEY AUTOINCREMENT,
+    EmployeeID TEXT NOT NULL DEFAULT '',
+    EmployeeName TEXT NOT NULL DEFAULT '',
+    DepartmentID TEXT NOT NULL DEFAULT '',
+    DepartmentName TEXT NOT NULL DEFAULT '',
+    Theme TEXT NOT NULL DEFAULT '',
+    Time TEXT NOT NULL DEFAULT '',
+    PlanTime TEXT NOT NULL DEFAULT '',
+    Content TEXT NOT NULL DEFAULT '',
+    CustomerID TEXT NOT NULL DEFAULT '',
+    CustomerName TEXT NOT NULL DEFAULT '',
+    obligate TEXT NOT NULL DEFAULT '',
+    obligate1 TEXT NOT NULL DEFAULT '',
+    obligate2 TEXT NOT NULL DEFAULT '',
+    obligate3 TEXT NOT NULL DEFAULT '',
+    obligate4 TEXT NOT NULL DEFAULT ''
+);
+
+-- The message client of each login.
+CREATE TABLE IF NOT EXISTS Belrator_Pigeon (
+    LoginID TEXT PRIMARY KEY,
+    ClientID TEXT NOT NULL DEFAULT '',
+    Time TEXT NOT NULL DEFAULT ''
+);
+
+-- Customers' network outlets and the talks with them.
+CREATE TABLE IF NOT EXISTS Belrator_MyCustomerNetwork (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    BTypeID TEXT NOT NULL DEFAULT '',
+    EmployeeID TEXT NOT NULL DEFAULT '',
+    Name TEXT NOT NULL DEFAULT '',
+    Person TEXT NOT NULL DEFAULT '',
+    Tel TEXT NOT NULL DEFAULT '',
+    Address TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT '',
+    Time TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Belrator_MyCustomerCommunicate (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    NetworkID INTEGER NOT NULL,
+    EmployeeID TEXT NOT NULL DEFAULT '',
+    Content TEXT NOT NULL DEFAULT '',
+    Time TEXT NOT NULL DEFAULT ''
+);
 
 -- == end issue 13 ==
 
