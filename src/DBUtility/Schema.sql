@@ -522,15 +522,6 @@ CREATE TABLE IF NOT EXISTS VipCardBill (
     Kind TEXT NOT NULL DEFAULT '消费'
 );
 
--- Colour and size of a bill line (BillDetail) where the product keeps them.
-CREATE TABLE IF NOT EXISTS BillDetailColorSize (
-    DetailId INTEGER PRIMARY KEY,
-    ColorID TEXT NOT NULL DEFAULT '',
-    ColorName TEXT NOT NULL DEFAULT '',
-    SizeID TEXT NOT NULL DEFAULT '',
-    SizeName TEXT NOT NULL DEFAULT ''
-);
-
 -- == end issue 11 ==
 
 -- == issue 12: check-in and attendance ==

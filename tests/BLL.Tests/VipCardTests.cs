@@ -152,7 +152,8 @@ namespace BLL.Tests
             TestDb.Exec(db, "insert into Belrator_User (LoginID, ETypeID) values ('u1', 'E1'), ('u2', 'E2')");
             Bill(db, 1, 177, "2026-01-02 10:00:00", 30, "C001", kind: "内购");
             Bill(db, 2, 177, "2026-01-02 11:00:00", 30, "C001");
-            TestDb.Exec(db, "insert into BillDetailColorSize select DetailId, 'R', 'Red', 'M', 'Medium' from BillDetail where Vchcode = 1");
+            TestDb.Exec(db, "insert into ColorType values ('R', 'Red'); insert into SizeType values ('M', 'Medium')");
+            TestDb.Exec(db, "update BillDetail set ColorId = 'R', SizeId = 'M' where Vchcode = 1");
             GetVipCard bll = new GetVipCard();
             GetVipCard.GetFZVipCardConsumptionModel line = bll.GetFZVipCardConsumptionDetail(db, "any", "u1", "销售发货单", "1", "1").Single();
             Assert.Equal(new[] { "1", "177", "C001", "Li", "p-01", "Shirt", "pc", "Red", "Medium", "2", "15", "30" },

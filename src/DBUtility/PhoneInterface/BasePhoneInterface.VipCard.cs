@@ -195,10 +195,10 @@ namespace DBUtility.PhoneInterface
         public DataTable GetFZVipCardConsumptionDetail(string DbName, string LoginID, string billtypeid, string BillID)
         {
             string sql = "select i.Vchcode as BillID, i.VchType as BillType, i.BillDate, c.VipCardCode, c.VipCardName as CardHolder, d.PtypeId as PTypeID_, ifnull(p.UserCode, '') as PTypeCode,"
-                + " ifnull(p.FullName, '') as PTypeName, ifnull(u.UnitName, ifnull(p.Unit1, '')) as Unit, ifnull(z.ColorID, '') as ColorID, ifnull(z.ColorName, '') as ColorName,"
-                + " ifnull(z.SizeID, '') as SizeID, ifnull(z.SizeName, '') as SizeName, abs(d.Qty) as Qty, d.Price, abs(d.Total) as Total"
+                + " ifnull(p.FullName, '') as PTypeName, ifnull(u.UnitName, ifnull(p.Unit1, '')) as Unit, d.ColorId as ColorID, ifnull(k.ColorName, '') as ColorName,"
+                + " d.SizeId as SizeID, ifnull(z.SizeName, '') as SizeName, abs(d.Qty) as Qty, d.Price, abs(d.Total) as Total"
                 + " from BillIndex i join VipCardBill l on l.Vchcode = i.Vchcode join VipCard c on c.CardID = l.CardID join BillDetail d on d.Vchcode = i.Vchcode"
-                + " left join ptype p on p.typeId = d.PtypeId left join PtypeUnit u on u.PtypeId = d.PtypeId and u.UnitId = d.UnitId left join BillDetailColorSize z on z.DetailId = d.DetailId"
+                + " left join ptype p on p.typeId = d.PtypeId left join PtypeUnit u on u.PtypeId = d.PtypeId and u.UnitId = d.UnitId left join ColorType k on k.ColorId = d.ColorId left join SizeType z on z.SizeId = d.SizeId"
                 + " where l.Kind = '内购' and i.Vchcode = @bill and d.PtypeId <> '' and (@type = '' or i.VchType = @type)" + BillOfLogin + " order by d.DetailId";
             return SQLDBManger.getDbHelper(DbName).Query(sql, "@bill", BillID ?? "", "@type", billtypeid ?? "", "@login", LoginID ?? "").Tables[0];
         }
