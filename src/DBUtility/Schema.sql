@@ -273,6 +273,145 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
 -- == end issue 3 ==
 
 -- == issue 4: phone bills, cards, customer stock ==
+-- A phone bill's image (UpdateBill). KTypeID: the BLL reads it into a line's product id
+-- when it is not empty; nothing writes it.
+ALTER TABLE Belrator_BillIndex ADD COLUMN BillImage BLOB NOT NULL DEFAULT x'';
+ALTER TABLE Belrator_BillIndex_List ADD COLUMN KTypeID TEXT NOT NULL DEFAULT '';
+
+-- Flags of an order (a BillIndex row of an order type) that a customer stock bill draws on:
+-- 1 when the order is paused, in use by another bill, finished.
+ALTER TABLE BillIndex ADD COLUMN OrderStop INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE BillIndex ADD COLUMN OrderUsed INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE BillIndex ADD COLUMN OrderOver INTEGER NOT NULL DEFAULT 0;
+
+-- Inspections of sale bills (BillIndex Vchcode of type 177), one a sale.
+CREATE TABLE IF NOT EXISTS Belrator_YanHuo (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    Vchcode TEXT NOT NULL UNIQUE,
+    BillDate TEXT NOT NULL DEFAULT '',
+    BillCode TEXT NOT NULL DEFAULT '',
+    BtypeId TEXT NOT NULL DEFAULT '',
+    EtypeId TEXT NOT NULL DEFAULT '',
+    KtypeId TEXT NOT NULL DEFAULT '',
+    KtypeId2 TEXT NOT NULL DEFAULT '',
+    InputNo TEXT NOT NULL DEFAULT '',
+    DtypeId TEXT NOT NULL DEFAULT '',
+    InputNo1 TEXT NOT NULL DEFAULT '',
+    InputNo2 TEXT NOT NULL DEFAULT '',
+    InputNo3 TEXT NOT NULL DEFAULT '',
+    InputNo4 TEXT NOT NULL DEFAULT '',
+    InputNo5 TEXT NOT NULL DEFAULT '',
+    BranchId TEXT NOT NULL DEFAULT '',
+    BranchId2 TEXT NOT NULL DEFAULT '',
+    Qty TEXT NOT NULL DEFAULT '',
+    Total TEXT NOT NULL DEFAULT ''
+);
+
+-- The customers' barcode table: a customer's own code (Billnumberid) for a product and unit.
+CREATE TABLE IF NOT EXISTS Belrator_BtypeCard (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    BtypeId TEXT NOT NULL,
+    Billnumberid TEXT NOT NULL DEFAULT '',
+    Ptypeid TEXT NOT NULL DEFAULT '',
+    Ptypename TEXT NOT NULL DEFAULT '',
+    Qty TEXT NOT NULL DEFAULT '',
+    UnitId_ TEXT NOT NULL DEFAULT '',
+    UnitName TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+-- Customer cards and their lines (PTypeID_2: a product id the BLL falls back on).
+CREATE TABLE IF NOT EXISTS Belrator_CusCard (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillNumberID TEXT NOT NULL DEFAULT '',
+    LoginID TEXT NOT NULL DEFAULT '',
+    LoginName TEXT NOT NULL DEFAULT '',
+    UserTypeID TEXT NOT NULL DEFAULT '',
+    UserFullName TEXT NOT NULL DEFAULT '',
+    LoginDate TEXT NOT NULL DEFAULT '',
+    BillDate TEXT NOT NULL DEFAULT '',
+    BillType TEXT NOT NULL DEFAULT '',
+    BillTypeID TEXT NOT NULL DEFAULT '',
+    BTypeID_ TEXT NOT NULL DEFAULT '',
+    KTypeID_ TEXT NOT NULL DEFAULT '',
+    KTypeID2_ TEXT NOT NULL DEFAULT '',
+    ETypeID_ TEXT NOT NULL DEFAULT '',
+    DTypeID_ TEXT NOT NULL DEFAULT '',
+    PreferenceMoney TEXT NOT NULL DEFAULT '',
+    PayATypeID_ TEXT NOT NULL DEFAULT '',
+    PayATypeName TEXT NOT NULL DEFAULT '',
+    PayMoney TEXT NOT NULL DEFAULT '',
+    PriceTrack TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT '',
+    State TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Belrator_CusCard_list (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillNumberID TEXT NOT NULL DEFAULT '',
+    DetailRowID TEXT NOT NULL DEFAULT '',
+    PTypeID_2 TEXT NOT NULL DEFAULT '',
+    PTypeID_ TEXT NOT NULL DEFAULT '',
+    PTypeName TEXT NOT NULL DEFAULT '',
+    KTypeID_ TEXT NOT NULL DEFAULT '',
+    KTypeID2_ TEXT NOT NULL DEFAULT '',
+    UnitID_ TEXT NOT NULL DEFAULT '',
+    UintName TEXT NOT NULL DEFAULT '',
+    UintNum TEXT NOT NULL DEFAULT '',
+    UintRate TEXT NOT NULL DEFAULT '',
+    PDAQty TEXT NOT NULL DEFAULT '',
+    PDAPrice TEXT NOT NULL DEFAULT '',
+    PDADiscount TEXT NOT NULL DEFAULT '',
+    PDADistPrice TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+-- Customer stock bills and their lines (named as the BLL reads them: PTypeID, KTypeID1,
+-- KTypeID2, UnitID; KTypeID, when not empty, is read as the product id; nothing writes it).
+CREATE TABLE IF NOT EXISTS belrator_cusstock (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillNumberID TEXT NOT NULL DEFAULT '',
+    LoginID TEXT NOT NULL DEFAULT '',
+    LoginName TEXT NOT NULL DEFAULT '',
+    UserTypeID TEXT NOT NULL DEFAULT '',
+    UserFullName TEXT NOT NULL DEFAULT '',
+    LoginDate TEXT NOT NULL DEFAULT '',
+    BillDate TEXT NOT NULL DEFAULT '',
+    BillType TEXT NOT NULL DEFAULT '',
+    BillTypeID TEXT NOT NULL DEFAULT '',
+    BTypeID_ TEXT NOT NULL DEFAULT '',
+    KTypeID_ TEXT NOT NULL DEFAULT '',
+    KTypeID2_ TEXT NOT NULL DEFAULT '',
+    ETypeID_ TEXT NOT NULL DEFAULT '',
+    DTypeID_ TEXT NOT NULL DEFAULT '',
+    PreferenceMoney TEXT NOT NULL DEFAULT '',
+    PayATypeID_ TEXT NOT NULL DEFAULT '',
+    PayATypeName TEXT NOT NULL DEFAULT '',
+    PayMoney TEXT NOT NULL DEFAULT '',
+    PriceTrack TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT '',
+    State TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS belrator_cusstock_list (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillNumberID TEXT NOT NULL DEFAULT '',
+    DetailRowID TEXT NOT NULL DEFAULT '',
+    KTypeID TEXT NOT NULL DEFAULT '',
+    PTypeID TEXT NOT NULL DEFAULT '',
+    PTypeName TEXT NOT NULL DEFAULT '',
+    KTypeID1 TEXT NOT NULL DEFAULT '',
+    KTypeID2 TEXT NOT NULL DEFAULT '',
+    UnitID TEXT NOT NULL DEFAULT '',
+    UintName TEXT NOT NULL DEFAULT '',
+    UintNum TEXT NOT NULL DEFAULT '',
+    UintRate TEXT NOT NULL DEFAULT '',
+    PDAQty TEXT NOT NULL DEFAULT '',
+    PDAPrice TEXT NOT NULL DEFAULT '',
+    PDADiscount TEXT NOT NULL DEFAULT '',
+    PDADistPrice TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
 
 -- == end issue 4 ==
 
