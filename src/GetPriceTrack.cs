@@ -50,15 +50,13 @@ namespace BLL.Interface
         /// <returns>价格走势表</returns>
         public List<PriceTrack> GetPriceTrackOnLine(string DbName, string EditionName, string PTypeID, string BTypeID, string STYPEID, string CountNub)
         {
-            // CountNub is accepted but not used here, so the whole result set comes back in one
-            // list.
             var editionGetter =
                 PhoneInterfaceManger.getPhoneInterfaceVersion( EditionName );
             List<PriceTrack> Models = new List<PriceTrack>();
             DataTable dt = new DataTable();
             // Copied so the columns added below change only this local table and not the one the
             // data layer returned.
-            dt = editionGetter.GetPriceTrackOnLine(DbName, PTypeID, BTypeID, STYPEID).Copy();
+            dt = editionGetter.GetPriceTrackOnLine(DbName, PTypeID, BTypeID, STYPEID, CountNub).Copy();
             int totalDbRow = dt.Rows.Count;
 
             // Some editions' queries leave out the date and discount columns. Adding them empty

@@ -424,6 +424,54 @@ CREATE TABLE IF NOT EXISTS belrator_cusstock_list (
 -- == end issue 6 ==
 
 -- == issue 7: stock detail, serials, price track ==
+-- Stock by auxiliary attributes (colour and size) and their names.
+CREATE TABLE IF NOT EXISTS FZColor (
+    typeId TEXT PRIMARY KEY,
+    FullName TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS FZSize (
+    typeId TEXT PRIMARY KEY,
+    FullName TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS FZGoodsStocks (
+    KtypeId TEXT NOT NULL,
+    PtypeId TEXT NOT NULL,
+    ColorId TEXT NOT NULL DEFAULT '',
+    SizeId TEXT NOT NULL DEFAULT '',
+    Qty REAL NOT NULL DEFAULT 0,
+    Total REAL NOT NULL DEFAULT 0,
+    PRIMARY KEY (KtypeId, PtypeId, ColorId, SizeId)
+);
+
+-- Dates of a product's job (batch) numbers, as kept in GoodsStocks and BillDetail.
+CREATE TABLE IF NOT EXISTS JobNumberInfo (
+    PtypeId TEXT NOT NULL,
+    JobNumber TEXT NOT NULL,
+    ProduceDate TEXT NOT NULL DEFAULT '',
+    ValidDate TEXT NOT NULL DEFAULT '',
+    PRIMARY KEY (PtypeId, JobNumber)
+);
+
+-- Serial numbers of products: where each one is (State 0 in stock in KtypeId, 1 gone out),
+-- and the bills (BillIndex Vchcode) that carried it.
+CREATE TABLE IF NOT EXISTS PtypeSerialStock (
+    Serial TEXT PRIMARY KEY,
+    PtypeId TEXT NOT NULL,
+    KtypeId TEXT NOT NULL DEFAULT '',
+    BtypeId TEXT NOT NULL DEFAULT '',
+    State INTEGER NOT NULL DEFAULT 0,
+    InKtypeTime TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS BillSerial (
+    Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    Vchcode INTEGER NOT NULL,
+    PtypeId TEXT NOT NULL,
+    Serial TEXT NOT NULL
+);
 
 -- == end issue 7 ==
 
