@@ -103,6 +103,7 @@ namespace DBUtility.PhoneInterface
             string[] groups = { "g.ColorId as ColorID_", "ifnull(c.FullName, '') as ColorName_", "g.SizeId as SizeID_", "ifnull(z.FullName, '') as SizeName_" };
             return FZStock(DbName, STypeID_, KTypeID_, PTypeID_, ColorID, SizeID, j, groups, out dt2, out dt3);
         }
+
         /// <summary>
         /// A product's job numbers in stock in a warehouse ('' for all), with their quantities,
         /// dates and their order (oldest produced first).
