@@ -511,17 +511,7 @@ ALTER TABLE stock ADD COLUMN DealerBtypeId TEXT NOT NULL DEFAULT '';
 -- == end issue 6 ==
 
 -- == issue 7: stock detail, serials, price track ==
--- Stock by auxiliary attributes (colour and size) and their names.
-CREATE TABLE IF NOT EXISTS FZColor (
-    typeId TEXT PRIMARY KEY,
-    FullName TEXT NOT NULL DEFAULT ''
-);
-
-CREATE TABLE IF NOT EXISTS FZSize (
-    typeId TEXT PRIMARY KEY,
-    FullName TEXT NOT NULL DEFAULT ''
-);
-
+-- Stock by auxiliary attributes (colour and size, named in ColorType and SizeType).
 CREATE TABLE IF NOT EXISTS FZGoodsStocks (
     KtypeId TEXT NOT NULL,
     PtypeId TEXT NOT NULL,

@@ -61,7 +61,7 @@ namespace BLL.Tests
             Assert.Null(report.GetList("any", db, "K1", "", "", "", 0, "2", "u1", "", "", 0, ""));
 
             // A colour or size reads the stock by colour and size.
-            TestDb.Exec(db, "insert into FZColor values ('red', 'Red')");
+            TestDb.Exec(db, "insert into ColorType values ('red', 'Red')");
             TestDb.Exec(db, "insert into FZGoodsStocks (KtypeId, PtypeId, ColorId, SizeId, Qty, Total) values ('K1', 'P1', 'red', 'M', 4, 40), ('K1', 'P1', 'blue', 'M', 1, 10)");
             var red = report.GetList("any", db, "K1", "P1", "red", "", 0, "1", "u1", "", "", 0, "").Single();
             Assert.Equal(new[] { "4", "red", "Red" }, new[] { red.Qty, red.ColorID, red.ColorName });
@@ -71,7 +71,7 @@ namespace BLL.Tests
         public void AreaStockSumsColoursAndSizesByWarehouse()
         {
             string db = Goods();
-            TestDb.Exec(db, "insert into FZSize values ('M', 'Medium')");
+            TestDb.Exec(db, "insert into SizeType values ('M', 'Medium')");
             TestDb.Exec(db, "insert into FZGoodsStocks (KtypeId, PtypeId, ColorId, SizeId, Qty, Total) values "
                 + "('K1', 'P1', 'red', 'M', 2, 20), ('K2', 'P1', 'red', 'L', 3, 30), ('K1', 'P1', 'blue', 'M', 1, 10), ('K3', 'P1', 'red', 'M', 7, 70), ('K1', 'P2', 'red', 'M', 4, 40)");
             GetFZStockReport report = new GetFZStockReport();

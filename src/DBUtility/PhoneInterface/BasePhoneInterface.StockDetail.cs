@@ -44,8 +44,8 @@ namespace DBUtility.PhoneInterface
                 ? "(select KtypeId, PtypeId, Qty, Total from FZGoodsStocks where (@c = '' or ColorId = @c) and (@z = '' or SizeId = @z))"
                 : "GoodsStocks";
             string sql = ProductTree + @"select p.typeId as PTypeID_Name, p.ParId as ParID_, p.sonnum as why_n, p.BarCode, p.FullName as DTypeID_Name,
-                    @c as ColorID_, ifnull((select FullName from FZColor where typeId = @c), '') as ColorID_Name,
-                    @z as Size_, ifnull((select FullName from FZSize where typeId = @z), '') as Size_Name, p.Unit1 as Unit_Name,
+                    @c as ColorID_, ifnull((select ColorName from ColorType where ColorId = @c), '') as ColorID_Name,
+                    @z as Size_, ifnull((select SizeName from SizeType where SizeId = @z), '') as Size_Name, p.Unit1 as Unit_Name,
                     ifnull(sum(g.Qty), 0) as Stock_Qty, ifnull(sum(g.Total), 0) as Total,
                     case when ifnull(sum(g.Qty), 0) = 0 then 0 else round(sum(g.Total) / sum(g.Qty), 4) end as AveTotal,
                     ifnull((select Price from PtypePrice where PtypeId = p.typeId and UnitId = 1 and PriceName = '零售价'), 0) as RetailPrice
@@ -81,7 +81,7 @@ namespace DBUtility.PhoneInterface
             string from = @" from tree t join ptype p on p.typeId = t.Top
                 {0} join FZGoodsStocks g on g.PtypeId = t.Id and g.KtypeId in (" + AreaStocks + @")
                     and (@c = '' or g.ColorId = @c) and (@z = '' or g.SizeId = @z)
-                left join FZColor c on c.typeId = g.ColorId left join FZSize z on z.typeId = g.SizeId ";
+                left join ColorType c on c.ColorId = g.ColorId left join SizeType z on z.SizeId = g.SizeId ";
             string orderBy = " order by p.UserCode, " + groupBy;
             dt2 = db.Query(select + ", k.typeId as KTypeID_, k.FullName as KTypename" + sums + string.Format(from, "")
                 + "join stock k on k.typeId = g.KtypeId group by " + groupBy + ", k.typeId" + orderBy + ", k.UserCode", parms).Tables[0];
@@ -100,7 +100,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public DataTable GetFZStockAreaDetailReportList(string DbName, string LoginID, string STypeID_, string KTypeID_, string PTypeID_, string ColorID, string SizeID, int j, out DataTable dt2, out DataTable dt3)
         {
-            string[] groups = { "g.ColorId as ColorID_", "ifnull(c.FullName, '') as ColorName_", "g.SizeId as SizeID_", "ifnull(z.FullName, '') as SizeName_" };
+            string[] groups = { "g.ColorId as ColorID_", "ifnull(c.ColorName, '') as ColorName_", "g.SizeId as SizeID_", "ifnull(z.SizeName, '') as SizeName_" };
             return FZStock(DbName, STypeID_, KTypeID_, PTypeID_, ColorID, SizeID, j, groups, out dt2, out dt3);
         }
 
