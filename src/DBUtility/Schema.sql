@@ -444,15 +444,6 @@ CREATE TABLE IF NOT EXISTS Belrator_SubmitBill (
     SubmitDate TEXT NOT NULL DEFAULT ''
 );
 
--- Cargo locations of a warehouse.
-CREATE TABLE IF NOT EXISTS KtypeCargo (
-    KtypeId TEXT NOT NULL,
-    CargoID TEXT NOT NULL,
-    CargoName TEXT NOT NULL DEFAULT '',
-    deleted INTEGER NOT NULL DEFAULT 0,
-    PRIMARY KEY (KtypeId, CargoID)
-);
-
 -- Audit steps of a bill type (VchType), done in Step order; any auditor of a step may pass it.
 -- AudType 1 audit, 2 price check.
 CREATE TABLE IF NOT EXISTS BillAuditStep (

@@ -200,10 +200,9 @@ namespace BLL.Tests
         public void CargoLocationsAndAuditorsAreChecked()
         {
             string db = Seed();
-            TestDb.Exec(db, "insert into KtypeCargo (KtypeId, CargoID, deleted) values ('k1', 'c1', 0), ('k1', 'c2', 1)");
+            TestDb.Exec(db, "insert into Cargo (CargoID, KtypeId) values ('c1', 'k1'), ('c2', 'k2')");
             Assert.True(bill.GetCargoCheckDaata(db, "k1", "c1"));
             Assert.False(bill.GetCargoCheckDaata(db, "k2", "c1"));
-            Assert.False(bill.GetCargoCheckDaata(db, "k1", "c2"));
 
             TestDb.Exec(db, "insert into BillAuditStep (VchType, Step, EtypeId, AudType) values (177, 1, 'e2', 2)");
             Assert.True(bill.IsAuditingBill(db, "e2", "177", ""));

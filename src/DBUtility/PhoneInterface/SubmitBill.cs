@@ -104,7 +104,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public bool GetCargoCheckDaata(string DbName, string stockid, string klocationid)
         {
-            return Count(DbName, "select count(*) from KtypeCargo where KtypeId=@k and CargoID=@c and deleted=0", "@k", stockid, "@c", klocationid) > 0;
+            return Count(DbName, "select count(*) from Cargo where KtypeId=@k and CargoID=@c", "@k", stockid, "@c", klocationid) > 0;
         }
 
         /// <summary>
