@@ -297,6 +297,94 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
 -- == end issue 9 ==
 
 -- == issue 10: products, customers, images, export ==
+-- Product images (Image is the picture's URL); UpdateTime marks the last change.
+CREATE TABLE IF NOT EXISTS Belrator_PtypeImage (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    PTypeID_ TEXT NOT NULL,
+    Image TEXT NOT NULL DEFAULT '',
+    UpdateTime TEXT NOT NULL DEFAULT ''
+);
+
+-- A user's favourite products, one row a user and product.
+CREATE TABLE IF NOT EXISTS Belrator_PtypeCollection (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    LoginID TEXT NOT NULL,
+    PTypeID TEXT NOT NULL,
+    CollectDate TEXT NOT NULL DEFAULT '',
+    UNIQUE (LoginID, PTypeID)
+);
+
+-- Customers' records from the phones: a new customer (Kind 'add') or an address change
+-- (Kind 'address'), with reason, images and position.
+CREATE TABLE IF NOT EXISTS Belrator_BtypeUpdate (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    Kind TEXT NOT NULL DEFAULT '',
+    BTypeID TEXT NOT NULL,
+    BTypeName TEXT NOT NULL DEFAULT '',
+    ETypeID TEXT NOT NULL DEFAULT '',
+    LoginID TEXT NOT NULL DEFAULT '',
+    OldAddress TEXT NOT NULL DEFAULT '',
+    NewAddress TEXT NOT NULL DEFAULT '',
+    UpdateReason TEXT NOT NULL DEFAULT '',
+    Person TEXT NOT NULL DEFAULT '',
+    Mobile TEXT NOT NULL DEFAULT '',
+    Phone TEXT NOT NULL DEFAULT '',
+    Image1 TEXT NOT NULL DEFAULT '',
+    Image2 TEXT NOT NULL DEFAULT '',
+    Image3 TEXT NOT NULL DEFAULT '',
+    Longitude TEXT NOT NULL DEFAULT '',
+    Latitude TEXT NOT NULL DEFAULT '',
+    Distance TEXT NOT NULL DEFAULT '',
+    LineID TEXT NOT NULL DEFAULT '',
+    PriceType TEXT NOT NULL DEFAULT '',
+    OldPriceType TEXT NOT NULL DEFAULT '',
+    UpdateDate TEXT NOT NULL DEFAULT ''
+);
+
+-- A customer's phone contact data beside btype: contact, mobile, price type, collecting
+-- customer.
+CREATE TABLE IF NOT EXISTS Belrator_BtypeContact (
+    BTypeID TEXT PRIMARY KEY,
+    LinkMan TEXT NOT NULL DEFAULT '',
+    Mobile TEXT NOT NULL DEFAULT '',
+    Tel TEXT NOT NULL DEFAULT '',
+    LinkComment TEXT NOT NULL DEFAULT '',
+    PriceType TEXT NOT NULL DEFAULT '',
+    GatherBTypeID TEXT NOT NULL DEFAULT '',
+    LoginID TEXT NOT NULL DEFAULT '',
+    UpdateTime TEXT NOT NULL DEFAULT ''
+);
+
+-- When a row of a table that the phones keep offline was added or changed (by rowid), for
+-- the phones' updates since a time.
+CREATE TABLE IF NOT EXISTS Belrator_RalmevelLog (
+    TableName TEXT NOT NULL,
+    RowNumber INTEGER NOT NULL,
+    ChangeTime TEXT NOT NULL,
+    PRIMARY KEY (TableName, RowNumber)
+);
+CREATE TRIGGER IF NOT EXISTS ralmevel_ptype_i AFTER INSERT ON ptype BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'ptype' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('ptype', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_ptype_u AFTER UPDATE ON ptype BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'ptype' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('ptype', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_PtypeUnit_i AFTER INSERT ON PtypeUnit BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'PtypeUnit' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('PtypeUnit', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_PtypeUnit_u AFTER UPDATE ON PtypeUnit BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'PtypeUnit' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('PtypeUnit', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_PtypePrice_i AFTER INSERT ON PtypePrice BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'PtypePrice' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('PtypePrice', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_PtypePrice_u AFTER UPDATE ON PtypePrice BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'PtypePrice' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('PtypePrice', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_btype_i AFTER INSERT ON btype BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'btype' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('btype', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_btype_u AFTER UPDATE ON btype BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'btype' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('btype', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_employee_i AFTER INSERT ON employee BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'employee' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('employee', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_employee_u AFTER UPDATE ON employee BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'employee' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('employee', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_stock_i AFTER INSERT ON stock BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'stock' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('stock', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_stock_u AFTER UPDATE ON stock BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'stock' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('stock', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_department_i AFTER INSERT ON department BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'department' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('department', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_department_u AFTER UPDATE ON department BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'department' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('department', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_Stype_i AFTER INSERT ON Stype BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'Stype' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('Stype', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_Stype_u AFTER UPDATE ON Stype BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'Stype' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('Stype', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_atype_i AFTER INSERT ON atype BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'atype' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('atype', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_atype_u AFTER UPDATE ON atype BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'atype' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('atype', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_GoodsStocks_i AFTER INSERT ON GoodsStocks BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'GoodsStocks' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('GoodsStocks', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_GoodsStocks_u AFTER UPDATE ON GoodsStocks BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'GoodsStocks' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('GoodsStocks', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_Belrator_PtypeImage_i AFTER INSERT ON Belrator_PtypeImage BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'Belrator_PtypeImage' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('Belrator_PtypeImage', new.rowid, datetime('now','localtime')); END;
+CREATE TRIGGER IF NOT EXISTS ralmevel_Belrator_PtypeImage_u AFTER UPDATE ON Belrator_PtypeImage BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'Belrator_PtypeImage' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('Belrator_PtypeImage', new.rowid, datetime('now','localtime')); END;
 
 -- == end issue 10 ==
 
