@@ -342,7 +342,7 @@ CREATE TABLE IF NOT EXISTS Belrator_BtypeUpdate (
 );
 
 -- A customer's phone contact data beside btype: contact, mobile, price type, collecting
--- customer.
+-- customer; Audit 0 while a customer added from a phone waits for its audit.
 CREATE TABLE IF NOT EXISTS Belrator_BtypeContact (
     BTypeID TEXT PRIMARY KEY,
     LinkMan TEXT NOT NULL DEFAULT '',
@@ -352,7 +352,8 @@ CREATE TABLE IF NOT EXISTS Belrator_BtypeContact (
     PriceType TEXT NOT NULL DEFAULT '',
     GatherBTypeID TEXT NOT NULL DEFAULT '',
     LoginID TEXT NOT NULL DEFAULT '',
-    UpdateTime TEXT NOT NULL DEFAULT ''
+    UpdateTime TEXT NOT NULL DEFAULT '',
+    Audit INTEGER NOT NULL DEFAULT 1
 );
 
 -- When a row of a table that the phones keep offline was added or changed (by rowid), for
@@ -401,5 +402,84 @@ CREATE TRIGGER IF NOT EXISTS ralmevel_Belrator_PtypeImage_u AFTER UPDATE ON Belr
 -- == end issue 13 ==
 
 -- == issue 14: photos, notices, WeChat ==
+-- Photo types (display, stock count, out of stock, ...).
+CREATE TABLE IF NOT EXISTS Belrator_ImageType (
+    ImageTypeID TEXT PRIMARY KEY,
+    ImageTypeName TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+-- Photo records taken by users at customers, and their image lines.
+CREATE TABLE IF NOT EXISTS Belrator_UploadImage (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillNumberID TEXT NOT NULL UNIQUE,
+    BillDate TEXT NOT NULL DEFAULT '',
+    Times TEXT NOT NULL DEFAULT '',
+    Address TEXT NOT NULL DEFAULT '',
+    BTypeID TEXT NOT NULL DEFAULT '',
+    ImageTypeID TEXT NOT NULL DEFAULT '',
+    UserID TEXT NOT NULL DEFAULT '',
+    Longitude TEXT NOT NULL DEFAULT '',
+    Latitude TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Belrator_UploadImage_list (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillNumberID TEXT NOT NULL,
+    ImageUrl TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+-- Market notices, promotions and employee recommendations (NoticeType 'notice',
+-- 'promotion', 'recommended').
+CREATE TABLE IF NOT EXISTS Belrator_ManageNotice (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    NoticeType TEXT NOT NULL,
+    Title TEXT NOT NULL DEFAULT '',
+    Content TEXT NOT NULL DEFAULT '',
+    PTypeID TEXT NOT NULL DEFAULT '',
+    ETypeID TEXT NOT NULL DEFAULT '',
+    BeginDate TEXT NOT NULL DEFAULT '',
+    EndDate TEXT NOT NULL DEFAULT '',
+    LoginID TEXT NOT NULL DEFAULT '',
+    CreateDate TEXT NOT NULL DEFAULT ''
+);
+
+-- The account set's unique mark, made on first use.
+CREATE TABLE IF NOT EXISTS Belrator_ZtUnique (
+    ZtUnique TEXT PRIMARY KEY
+);
+
+-- WeChat ids bound to users, with the verification code given for the binding.
+CREATE TABLE IF NOT EXISTS Belrator_WeChatUser (
+    SysID INTEGER PRIMARY KEY AUTOINCREMENT,
+    WeChatID TEXT NOT NULL UNIQUE,
+    LoginID TEXT NOT NULL,
+    YZM TEXT NOT NULL DEFAULT '',
+    BindDate TEXT NOT NULL DEFAULT ''
+);
+
+-- A user's rights (TypeID_ is the user's LoginID).
+CREATE TABLE IF NOT EXISTS Belrator_UserLimit (
+    Num INTEGER PRIMARY KEY AUTOINCREMENT,
+    TypeID_ TEXT NOT NULL,
+    Sort TEXT NOT NULL DEFAULT '',
+    SortName TEXT NOT NULL DEFAULT '',
+    LimitType TEXT NOT NULL DEFAULT '',
+    LimitName TEXT NOT NULL DEFAULT '',
+    LimitValue TEXT NOT NULL DEFAULT '',
+    Comment TEXT NOT NULL DEFAULT ''
+);
+
+-- The bill types the WeChat front offers: BillType is the code of DBUtility.Billtype,
+-- BillHead the bill number's prefix, Type and TypeName its group.
+CREATE TABLE IF NOT EXISTS Belrator_WxBillType (
+    BillTypeID INTEGER PRIMARY KEY AUTOINCREMENT,
+    BillType TEXT NOT NULL,
+    BillHead TEXT NOT NULL DEFAULT '',
+    Type TEXT NOT NULL DEFAULT '',
+    TypeName TEXT NOT NULL DEFAULT ''
+);
 
 -- == end issue 14 ==

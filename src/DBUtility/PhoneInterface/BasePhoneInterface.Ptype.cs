@@ -25,7 +25,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public DataTable GetPTypeInfoList(string DbName, string LoginID, string Condition, string ParID, string KTypeID)
         {
-            string sql = "with recursive sub(id) as (select @par union all select t.typeId from ptype t join sub on t.ParId = sub.id)"
+            string sql = PtypeTreeUnder("ptype")
                 + " select p.typeId as PTypeID, p.ParId as ParID, p.sonnum as Sonnum, p.UserCode as PTypeCode, p.FullName as PTypeName,"
                 + " p.Standard, p.Type, p.Area, p.NamePy, p.BarCode, p.Unit1 as Unit, p.Comment from ptype p where p.deleted = 0"
                 + " and ((@c = '' and p.ParId = @par) or (@c <> '' and p.sonnum = 0 and p.ParId in (select id from sub)"
@@ -245,7 +245,8 @@ namespace DBUtility.PhoneInterface
 
         /// <summary>
         /// Adds a customer under Parid with its contact, price type and position, and records
-        /// it with its reason and images. Answers the new customer's id, or why it was refused.
+        /// it with its reason and images; it waits for its audit. Answers the new customer's
+        /// id, or why it was refused.
         /// </summary>
         public string AddBtype(string DbName, string editionname, string Parid, string UserCode, string FullName, string TelAndAddress,
              string LinkMan1, string LinkMobile1, string LinkTel1, string LinkComment1, string pricetype, string ETypeID, string UpdateReason, string Image1,
@@ -273,8 +274,8 @@ namespace DBUtility.PhoneInterface
                     new object[] { "@id", typeId, "@par", parid, "@lev", leveal, "@code", UserCode ?? "", "@name", FullName, "@person", LinkMan1 ?? "",
                         "@tel", LinkTel1 ?? "", "@addr", TelAndAddress ?? "", "@lng", Longitude ?? "", "@lat", Latitude ?? "" }),
                 PtypeParentGrows("btype", parid),
-                ("insert into Belrator_BtypeContact (BTypeID, LinkMan, Mobile, Tel, LinkComment, PriceType, GatherBTypeID, LoginID, UpdateTime)"
-                    + " values (@id, @person, @mobile, @tel, @comment, @price, @gather, @l, " + PtypeNow + ")",
+                ("insert into Belrator_BtypeContact (BTypeID, LinkMan, Mobile, Tel, LinkComment, PriceType, GatherBTypeID, LoginID, UpdateTime, Audit)"
+                    + " values (@id, @person, @mobile, @tel, @comment, @price, @gather, @l, " + PtypeNow + ", 0)",
                     new object[] { "@id", typeId, "@person", LinkMan1 ?? "", "@mobile", LinkMobile1 ?? "", "@tel", LinkTel1 ?? "", "@comment", LinkComment1 ?? "",
                         "@price", pricetype ?? "", "@gather", GatherBTypeID ?? "", "@l", LoginId ?? "" }),
                 (BtypeRecordSql, BtypeRecordParms("add", typeId, FullName, ETypeID, LoginId, "", TelAndAddress, UpdateReason, LinkMan1, LinkMobile1, LinkTel1,
@@ -309,6 +310,14 @@ namespace DBUtility.PhoneInterface
         private static string PtypeTreeParent(string parid)
         {
             return string.IsNullOrEmpty(parid) ? "00000" : parid;
+        }
+
+        /// <summary>
+        /// The recursive table sub(id): @par and every class and row under it in a tree table.
+        /// </summary>
+        private static string PtypeTreeUnder(string table)
+        {
+            return "with recursive sub(id) as (select @par union all select t.typeId from " + table + " t join sub on t.ParId = sub.id)";
         }
 
         /// <summary>
