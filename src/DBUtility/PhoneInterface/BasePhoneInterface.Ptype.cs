@@ -104,7 +104,7 @@ namespace DBUtility.PhoneInterface
             int rows = db.ExecuteSql("insert into GoodsStocks (KtypeId, PtypeId, JobNumber, Qty, Price, Total) select @k, @p, '', @q, @pr, @q * @pr"
                 + " where exists (select 1 from ptype where typeId = @p and sonnum = 0 and deleted = 0) and exists (select 1 from stock where typeId = @k and deleted = 0)"
                 + " on conflict (KtypeId, PtypeId, JobNumber) do update set Qty = Qty + excluded.Qty, Total = Total + excluded.Total,"
-                + " Price = (Total + excluded.Total) / (Qty + excluded.Qty)",
+                + " Price = coalesce((Total + excluded.Total) / nullif(Qty + excluded.Qty, 0), Price)",
                 "@k", p.KTypeID, "@p", p.PTypeID, "@q", (double)p.Qty, "@pr", (double)p.Price);
             return rows == 0 ? "商品或仓库不存在" : PtypeStockQty(db, p.KTypeID, p.PTypeID);
         }
