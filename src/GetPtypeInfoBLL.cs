@@ -125,8 +125,7 @@ namespace BLL.Interface
             return materialdatalist;
         }
         /// <summary>
-        /// Returns one entry per row of the price query. Every field of each entry is set to an
-        /// empty string, so only the number of rows comes from the data.
+        /// Returns one entry per row of the price query.
         /// </summary>
         public List<GetPTypePriceListReport> GetPTypePriceList(string EditionName,
                                                              string DbName,
@@ -150,13 +149,13 @@ namespace BLL.Interface
 
                 materialdatalist.Add(new GetPTypePriceListReport
                 {
-                    PTypeID_ = "".Trim(),
-                    UnitID = "".Trim(),
-                    UnitNum = "".Trim(),
-                    PriceType = "".Trim(),
-                    SaleOrBuy = "".Trim(),
-                    FullName = "".Trim(),
-                    Price = "".Trim()
+                    PTypeID_ = dtresult.Rows[i]["PTypeID_"].ToString().Trim(),
+                    UnitID = dtresult.Rows[i]["UnitID"].ToString().Trim(),
+                    UnitNum = dtresult.Rows[i]["UnitNum"].ToString().Trim(),
+                    PriceType = dtresult.Rows[i]["PriceType"].ToString().Trim(),
+                    SaleOrBuy = dtresult.Rows[i]["SaleOrBuy"].ToString().Trim(),
+                    FullName = dtresult.Rows[i]["FullName"].ToString().Trim(),
+                    Price = dtresult.Rows[i]["Price"].ToString().Trim()
 
                 });
 

@@ -57,7 +57,7 @@ namespace BLL.Tests
             Assert.Equal(new[] { "kg", "box" }, units.Select(u => u.UnitName));
             Assert.Equal("12", units[1].UnitRate);
             Assert.Equal("1", units[0].IsDefault);
-            Assert.Equal(2, bll.GetPTypePriceList("e", db, "u", "0000100001", "2").Count);
+            Assert.Equal(new[] { "retail 20", "wholesale 18" }, bll.GetPTypePriceList("e", db, "u", "0000100001", "2").Select(p => p.FullName + " " + p.Price));
             Assert.Equal(3, bll.GetPTypePriceList("e", db, "u", "0000100001", "").Count);
             Assert.Empty(bll.GetPTypePriceList("e", db, "u", "0000100003", ""));
         }
