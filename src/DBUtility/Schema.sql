@@ -32,7 +32,10 @@ CREATE TABLE IF NOT EXISTS ptype (
     BarCode TEXT NOT NULL DEFAULT '',
     CostPrice REAL NOT NULL DEFAULT 0,
     Comment TEXT NOT NULL DEFAULT '',
-    deleted INTEGER NOT NULL DEFAULT 0
+    deleted INTEGER NOT NULL DEFAULT 0,
+    -- approval number and maker
+    PerMitNo TEXT NOT NULL DEFAULT '',
+    Vendor TEXT NOT NULL DEFAULT ''
 );
 
 -- Units of a product: UnitId 1 is the base unit; URate is base units per unit.
@@ -102,7 +105,9 @@ CREATE TABLE IF NOT EXISTS stock (
     FullName TEXT NOT NULL DEFAULT '',
     STypeId TEXT NOT NULL DEFAULT '',
     Comment TEXT NOT NULL DEFAULT '',
-    deleted INTEGER NOT NULL DEFAULT 0
+    deleted INTEGER NOT NULL DEFAULT 0,
+    -- the dealer (customer) that owns the warehouse
+    DealerBtypeId TEXT NOT NULL DEFAULT ''
 );
 
 CREATE TABLE IF NOT EXISTS department (
@@ -171,7 +176,14 @@ CREATE TABLE IF NOT EXISTS BillIndex (
     Comment TEXT NOT NULL DEFAULT '',
     Summary TEXT NOT NULL DEFAULT '',
     Draft INTEGER NOT NULL DEFAULT 1,
-    RedWord INTEGER NOT NULL DEFAULT 0
+    RedWord INTEGER NOT NULL DEFAULT 0,
+    -- flags of an order that a customer stock bill draws on: paused, in use, finished
+    OrderStop INTEGER NOT NULL DEFAULT 0,
+    OrderUsed INTEGER NOT NULL DEFAULT 0,
+    OrderOver INTEGER NOT NULL DEFAULT 0,
+    -- delivery date ('' when none) and the time the bill was saved
+    DeliveryDate TEXT NOT NULL DEFAULT '',
+    SaveDate TEXT NOT NULL DEFAULT ''
 );
 
 -- Bill lines: products (Qty positive in, negative out of KtypeId) or, on money bills,
@@ -194,7 +206,11 @@ CREATE TABLE IF NOT EXISTS BillDetail (
     Total REAL NOT NULL DEFAULT 0,
     CostPrice REAL NOT NULL DEFAULT 0,
     Comment TEXT NOT NULL DEFAULT '',
-    Draft INTEGER NOT NULL DEFAULT 1
+    Draft INTEGER NOT NULL DEFAULT 1,
+    -- colour and size (ColorType, SizeType); quantity delivered against an order line
+    ColorId TEXT NOT NULL DEFAULT '',
+    SizeId TEXT NOT NULL DEFAULT '',
+    ToQty REAL NOT NULL DEFAULT 0
 );
 
 -- == the service's own tables ==
@@ -207,7 +223,9 @@ CREATE TABLE IF NOT EXISTS Belrator_User (
     Mobile TEXT NOT NULL DEFAULT '',
     RoleName TEXT NOT NULL DEFAULT '',
     State TEXT NOT NULL DEFAULT '',
-    Comment TEXT NOT NULL DEFAULT ''
+    Comment TEXT NOT NULL DEFAULT '',
+    -- the user's shift (Belrator_Shift)
+    ShiftID TEXT NOT NULL DEFAULT ''
 );
 
 CREATE TABLE IF NOT EXISTS Belrator_DealersUser (
@@ -246,7 +264,9 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex (
     PayMoney TEXT NOT NULL DEFAULT '',
     PriceTrack TEXT NOT NULL DEFAULT '',
     Comment TEXT NOT NULL DEFAULT '',
-    State TEXT NOT NULL DEFAULT ''
+    State TEXT NOT NULL DEFAULT '',
+    -- the bill's image (UpdateBill)
+    BillImage BLOB NOT NULL DEFAULT x''
 );
 
 CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
@@ -265,10 +285,12 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
     PDAPrice TEXT NOT NULL DEFAULT '',
     PDADiscount TEXT NOT NULL DEFAULT '',
     PDADistPrice TEXT NOT NULL DEFAULT '',
-    Comment TEXT NOT NULL DEFAULT ''
+    Comment TEXT NOT NULL DEFAULT '',
+    -- read into a line's product id when not empty; nothing writes it
+    KTypeID TEXT NOT NULL DEFAULT ''
 );
 
--- == issue 3: registration ==
+-- == registration ==
 -- Phones registered to the service. PhoneNum is the phone's serial number (IMEI); State is
 -- 0 in use, 1 stopped, 2 frozen, 3 refused; AuthCode is the authorisation code that the
 -- licensing side writes (empty until then); Deleted is '0' for a live row; VirtualName is the
@@ -289,19 +311,7 @@ CREATE TABLE IF NOT EXISTS Belrator_Register (
     VirtualName TEXT NOT NULL DEFAULT ''
 );
 
--- == end issue 3 ==
-
--- == issue 4: phone bills, cards, customer stock ==
--- A phone bill's image (UpdateBill). KTypeID: the BLL reads it into a line's product id
--- when it is not empty; nothing writes it.
-ALTER TABLE Belrator_BillIndex ADD COLUMN BillImage BLOB NOT NULL DEFAULT x'';
-ALTER TABLE Belrator_BillIndex_List ADD COLUMN KTypeID TEXT NOT NULL DEFAULT '';
-
--- Flags of an order (a BillIndex row of an order type) that a customer stock bill draws on:
--- 1 when the order is paused, in use by another bill, finished.
-ALTER TABLE BillIndex ADD COLUMN OrderStop INTEGER NOT NULL DEFAULT 0;
-ALTER TABLE BillIndex ADD COLUMN OrderUsed INTEGER NOT NULL DEFAULT 0;
-ALTER TABLE BillIndex ADD COLUMN OrderOver INTEGER NOT NULL DEFAULT 0;
+-- == phone bills, cards, customer stock ==
 
 -- Inspections of sale bills (BillIndex Vchcode of type 177), one a sale.
 CREATE TABLE IF NOT EXISTS Belrator_YanHuo (
@@ -432,9 +442,7 @@ CREATE TABLE IF NOT EXISTS belrator_cusstock_list (
     Comment TEXT NOT NULL DEFAULT ''
 );
 
--- == end issue 4 ==
-
--- == issue 5: posting and approval ==
+-- == posting and approval ==
 -- Phone bills pushed to the accounting bill tables: the phone bill's GUID, the accounting bill
 -- (BillIndex.Vchcode) that it became, and the image sent with it.
 CREATE TABLE IF NOT EXISTS Belrator_SubmitBill (
@@ -477,9 +485,7 @@ FROM (SELECT b.Vchcode,
         (SELECT count(*) FROM BillAudit a WHERE a.Vchcode = b.Vchcode AND a.AudState <> 1) AS Rejected
     FROM BillIndex b);
 
--- == end issue 5 ==
-
--- == issue 6: stock and account reports ==
+-- == stock and account reports ==
 -- Cargo locations (bins) of a warehouse, and the stock held in each.
 CREATE TABLE IF NOT EXISTS Cargo (
     CargoID TEXT PRIMARY KEY,
@@ -494,14 +500,7 @@ CREATE TABLE IF NOT EXISTS CargoStocks (
     PRIMARY KEY (CargoID, PtypeId)
 );
 
--- A product's approval number and maker; the dealer (customer) that owns a warehouse.
-ALTER TABLE ptype ADD COLUMN PerMitNo TEXT NOT NULL DEFAULT '';
-ALTER TABLE ptype ADD COLUMN Vendor TEXT NOT NULL DEFAULT '';
-ALTER TABLE stock ADD COLUMN DealerBtypeId TEXT NOT NULL DEFAULT '';
-
--- == end issue 6 ==
-
--- == issue 7: stock detail, serials, price track ==
+-- == stock detail, serials, price track ==
 -- Stock by auxiliary attributes (colour and size, named in ColorType and SizeType).
 CREATE TABLE IF NOT EXISTS FZGoodsStocks (
     KtypeId TEXT NOT NULL,
@@ -541,9 +540,7 @@ CREATE TABLE IF NOT EXISTS BillSerial (
     Serial TEXT NOT NULL
 );
 
--- == end issue 7 ==
-
--- == issue 8: sales reports ==
+-- == sales reports ==
 -- Colours and sizes; a bill line names its colour and size in BillDetail (empty when the
 -- product has none).
 CREATE TABLE IF NOT EXISTS ColorType (
@@ -554,17 +551,8 @@ CREATE TABLE IF NOT EXISTS SizeType (
     SizeId TEXT PRIMARY KEY,
     SizeName TEXT NOT NULL DEFAULT ''
 );
-ALTER TABLE BillDetail ADD COLUMN ColorId TEXT NOT NULL DEFAULT '';
-ALTER TABLE BillDetail ADD COLUMN SizeId TEXT NOT NULL DEFAULT '';
--- Sale orders (176): the quantity delivered against an order line; a bill's delivery date
--- ('' when none).
-ALTER TABLE BillDetail ADD COLUMN ToQty REAL NOT NULL DEFAULT 0;
-ALTER TABLE BillIndex ADD COLUMN DeliveryDate TEXT NOT NULL DEFAULT '';
--- The time a bill was saved.
-ALTER TABLE BillIndex ADD COLUMN SaveDate TEXT NOT NULL DEFAULT '';
--- == end issue 8 ==
 
--- == issue 9: business bill and account reports ==
+-- == business bill and account reports ==
 -- The image of an accounting bill: GZip-compressed on editions named "Standard...", plain on
 -- the others.
 CREATE TABLE IF NOT EXISTS Belrator_BillImage (
@@ -624,9 +612,7 @@ CREATE TABLE IF NOT EXISTS ProductionBillDetail (
     Comment TEXT NOT NULL DEFAULT ''
 );
 
--- == end issue 9 ==
-
--- == issue 10: products, customers, images, export ==
+-- == products, customers, images, export ==
 -- Product images (Image is the picture's URL); UpdateTime marks the last change.
 CREATE TABLE IF NOT EXISTS Belrator_PtypeImage (
     Num INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -717,9 +703,7 @@ CREATE TRIGGER IF NOT EXISTS ralmevel_GoodsStocks_u AFTER UPDATE ON GoodsStocks 
 CREATE TRIGGER IF NOT EXISTS ralmevel_Belrator_PtypeImage_i AFTER INSERT ON Belrator_PtypeImage BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'Belrator_PtypeImage' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('Belrator_PtypeImage', new.rowid, datetime('now','localtime')); END;
 CREATE TRIGGER IF NOT EXISTS ralmevel_Belrator_PtypeImage_u AFTER UPDATE ON Belrator_PtypeImage BEGIN DELETE FROM Belrator_RalmevelLog WHERE TableName = 'Belrator_PtypeImage' AND RowNumber = new.rowid; INSERT INTO Belrator_RalmevelLog VALUES ('Belrator_PtypeImage', new.rowid, datetime('now','localtime')); END;
 
--- == end issue 10 ==
-
--- == issue 11: membership cards ==
+-- == membership cards ==
 -- Membership card types.
 CREATE TABLE IF NOT EXISTS VipCardType (
     TypeID TEXT PRIMARY KEY,
@@ -779,9 +763,7 @@ CREATE TABLE IF NOT EXISTS VipCardBill (
     Kind TEXT NOT NULL DEFAULT '消费'
 );
 
--- == end issue 11 ==
-
--- == issue 12: check-in and attendance ==
+-- == check-in and attendance ==
 -- Field check-ins; obligate holds the route id, Endtime the check-out.
 CREATE TABLE IF NOT EXISTS Belrator_Signing (
     SignID INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -840,7 +822,6 @@ CREATE TABLE IF NOT EXISTS Belrator_Shift (
     OnTime TEXT NOT NULL DEFAULT '',
     OffTime TEXT NOT NULL DEFAULT ''
 );
-ALTER TABLE Belrator_User ADD COLUMN ShiftID TEXT NOT NULL DEFAULT '';
 
 -- Attendance signs: SignType '1' in, '2' out; State 正常, 迟到 or 早退.
 CREATE TABLE IF NOT EXISTS Belrator_UserKaoQin (
@@ -860,9 +841,7 @@ CREATE TABLE IF NOT EXISTS Belrator_UserKaoQin (
     PhoneNum TEXT NOT NULL DEFAULT ''
 );
 
--- == end issue 12 ==
-
--- == issue 13: visits, notes, plans, daily reports ==
+-- == visits, notes, plans, daily reports ==
 -- Visit plans and routes of a login: a day's plan has BeginDate = EndDate = date(BillDate);
 -- a route runs from BeginDate to EndDate. Their customers are in Belrator_VisitPlan_List.
 CREATE TABLE IF NOT EXISTS Belrator_VisitPlan (
@@ -967,9 +946,7 @@ CREATE TABLE IF NOT EXISTS Belrator_MyCustomerCommunicate (
     Time TEXT NOT NULL DEFAULT ''
 );
 
--- == end issue 13 ==
-
--- == issue 14: photos, notices, WeChat ==
+-- == photos, notices, WeChat ==
 -- Photo types (display, stock count, out of stock, ...).
 CREATE TABLE IF NOT EXISTS Belrator_ImageType (
     ImageTypeID TEXT PRIMARY KEY,
@@ -1050,4 +1027,3 @@ CREATE TABLE IF NOT EXISTS Belrator_WxBillType (
     TypeName TEXT NOT NULL DEFAULT ''
 );
 
--- == end issue 14 ==
