@@ -211,8 +211,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public DataTable GetGetBillCodeFromGrasp(string DbName, string LoginID, string nWork, string BillType, string oldBillCode, string BillDate)
         {
-            string typeId = Billtype.GetBillTypeid(BillType, "");
-            typeId = typeId != "" ? typeId : (BillType ?? "").Trim();
+            string typeId = SubmitBill.Code(BillType);
             if (Billtype.GetBillType("", typeId) == "")
             {
                 throw new ArgumentException("单据类型不存在: " + BillType);
@@ -222,13 +221,10 @@ namespace DBUtility.PhoneInterface
             {
                 throw new ArgumentException("单据日期格式错误: " + BillDate);
             }
-            SQLiteHelper db = SQLDBManger.getDbHelper(DbName);
             string code = oldBillCode;
-            if (string.IsNullOrWhiteSpace(oldBillCode) || db.GetSingle("select 1 from BillIndex where VchType = @type and BillCode = @old", "@type", typeId, "@old", oldBillCode) != null)
+            if (string.IsNullOrWhiteSpace(oldBillCode) || SQLDBManger.getDbHelper(DbName).GetSingle("select 1 from BillIndex where VchType = @type and BillCode = @old", "@type", typeId, "@old", oldBillCode) != null)
             {
-                string prefix = typeId + "-" + date.ToString("yyyyMMdd") + "-";
-                object last = db.GetSingle("select max(cast(substr(BillCode, length(@prefix) + 1) as integer)) from BillIndex where BillCode like @prefix || '%'", "@prefix", prefix);
-                code = prefix + (Convert.ToInt64(last ?? 0L) + 1).ToString("0000");
+                code = SubmitBill.NextBillCode(DbName, typeId, date.ToString("yyyy-MM-dd"));
             }
             DataTable result = new DataTable();
             result.Columns.Add("ReturnType", typeof(string));

@@ -155,6 +155,17 @@ namespace DBUtility.PhoneInterface
             return code != "" ? code : (billtype ?? "").Trim();
         }
 
+        /// <summary>
+        /// The next bill code of a type and day: "type-yyyyMMdd-" and the number after the
+        /// highest one that BillIndex holds, in 4 digits.
+        /// </summary>
+        internal static string NextBillCode(string DbName, string typeId, string date)
+        {
+            string prefix = typeId + "-" + date.Substring(0, Math.Min(10, date.Length)).Replace("-", "") + "-";
+            object last = SQLDBManger.getDbHelper(DbName).GetSingle("select max(cast(substr(BillCode, length(@prefix) + 1) as integer)) from BillIndex where BillCode like @prefix || '%'", "@prefix", prefix);
+            return prefix + (Convert.ToInt64(last ?? 0L) + 1).ToString("0000");
+        }
+
         internal static long Count(string DbName, string sql, params object[] parms)
         {
             return Convert.ToInt64(SQLDBManger.getDbHelper(DbName).GetSingle(sql, parms));
@@ -239,12 +250,12 @@ namespace DBUtility.PhoneInterface
                 "@id", id, "@t", t, "@date", date, "@b", h["BTypeID_"].ToString(), "@e", h["ETypeID_"].ToString(),
                 "@k", h["KTypeID_"].ToString(), "@k2", h["KTypeID2_"].ToString(), "@d", h["DTypeID_"].ToString(),
                 "@total", total, "@c", h["Comment"].ToString(), "@img", image ?? "", "@a", h["PayATypeID_"].ToString(), "@paid", paid,
-                "@code", t + "-" + date.Substring(0, Math.Min(10, date.Length)).Replace("-", "") + "-",
+                "@code", NextBillCode(DbName, t.ToString(), date),
             };
             List<(string, object[])> st = new List<(string, object[])>
             {
                 ("insert into BillIndex (BillDate, BillCode, VchType, BtypeId, EtypeId, KtypeId, KtypeId2, DtypeId, STypeId, Total, Comment, Draft)"
-                    + " select @date, @code || printf('%04d', (select count(*)+1 from BillIndex where VchType=@t and date(BillDate)=date(@date))),"
+                    + " select @date, @code,"
                     + " @t, @b, @e, @k, @k2, @d, coalesce((select STypeId from stock where typeId=@k),''), @total, @c, 1", p),
                 ("insert into Belrator_SubmitBill (BillNumberID, Vchcode, Image, SubmitDate) values (@id, last_insert_rowid(), @img, datetime('now','localtime'))", p),
             };
