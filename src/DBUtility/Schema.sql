@@ -241,7 +241,8 @@ CREATE TABLE IF NOT EXISTS Belrator_Module (
     ProductExpandByBelrator1 TEXT NOT NULL DEFAULT ''
 );
 
--- The phone bills (Belrator_BillIndex) and their lines (Belrator_BillIndex_List).
+-- The phone bills (Belrator_BillIndex) and their lines (Belrator_BillIndex_List); a line
+-- needs its product (PTypeID_).
 CREATE TABLE IF NOT EXISTS Belrator_BillIndex (
     Num INTEGER PRIMARY KEY AUTOINCREMENT,
     BillNumberID TEXT NOT NULL DEFAULT '',
@@ -273,7 +274,7 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
     Num INTEGER PRIMARY KEY AUTOINCREMENT,
     BillNumberID TEXT NOT NULL DEFAULT '',
     DetailRowID TEXT NOT NULL DEFAULT '',
-    PTypeID_ TEXT NOT NULL DEFAULT '',
+    PTypeID_ TEXT NOT NULL,
     PTypeName TEXT NOT NULL DEFAULT '',
     KTypeID_ TEXT NOT NULL DEFAULT '',
     KTypeID2_ TEXT NOT NULL DEFAULT '',

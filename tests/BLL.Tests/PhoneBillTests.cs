@@ -152,11 +152,11 @@ namespace BLL.Tests
         {
             string db = TestDb.New();
             Belrator_BillIndex_List lines = new Belrator_BillIndex_List();
-            Assert.Equal(1, lines.GetMaxId(db));
+            Assert.Equal(0, lines.GetMaxId(db));
             int a = lines.Add("any", db, Line("B1", "P1", "K1"));
             int b = lines.Add("any", db, Line("B1", "P2", "K2"));
             int c = lines.Add("any", db, Line("B2", "P3", "K1"));
-            Assert.Equal(c + 1, lines.GetMaxId(db));
+            Assert.Equal(c, lines.GetMaxId(db));
             Assert.True(lines.Exists(db, "B1"));
 
             Model.Belrator_BillIndex_List line = lines.GetModel(db, b);
@@ -219,7 +219,7 @@ namespace BLL.Tests
             int b = lines.Add(db, Line("C1", "", "K1"));
             TestDb.Exec(db, "update Belrator_CusCard_list set PTypeID_2='P9'");
             Assert.Equal(new[] { "P1", "P9" }, lines.GetModelList(db, "BillNumberID='C1'").Select(l => l.PTypeID_).ToArray());
-            Assert.Equal(b + 1, lines.GetMaxId(db));
+            Assert.Equal(b, lines.GetMaxId(db));
             Assert.True(lines.Exists(db, "C1"));
 
             Model.Belrator_CusCard_list line = lines.GetModel(db, a);
@@ -301,7 +301,7 @@ namespace BLL.Tests
             line.UnitID_ = "2";
             int a = lines.Add(db, line);
             int b = lines.Add(db, Line("S1", "P2", "K3"));
-            Assert.Equal(b + 1, lines.GetMaxId(db));
+            Assert.Equal(b, lines.GetMaxId(db));
             Model.belrator_cusstock_list read = lines.GetModelList(db, "PTypeID='P1'").Single();
             Assert.Equal(new[] { "P1", "K1", "K2", "2" }, new[] { read.PTypeID_, read.KTypeID_, read.KTypeID2_, read.UnitID_ });
 

@@ -10,14 +10,12 @@ namespace DBUtility.PhoneInterface
     /// Bill headers entered on phones (table Belrator_BillIndex), their inspections of sales
     /// (Belrator_YanHuo) and the customers' barcode table (Belrator_BtypeCard).
     /// </summary>
-    public class Belrator_BillIndex
+    public class Belrator_BillIndex : PhoneBillTable<Model.Belrator_BillIndex>
     {
-        private static readonly BillTable Table = new BillTable("Belrator_BillIndex");
-        private static readonly BillTable Lines = new BillTable("Belrator_BillIndex_List");
+        private static readonly Belrator_BillIndex_List Lines = new Belrator_BillIndex_List();
 
-        public bool Exists(string DbName, string BillNumberID)
+        public Belrator_BillIndex() : base("Belrator_BillIndex")
         {
-            return Table.Exists(DbName, BillNumberID);
         }
 
         /// <summary>
@@ -25,7 +23,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public int Add(string DbName, Model.Belrator_BillIndex model, string EditionName)
         {
-            return Table.Add(DbName, model);
+            return Add(DbName, model);
         }
 
         /// <summary>
@@ -34,7 +32,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public int Insert_BillIndex(string DbName, Model.Belrator_BillIndex model, List<Model.Belrator_BillIndex_List> modelList, string EditionName)
         {
-            List<(string, object[])> statements = new List<(string, object[])> { Table.Insert(model) };
+            List<(string, object[])> statements = new List<(string, object[])> { Insert(model) };
             statements.AddRange(modelList.Select(line => Lines.Insert(line, model.BillNumberID)));
             try
             {
@@ -46,54 +44,12 @@ namespace DBUtility.PhoneInterface
             }
         }
 
-        public bool Update(string DbName, Model.Belrator_BillIndex model)
-        {
-            return Table.Update(DbName, model);
-        }
-
-        public bool Delete(string DbName, int Num)
-        {
-            return Table.Delete(DbName, "Num", Num);
-        }
-
-        public bool Delete(string DbName, string BillNumberID)
-        {
-            return Table.Delete(DbName, "BillNumberID", BillNumberID);
-        }
-
-        public bool DeleteList(string DbName, string Numlist)
-        {
-            return Table.DeleteList(DbName, Numlist);
-        }
-
-        public Model.Belrator_BillIndex GetModel(string DbName, int Num)
-        {
-            return Table.GetModel<Model.Belrator_BillIndex>(DbName, Num);
-        }
-
-        public DataSet GetList(string DbName, string strWhere)
-        {
-            return Table.GetList(DbName, strWhere);
-        }
-
-        public DataSet GetList(string DbName, int Top, string strWhere, string filedOrder)
-        {
-            return Table.GetList(DbName, Top, strWhere, filedOrder);
-        }
-
-        public int GetRecordCount(string DbName, string strWhere)
-        {
-            return Table.GetRecordCount(DbName, strWhere);
-        }
-
-        public DataSet GetListByPage(string DbName, string strWhere, string orderby, int startIndex, int endIndex)
-        {
-            return Table.GetListByPage(DbName, strWhere, orderby, startIndex, endIndex);
-        }
-
+        /// <summary>
+        /// The State of a bill number, or "" when there is none.
+        /// </summary>
         public string gETsTATE(string DbName, string BillNumberID)
         {
-            return Table.GetState(DbName, BillNumberID);
+            return (SQLDBManger.getDbHelper(DbName).GetSingle("select State from Belrator_BillIndex where BillNumberID=@id", "@id", BillNumberID) ?? "").ToString();
         }
 
         /// <summary>

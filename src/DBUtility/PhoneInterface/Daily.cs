@@ -5,7 +5,7 @@ namespace DBUtility.PhoneInterface
     /// </summary>
     public class Daily : ModelTable<Model.Daily>
     {
-        public Daily() : base("Belrator_Daily")
+        public Daily() : base("Belrator_Daily", "Nub")
         {
         }
     }

@@ -5,7 +5,7 @@ namespace DBUtility.PhoneInterface
     /// </summary>
     public class Plan : ModelTable<Model.Plan>
     {
-        public Plan() : base("Belrator_Plan")
+        public Plan() : base("Belrator_Plan", "Nub")
         {
         }
     }

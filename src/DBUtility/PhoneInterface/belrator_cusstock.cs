@@ -1,4 +1,3 @@
-using System.Data;
 using DBUtility.DBManager;
 
 namespace DBUtility.PhoneInterface
@@ -6,18 +5,18 @@ namespace DBUtility.PhoneInterface
     /// <summary>
     /// Customer stock bills (table belrator_cusstock).
     /// </summary>
-    public class belrator_cusstock
+    public class belrator_cusstock : PhoneBillTable<Model.belrator_cusstock>
     {
-        private static readonly BillTable Table = new BillTable("belrator_cusstock");
-
-        public string gETsTATE(string DbName, string BillNumberID)
+        public belrator_cusstock() : base("belrator_cusstock")
         {
-            return Table.GetState(DbName, BillNumberID);
         }
 
-        public bool Exists(string DbName, string BillNumberID)
+        /// <summary>
+        /// The State of a bill number, or "" when there is none.
+        /// </summary>
+        public string gETsTATE(string DbName, string BillNumberID)
         {
-            return Table.Exists(DbName, BillNumberID);
+            return (SQLDBManger.getDbHelper(DbName).GetSingle("select State from belrator_cusstock where BillNumberID=@id", "@id", BillNumberID) ?? "").ToString();
         }
 
         /// <summary>
@@ -25,52 +24,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public int Add(string DbName, Model.Belrator_BillIndex model)
         {
-            return Table.Add(DbName, model);
-        }
-
-        public bool Update(string DbName, Model.belrator_cusstock model)
-        {
-            return Table.Update(DbName, model);
-        }
-
-        public bool Delete(string DbName, int Num)
-        {
-            return Table.Delete(DbName, "Num", Num);
-        }
-
-        public bool Delete(string DbName, string BillNumberID)
-        {
-            return Table.Delete(DbName, "BillNumberID", BillNumberID);
-        }
-
-        public bool DeleteList(string DbName, string Numlist)
-        {
-            return Table.DeleteList(DbName, Numlist);
-        }
-
-        public Model.belrator_cusstock GetModel(string DbName, int Num)
-        {
-            return Table.GetModel<Model.belrator_cusstock>(DbName, Num);
-        }
-
-        public DataSet GetList(string DbName, string strWhere)
-        {
-            return Table.GetList(DbName, strWhere);
-        }
-
-        public DataSet GetList(string DbName, int Top, string strWhere, string filedOrder)
-        {
-            return Table.GetList(DbName, Top, strWhere, filedOrder);
-        }
-
-        public int GetRecordCount(string DbName, string strWhere)
-        {
-            return Table.GetRecordCount(DbName, strWhere);
-        }
-
-        public DataSet GetListByPage(string DbName, string strWhere, string orderby, int startIndex, int endIndex)
-        {
-            return Table.GetListByPage(DbName, strWhere, orderby, startIndex, endIndex);
+            return AddRow(DbName, model);
         }
 
         /// <summary>
