@@ -171,7 +171,9 @@ CREATE TABLE IF NOT EXISTS BillIndex (
     KtypeId2 TEXT NOT NULL DEFAULT '',
     DtypeId TEXT NOT NULL DEFAULT '',
     STypeId TEXT NOT NULL DEFAULT '',
+    -- the employee who made the bill, and the one who receives a sent transfer
     InputNo TEXT NOT NULL DEFAULT '',
+    ReceiverId TEXT NOT NULL DEFAULT '',
     Total REAL NOT NULL DEFAULT 0,
     Comment TEXT NOT NULL DEFAULT '',
     Summary TEXT NOT NULL DEFAULT '',

@@ -154,7 +154,7 @@ namespace BLL.Tests
             Assert.True(bill.fzGetDaata(db, "t1"));
             Assert.Equal("6", Stock(db, "k1", "p1"));
             Assert.Equal("none", Stock(db, "k2", "p1"));
-            Assert.Equal("1|s9|e2|e3", Value(db, "select Draft || '|' || STypeId || '|' || EtypeId || '|' || InputNo from BillIndex where Vchcode=" + v));
+            Assert.Equal("1|s9|e2|e3", Value(db, "select Draft || '|' || STypeId || '|' || EtypeId || '|' || ReceiverId from BillIndex where Vchcode=" + v));
             Assert.False(bill.FZPosting(db, "s9", v, "e3", "e2", Ed, ""));
             Assert.Equal("0", Result(bill.HHPosting(db, v, Ed)));
             Assert.Equal("4", Stock(db, "k2", "p1"));

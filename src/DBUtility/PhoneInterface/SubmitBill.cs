@@ -59,7 +59,7 @@ namespace DBUtility.PhoneInterface
         /// <summary>
         /// Sends a transfer: posts the lines that leave the source warehouse of bill oldvchcode
         /// (or of the bill pushed for billnumberid), and records the branch, the sender and the
-        /// receiver (InputNo) given.
+        /// receiver (ReceiverId) given.
         /// </summary>
         public bool FZPosting(string DbName, string stypeid, string oldvchcode, string yanshouid, string etypeid, string editionname, string billnumberid)
         {
@@ -69,7 +69,7 @@ namespace DBUtility.PhoneInterface
             {
                 return false;
             }
-            SQLDBManger.getDbHelper(DbName).ExecuteSql("update BillIndex set STypeId=coalesce(nullif(@s,''),STypeId), EtypeId=coalesce(nullif(@e,''),EtypeId), InputNo=coalesce(nullif(@y,''),InputNo) where Vchcode=@v",
+            SQLDBManger.getDbHelper(DbName).ExecuteSql("update BillIndex set STypeId=coalesce(nullif(@s,''),STypeId), EtypeId=coalesce(nullif(@e,''),EtypeId), ReceiverId=coalesce(nullif(@y,''),ReceiverId) where Vchcode=@v",
                 "@s", stypeid ?? "", "@e", etypeid ?? "", "@y", yanshouid ?? "", "@v", vchcode);
             return true;
         }
