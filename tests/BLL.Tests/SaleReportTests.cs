@@ -247,6 +247,7 @@ namespace BLL.Tests
         {
             Bill(db, 40, 329, D, "B2", "E1", "K1");
             Line(db, 40, 329, "P1", 20, 6);
+            Money(db, 40, 329, "A1", 60);
             Bill(db, 41, 331, D, "B2", "E1", "K1");
             Line(db, 41, 331, "P1", -2, 6);
             Bill(db, 42, 442, D, "B1", "E1", "K1");

@@ -20,7 +20,8 @@ namespace DBUtility.PhoneInterface
         /// <summary>
         /// The posted bill lines of the given bill types that the filter parameters select
         /// (@begin, @end, @s branch, @k warehouse, @p product, @e employee, @b customer,
-        /// @d department, @u operator). Qty, Total and Cost carry the bill's sign.
+        /// @d department, @u operator): the product lines, and the account lines of money
+        /// bills (442, 443, 360). Qty, Total and Cost carry the bill's sign.
         /// </summary>
         private static string SaleLines(string types)
         {
@@ -28,7 +29,7 @@ namespace DBUtility.PhoneInterface
                 + "coalesce(nullif(d.KtypeId, ''), b.KtypeId) as KtypeId, b.BillCode, b.BillDate, b.VchType, b.BtypeId, b.EtypeId, b.DeliveryDate, "
                 + SaleSign + " * abs(d.Qty) as Qty, " + SaleSign + " * abs(d.Total) as Total, " + SaleSign + " * abs(d.Qty) * d.CostPrice as Cost "
                 + "from BillDetail d join BillIndex b on b.Vchcode = d.Vchcode "
-                + "where b.Draft = 0 and b.RedWord = 0 and b.VchType in (" + types + ") "
+                + "where b.Draft = 0 and b.RedWord = 0 and b.VchType in (" + types + ") and (d.PtypeId <> '' or b.VchType in (442, 443, 360)) "
                 + "and date(b.BillDate) between date(@begin) and date(@end) and (@s = '' or b.STypeId = @s) "
                 + "and (@k = '' or coalesce(nullif(d.KtypeId, ''), b.KtypeId) = @k) and (@p = '' or d.PtypeId = @p) "
                 + "and (@e = '' or b.EtypeId = @e) and (@b = '' or b.BtypeId = @b) and (@d = '' or b.DtypeId = @d) "
@@ -139,7 +140,7 @@ namespace DBUtility.PhoneInterface
             string sql = "select b.Vchcode as BillNumberId, b.VchType as BillTypeID, b.BillDate, b.BillCode, case when b.Draft = 0 then '1' else '0' end as BillType, "
                 + "bt.UserCode as InputNO1, bt.FullName as InputName1, bt.UserCode as InputNO2, bt.FullName as InputName2, e.UserCode as InputNO3, e.FullName as InputName3, "
                 + "b.KtypeId as KtypeID, k.FullName as KFullname, k2.UserCode as InputNO, k2.FullName as InputName, b.KtypeId2 as KtypeID2, k2.FullName as KFullname2, "
-                + "(select total(abs(x.Qty)) from BillDetail x where x.Vchcode = b.Vchcode) as Qty, (select total(abs(x.Total)) from BillDetail x where x.Vchcode = b.Vchcode) as Total, b.Comment as COMMENT, b.Summary, b.STypeId as STypeID_, st.FullName as STypeName "
+                + "(select total(abs(x.Qty)) from BillDetail x where x.Vchcode = b.Vchcode) as Qty, (select total(abs(x.Total)) from BillDetail x where x.Vchcode = b.Vchcode and x.PtypeId <> '') as Total, b.Comment as COMMENT, b.Summary, b.STypeId as STypeID_, st.FullName as STypeName "
                 + "from BillIndex b left join btype bt on bt.typeId = b.BtypeId left join employee e on e.typeId = b.EtypeId left join stock k on k.typeId = b.KtypeId "
                 + "left join stock k2 on k2.typeId = b.KtypeId2 left join Stype st on st.typeId = b.STypeId "
                 + "where b.VchType = 177 and b.RedWord = 0 and date(b.BillDate) between date(@begin) and date(@end) "
