@@ -92,6 +92,7 @@ namespace BLL.Tests
                 "(4, '2026-03-03', 'XS-2', 177, 'b2', 10, 0), (5, '2026-04-03', 'XS-3', 177, 'b1', 40, 0), (6, '2026-03-04', 'SK-1', 442, 'b1', 100, 0)");
             TestDb.Exec(db, "insert into BillDetail (Vchcode, VchType, PtypeId, Qty, Price, Total) values (1, 177, 'p1', -3, 100, 300), (2, 176, 'p1', 1, 50, 50), " +
                 "(3, 329, 'p1', 1, 70, 70), (4, 177, 'p1', -1, 10, 10), (5, 177, 'p1', -1, 40, 40)");
+            TestDb.Exec(db, "insert into BillDetail (Vchcode, VchType, AtypeId, Total) values (1, 177, 'a1', 100)");
             Belrator_EmBaiCusPlann bll = new Belrator_EmBaiCusPlann();
 
             var sales = bll.GetBaiFangSaleReport(db, Ed, "b1", "2026-03-01", "2026-03-31");
