@@ -249,6 +249,11 @@ namespace BLL.Tests
             List<GetStockReport.BTypeDetailReport> pay = bll.GetPayableListReport(Ed, "", "2026-01-01", "2026-01-31", "B2", "1", db);
             Assert.Equal("采购发货单:70:0:70,采购付款:0:40:30", Ids(pay, r => r.BillName + ":" + r.Addtotal + ":" + r.Rectotal + ":" + r.Nystotal));
             Assert.Equal("采购发货单", Ids(bll.GetPayableListReport(Ed, "S1", "2026-01-01", "2026-01-31", "B2", "1", db), r => r.BillName));
+
+            // Money paid on the sale itself (its account lines) counts as received.
+            Bill(db, 177, "2026-02-02 09:00:00", "B1", "E1", 40);
+            TestDb.Exec(db, "insert into BillDetail (Vchcode, VchType, AtypeId, Total) values ((select max(Vchcode) from BillIndex), 177, 'A1', 15)");
+            Assert.Equal("40:15:25", Ids(bll.GetReceivableList(Ed, "", "2026-02-01", "2026-02-28", "B1", "1", db), r => r.Addtotal + ":" + r.Rectotal + ":" + r.Naddtotal));
         }
 
         [Fact]

@@ -135,14 +135,16 @@ namespace DBUtility.PhoneInterface
 
         /// <summary>
         /// m: the posted bills on customers' accounts of customer @b and branch @s, with Inc, what
-        /// the bill adds to the account (incType; decType takes it back), and Paid (paidType).
+        /// the bill adds to the account (incType; decType takes it back), and Paid: a paidType
+        /// bill, or the money paid on the bill itself (its account lines; decType pays back).
         /// </summary>
         private static string StockAccountCte(int incType, int decType, int paidType)
         {
             return "with m as (select b.Vchcode as BillNumberId, b.BillDate, t.UserCode, t.FullName, b.BillCode, b.VchType as BillType, b.Comment, b.BtypeId as BTypeId,"
                 + " b.RedWord, b.EtypeId as ETypeID, ifnull(e.FullName, '') as Cfullname,"
                 + " case b.VchType when " + incType + " then b.Total when " + decType + " then -b.Total else 0 end as Inc,"
-                + " case b.VchType when " + paidType + " then b.Total else 0 end as Paid"
+                + " case b.VchType when " + paidType + " then b.Total when " + decType + " then -1 else 1 end"
+                + " * (case b.VchType when " + paidType + " then 1 else (select ifnull(sum(d.Total), 0) from BillDetail d where d.Vchcode = b.Vchcode and d.AtypeId <> '') end) as Paid"
                 + " from BillIndex b join btype t on t.typeId = b.BtypeId left join employee e on e.typeId = b.EtypeId"
                 + " where " + StockPosted + " and b.VchType in (" + incType + ", " + decType + ", " + paidType + ") and (@b = '' or b.BtypeId = @b) and (@s = '' or b.STypeId = @s)) ";
         }
