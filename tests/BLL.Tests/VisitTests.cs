@@ -102,7 +102,7 @@ namespace BLL.Tests
 
             var info = bll.GetBaiFangCusinfo(db, Ed, "b1").Single();
             Assert.Equal((1, "First Shop", "Road 1", "Retail", "Lee", "500"), (info.Sort, info.Bfullname, info.CompanyAddress, info.Typefullname, info.Person, info.ARTotal));
-            Assert.Equal(500 - 300 - 40 + 100, double.Parse(info.Total));
+            Assert.Equal(500 - (300 - 100) - 40 + 100, double.Parse(info.Total));
             Assert.Equal(new[] { 1, 2, 3, 4 }, bll.GetBaiFangCusinfo(db, Ed, "").Select(c => c.Sort));
         }
 

@@ -40,12 +40,13 @@ namespace DBUtility.PhoneInterface
 
         /// <summary>
         /// Customer details. ARTotal is the receivable now; Total the receivable before the posted
-        /// sales (177), sale returns (179) and collections (442).
+        /// sales (177), sale returns (179) and collections (442), with the money paid on a sale or
+        /// return itself.
         /// </summary>
         public DataTable GetBaiFangCusinfo(string DbName, string Btypeid)
         {
             return SQLDBManger.getDbHelper(DbName).Query("select row_number() over (order by b.typeId) Sort, b.typeId BTypeID, b.FullName Bfullname, b.Address CompanyAddress, b.Tel, ifnull(c.FullName, '') Typefullname, " +
-                "b.ArTotal ARTotal, b.Person, b.Tel LinkerTel, b.ArTotal - ifnull((select sum(case VchType when 177 then Total else -Total end) from BillIndex where BtypeId=b.typeId and VchType in (177, 179, 442) and Draft=0 and RedWord=0), 0) Total " +
+                "b.ArTotal ARTotal, b.Person, b.Tel LinkerTel, b.ArTotal - ifnull((select sum(case VchType when 442 then -Total else (case VchType when 177 then 1 else -1 end) * (Total - (select ifnull(sum(d.Total), 0) from BillDetail d where d.Vchcode=i.Vchcode and d.AtypeId<>'')) end) from BillIndex i where BtypeId=b.typeId and VchType in (177, 179, 442) and Draft=0 and RedWord=0), 0) Total " +
                 "from btype b left join btype c on c.typeId=b.ParId where b.deleted=0 and (@b='' or b.typeId=@b)", "@b", Btypeid ?? "").Tables[0];
         }
 
