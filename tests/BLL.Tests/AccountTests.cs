@@ -65,6 +65,10 @@ namespace BLL.Tests
             TestZT zt = new TestZT();
             Assert.True(zt.GetList(code));
             Assert.False(zt.GetList("nodb"));
+            // A call on the name leaves an empty file behind: still no account set.
+            Assert.ThrowsAny<Exception>(() => new LoginIF().GetLogin("nodb", "admin", "123"));
+            Assert.False(zt.GetList("nodb"));
+            Assert.False(zt.GetListvirytual("nodb", virtualName));
             Assert.False(zt.GetList("unknown"));
             Assert.True(zt.GetListvirytual(code, virtualName));
             Assert.False(zt.GetListvirytual(code, "other"));

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.IO;
 using DBUtility.DBManager;
@@ -6,7 +7,7 @@ namespace DBUtility.PhoneInterface
 {
     /// <summary>
     /// Tests account sets: a set is reachable when it stands in the master table matrix and
-    /// its database (named by its code) opens.
+    /// its database (named by its code) opens and holds the schema's tables.
     /// </summary>
     public class TestZT
     {
@@ -53,8 +54,8 @@ namespace DBUtility.PhoneInterface
             }
             try
             {
-                db.GetSingle("select count(*) from sqlite_master");
-                return true;
+                // An empty or stray file, such as one that a call on the name left behind, has no tables.
+                return Convert.ToInt64(db.GetSingle("select count(*) from sqlite_master where type='table' and name=@name", "@name", "BillIndex")) > 0;
             }
             catch (Microsoft.Data.Sqlite.SqliteException)
             {
