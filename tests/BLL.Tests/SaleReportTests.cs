@@ -108,6 +108,7 @@ namespace BLL.Tests
             Assert.Equal(new[] { "1" }, report.GetFZFZGetBillCourse(Ed, From, To, "1", "E1", "X-0", "K1", "", "P2", "2026-03-02", "2026-03-02", "1", "u1", "S1", db).Select(b => b.BillNumberId));
             Assert.Empty(report.GetFZFZGetBillCourse(Ed, From, To, "", "", "", "", "", "", "2026-03-05", "2026-03-31", "1", "", "", db));
 
+            Money(db, 1, 177, "A1", 50);
             List<GetSaleDetailReport.yaohuodetailSaleDetailReport> lines = report.GetFZFZGetBillCourseDetail(Ed, "1", "1", db);
             Assert.Equal(3, lines.Count);
             Assert.Equal(new[] { "Apple", "Red", "Medium", "3", "10", "30" }, new[] { lines[0].Pfullname, lines[0].colorname, lines[0].sizename, lines[0].Qty, lines[0].RetailPrice, lines[0].Total });

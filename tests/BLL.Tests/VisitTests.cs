@@ -88,10 +88,10 @@ namespace BLL.Tests
             string db = NewDb();
             TestDb.Exec(db, "insert into ptype (typeId, FullName) values ('p1', 'Tea')");
             TestDb.Exec(db, "insert into BillIndex (Vchcode, BillDate, BillCode, VchType, BtypeId, Total, Draft) values " +
-                "(1, '2026-03-02', 'XS-1', 177, 'b1', 300, 0), (2, '2026-03-03', 'DD-1', 176, 'b1', 50, 1), (3, '2026-03-03', 'CG-1', 329, 'b1', 70, 0), " +
-                "(4, '2026-03-03', 'XS-2', 177, 'b2', 10, 0), (5, '2026-04-03', 'XS-3', 177, 'b1', 40, 0), (6, '2026-03-04', 'SK-1', 442, 'b1', 100, 0)");
+                "(1, '2026-03-02', 'XS-1', 177, 'b1', 300, 0), (2, '2026-03-03', 'DD-1', 176, 'b1', 50, 0), (3, '2026-03-03', 'CG-1', 329, 'b1', 70, 0), " +
+                "(4, '2026-03-03', 'XS-2', 177, 'b2', 10, 0), (5, '2026-04-03', 'XS-3', 177, 'b1', 40, 0), (6, '2026-03-04', 'SK-1', 442, 'b1', 100, 0), (7, '2026-03-05', 'XS-4', 177, 'b1', 99, 1)");
             TestDb.Exec(db, "insert into BillDetail (Vchcode, VchType, PtypeId, Qty, Price, Total) values (1, 177, 'p1', -3, 100, 300), (2, 176, 'p1', 1, 50, 50), " +
-                "(3, 329, 'p1', 1, 70, 70), (4, 177, 'p1', -1, 10, 10), (5, 177, 'p1', -1, 40, 40)");
+                "(3, 329, 'p1', 1, 70, 70), (4, 177, 'p1', -1, 10, 10), (5, 177, 'p1', -1, 40, 40), (7, 177, 'p1', -1, 99, 99)");
             TestDb.Exec(db, "insert into BillDetail (Vchcode, VchType, AtypeId, Total) values (1, 177, 'a1', 100)");
             Belrator_EmBaiCusPlann bll = new Belrator_EmBaiCusPlann();
 

@@ -160,7 +160,7 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// The lines of one bill: Price is after discount, RetailPrice before it.
+        /// The product lines of one bill: Price is after discount, RetailPrice before it.
         /// </summary>
         public DataTable GetFZFZGetBillCourseDetail(string DbName, string Vchcode)
         {
@@ -168,7 +168,7 @@ namespace DBUtility.PhoneInterface
                 + "d.ColorId as ColorID, c.ColorName as colorname, d.SizeId as SizeID, z.SizeName as sizename, abs(d.Qty) as Qty, round(d.Price * d.Discount, 4) as Price, "
                 + "d.Price as RetailPrice, round(abs(d.Qty) * d.Price, 2) as RetailTotal, abs(d.Total) as Total, d.Comment "
                 + "from BillDetail d left join ptype p on p.typeId = d.PtypeId left join ColorType c on c.ColorId = d.ColorId left join SizeType z on z.SizeId = d.SizeId "
-                + "where d.Vchcode = @v order by d.DetailId";
+                + "where d.Vchcode = @v and d.PtypeId <> '' order by d.DetailId";
             return SaleQuery(DbName, sql, new object[] { "@v", (Vchcode ?? "").Trim() });
         }
 

@@ -27,14 +27,14 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// The customer's sale (XSCK) and sale order (XSDD) product lines over the dates.
+        /// The customer's posted sale (XSCK) and sale order (XSDD) product lines over the dates.
         /// </summary>
         public DataTable GetBaiFangSaleReport(string DbName, string Btypeid, string begindate, string enddate)
         {
             return SQLDBManger.getDbHelper(DbName).Query("select i.Vchcode, i.BillCode Number, case i.VchType when 177 then 'XSCK' else 'XSDD' end BillType, case i.VchType when 177 then @n177 else @n176 end BillTypename, " +
                 "abs(d.Qty) Qty, d.Price, abs(d.Total) Total, i.BillDate Billdate, i.BtypeId BTypeID, d.PtypeId PtypeID, ifnull(pt.FullName, '') PfullName, ifnull(b.FullName, '') Bfullname " +
                 "from BillIndex i join BillDetail d on d.Vchcode=i.Vchcode left join ptype pt on pt.typeId=d.PtypeId left join btype b on b.typeId=i.BtypeId " +
-                "where i.VchType in (177, 176) and i.RedWord=0 and d.PtypeId <> '' and (@b='' or i.BtypeId=@b) and date(i.BillDate) between date(@begin) and date(@end) order by i.BillDate, i.Vchcode, d.DetailId",
+                "where i.VchType in (177, 176) and i.Draft=0 and i.RedWord=0 and d.PtypeId <> '' and (@b='' or i.BtypeId=@b) and date(i.BillDate) between date(@begin) and date(@end) order by i.BillDate, i.Vchcode, d.DetailId",
                 "@n177", Billtype.GetBillType("", "177"), "@n176", Billtype.GetBillType("", "176"), "@b", Btypeid ?? "", "@begin", begindate, "@end", enddate).Tables[0];
         }
 
