@@ -800,22 +800,14 @@ CREATE TABLE IF NOT EXISTS Belrator_SignCount (
     FinishCount INTEGER NOT NULL DEFAULT 0
 );
 
--- Shift check-ins of employees at customers.
+-- Shift signs of employees: BtypeId the shift, BetweenTime its time, LeaveAddress the place.
 CREATE TABLE IF NOT EXISTS Belrator_BtypeSign (
     Num INTEGER PRIMARY KEY AUTOINCREMENT,
     EtypeId TEXT NOT NULL DEFAULT '',
     BtypeId TEXT NOT NULL DEFAULT '',
     Date TEXT NOT NULL DEFAULT '',
-    EndTime TEXT NOT NULL DEFAULT '',
     BetweenTime TEXT NOT NULL DEFAULT '',
-    LeaveAddress TEXT NOT NULL DEFAULT '',
-    LoadTime TEXT NOT NULL DEFAULT '',
-    Address TEXT NOT NULL DEFAULT '',
-    Longitude TEXT NOT NULL DEFAULT '',
-    Latitude TEXT NOT NULL DEFAULT '',
-    Mileage TEXT NOT NULL DEFAULT '',
-    DayMileage TEXT NOT NULL DEFAULT '',
-    Distance TEXT NOT NULL DEFAULT ''
+    LeaveAddress TEXT NOT NULL DEFAULT ''
 );
 
 -- Attendance shifts ('HH:mm:ss'); a user's shift is Belrator_User.ShiftID.

@@ -82,7 +82,7 @@ namespace BLL.Tests
         }
 
         [Fact]
-        public void WindowAndLoadTimeComeFromTheLatestCheckIn()
+        public void WindowComesFromTheLatestCheckIn()
         {
             string db = TestDb.New();
             Belrator_Signing bll = new Belrator_Signing();
@@ -90,8 +90,6 @@ namespace BLL.Tests
             bll.BelratorSigningAdd(Ed, db, Sign("e1", "b2", "2026-03-01 10:00:00", "r1", end: "2026-03-01 10:20:00"));
             Assert.Equal("2026-03-01 09:00:00~2026-03-01 09:30:00", bll.GetBetweenTime(Ed, db, new Model.Belrator_Signing { EmployeeID = "e1", BtypeId = "b1", obligate = "r1", Time = "2026-03-01" }));
             Assert.Equal("", bll.GetBetweenTime(Ed, db, new Model.Belrator_Signing { EmployeeID = "e1", BtypeId = "b1", obligate = "r2", Time = "2026-03-01" }));
-            Assert.Equal("2026-03-01 10:00:00", bll.GetLoadTime(Ed, db, new Model.Belrator_Signing { EmployeeID = "e1", BtypeId = "", Time = "2026-03-01" }));
-            Assert.Equal("", bll.GetLoadTime(Ed, db, new Model.Belrator_Signing { EmployeeID = "e1", BtypeId = "", Time = "2026-03-02" }));
         }
 
         [Fact]
@@ -125,21 +123,25 @@ namespace BLL.Tests
         }
 
         [Fact]
-        public void ShiftCheckInsArePagedByEmployeeAndCustomer()
+        public void CustomerCheckInsArePagedWithTheDaysShift()
         {
             string db = TestDb.New();
             TestDb.Exec(db, "insert into employee (typeId, FullName) values ('e1', 'Ann'), ('e2', 'Bob')");
-            TestDb.Exec(db, "insert into btype (typeId, FullName) values ('b1', 'Shop')");
+            TestDb.Exec(db, "insert into btype (typeId, FullName, Longitude, Latitude) values ('b1', 'Shop', 116.40, 39.90)");
             TestDb.Exec(db, "insert into Belrator_User (LoginID, UserName, ETypeID) values ('ann', 'Ann L', 'e1')");
             Belrator_Signing sign = new Belrator_Signing();
-            for (int i = 0; i < 20; i++) Assert.True(sign.AddBtypeSign(Ed, db, "e1", "b1", "08:00-12:00", "gate " + i));
-            sign.AddBtypeSign(Ed, db, "e2", "b2", "", "");
+            for (int i = 10; i < 29; i++) sign.BelratorSigningAdd(Ed, db, new Model.Belrator_Signing { EmployeeID = "e1", BtypeId = "b1", Time = Today + $" 08:{i}:00", Endtime = Today + $" 08:{i}:30", Address = "gate " + i, longitude = "116.40", latitude = "39.91" });
+            sign.BelratorSigningAdd(Ed, db, Sign("e1", "b2", Today + " 09:00:00"));
+            sign.BelratorSigningAdd(Ed, db, Sign("e2", "b1", Today + " 09:00:00"));
+            Assert.True(sign.AddBtypeSign(Ed, db, "e1", "s1", "08:00-12:00", "Depot"));
+            Assert.Equal(Today + " 08:10:00|s1", sign.GetLoadTime(Ed, db, new Model.Belrator_Signing { EmployeeID = "e1", BtypeId = "" }));
             GetBtypeSignDataBLL bll = new GetBtypeSignDataBLL();
 
             var page1 = bll.GetTableByData(db, Ed, Today, Today, "e1", "b1", "1", "0");
             Assert.Equal(18, page1.Count);
-            Assert.Equal(("Ann", "Shop", "Ann L", "b1", "08:00-12:00", "gate 19"), (page1[0].LodeName, page1[0].BtypeName, page1[0].LoginName, page1[0].BtypeId, page1[0].BetweenTime, page1[0].LeaveAddress));
-            Assert.Equal(page1[0].Date, page1[0].StartTime);
+            var r = page1[0];
+            Assert.Equal(("Ann", "Shop", "Ann L", "b1", "08:00-12:00", "Depot"), (r.LodeName, r.BtypeName, r.LoginName, r.BtypeId, r.BetweenTime, r.LeaveAddress));
+            Assert.Equal((Today + " 08:28:00", Today + " 08:28:30", "gate 28", "116.40", "39.91", "1112", ""), (r.StartTime, r.EndTime, r.Address, r.Longitude, r.Latitude, r.Distance, r.Mileage));
             Assert.Equal(2, bll.GetTableByData(db, Ed, Today, Today, "e1", "", "2", "0").Count);
             Assert.Equal(21, bll.GetTableByData(db, Ed, Today, Today, "", "", "1", "1").Count + bll.GetTableByData(db, Ed, Today, Today, "", "", "2", "1").Count);
             Assert.Empty(bll.GetTableByData(db, Ed, Today, Today, "", "", "1", "0"));

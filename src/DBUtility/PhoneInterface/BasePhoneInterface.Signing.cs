@@ -7,7 +7,7 @@ namespace DBUtility.PhoneInterface
 {
     /// <summary>
     /// Field check-in: check-ins (Belrator_Signing, obligate the route id), the day's finished
-    /// visit counts (Belrator_SignCount) and the customer shift check-ins (Belrator_BtypeSign).
+    /// visit counts (Belrator_SignCount) and the employees' shift signs (Belrator_BtypeSign).
     /// </summary>
     public partial class BasePhoneInterface
     {
@@ -103,12 +103,16 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// The time of the employee's last check-in that day; "" when there is none.
+        /// The on-duty sign-in and the shift of that day: "Time|Shift", Time the employee's first
+        /// check-in that day (as DaySigns selects), Shift the BtypeId of the day's latest shift sign
+        /// (AddBtypeSign); either part "" when there is none.
         /// </summary>
         public string GetLoadTime(string DbName, Model.Belrator_Signing model)
         {
             DataTable dt = DaySigns(DbName, model, "");
-            return dt.Rows.Count == 0 ? "" : dt.Rows[0]["Time"].ToString();
+            object shift = SQLDBManger.getDbHelper(DbName).GetSingle("select BtypeId from Belrator_BtypeSign where EtypeId=@e and date(Date)=date(@d) order by Num desc limit 1",
+                "@e", model.EmployeeID, "@d", string.IsNullOrEmpty(model.Time) ? Now() : model.Time);
+            return (dt.Rows.Count == 0 ? "" : dt.Rows[dt.Rows.Count - 1]["Time"]) + "|" + shift;
         }
 
         /// <summary>
@@ -168,7 +172,7 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// Adds a shift check-in of the employee at BtypeId, dated now.
+        /// Adds the employee's shift sign (BtypeId the shift), dated now.
         /// </summary>
         public bool AddBtypeSign(string DbName, string EtypeId, string BtypeId, string BetweenTime, string LeaveAddress)
         {
@@ -177,16 +181,25 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// Customer check-ins over the dates, newest first. loginid "1" (main account): an empty
+        /// Customer check-ins (Belrator_Signing) over the dates, newest first, with the shift time
+        /// and place of the employee's latest shift sign that day and the metres from the customer
+        /// (GetDstance); Mileage and DayMileage are "". loginid "1" (main account): an empty
         /// EtypeId selects every employee; otherwise only EtypeId's own rows.
         /// </summary>
         public DataTable GetBtypeSignData(string DbName, string starttime, string endtime, string EtypeId, string BtypeId, string loginid)
         {
-            return SQLDBManger.getDbHelper(DbName).Query("select s.Date, ifnull(e.FullName, '') EtypeName, ifnull(b.FullName, '') BtypeName, ifnull((select UserName from Belrator_User where ETypeID=s.EtypeId limit 1), '') LoginName, " +
-                "s.EndTime, s.LeaveAddress, s.Mileage, s.DayMileage, s.BetweenTime, s.LoadTime, s.Address, s.BtypeId BtypeID_, s.Longitude y1, s.Latitude x1, s.Distance " +
-                "from Belrator_BtypeSign s left join employee e on e.typeId=s.EtypeId left join btype b on b.typeId=s.BtypeId " +
-                "where date(s.Date) between date(@b) and date(@e) and ((@l='1' and @et='') or s.EtypeId=@et) and (@bt='' or s.BtypeId=@bt) order by s.Date desc, s.Num desc",
+            DataTable dt = SQLDBManger.getDbHelper(DbName).Query("select s.Time Date, ifnull(e.FullName, '') EtypeName, ifnull(b.FullName, '') BtypeName, ifnull((select UserName from Belrator_User where ETypeID=s.EmployeeID limit 1), '') LoginName, " +
+                "s.Endtime EndTime, ifnull(t.LeaveAddress, '') LeaveAddress, '' Mileage, '' DayMileage, ifnull(t.BetweenTime, '') BetweenTime, s.Time LoadTime, s.Address, s.BtypeId BtypeID_, s.longitude y1, s.latitude x1, '' Distance " +
+                "from Belrator_Signing s left join employee e on e.typeId=s.EmployeeID left join btype b on b.typeId=s.BtypeId " +
+                "left join Belrator_BtypeSign t on t.Num=(select max(Num) from Belrator_BtypeSign where EtypeId=s.EmployeeID and date(Date)=date(s.Time)) " +
+                "where date(s.Time) between date(@b) and date(@e) and ((@l='1' and @et='') or s.EmployeeID=@et) and (@bt='' or s.BtypeId=@bt) order by s.Time desc, s.SignID desc",
                 "@b", starttime, "@e", endtime, "@l", loginid ?? "", "@et", EtypeId ?? "", "@bt", BtypeId ?? "").Tables[0];
+            foreach (DataRow r in dt.Rows)
+            {
+                string[] d = GetDstance(DbName, new Model.Belrator_Signing { BtypeId = r["BtypeID_"].ToString(), longitude = r["y1"].ToString(), latitude = r["x1"].ToString() });
+                r["Distance"] = d.Length == 0 ? "" : d[2];
+            }
+            return dt;
         }
     }
 }
