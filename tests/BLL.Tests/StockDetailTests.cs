@@ -126,7 +126,8 @@ namespace BLL.Tests
                 + "('SN1', 'P1', 'K1', 'B1', 0, '2026-02-02 10:00:00'), ('SN2', 'P1', 'K1', 'B1', 1, ''), ('SN3', 'P1', 'K2', 'B1', 0, ''), ('SN4', 'P2', 'K1', '', 0, ''), ('SN5', 'P1', 'K3', '', 0, '')");
             Bill(db, 1, 329, "2026-02-02", "B1", 0, "P1", "K1", 3, 2.0, "");
             Bill(db, 2, 177, "2026-02-09", "B2", 0, "P1", "K1", -1, 5.0, "");
-            TestDb.Exec(db, "insert into BillSerial (Vchcode, PtypeId, Serial) values (1, 'P1', 'SN1'), (1, 'P1', 'SN2'), (1, 'P2', 'SN4'), (2, 'P1', 'SN2')");
+            Bill(db, 3, 177, "2026-02-10", "B2", 1, "P1", "K1", -1, 5.0, "");
+            TestDb.Exec(db, "insert into BillSerial (Vchcode, PtypeId, Serial) values (1, 'P1', 'SN1'), (1, 'P1', 'SN2'), (1, 'P2', 'SN4'), (2, 'P1', 'SN2'), (3, 'P1', 'SN2')");
             GetSerialTrack serials = new GetSerialTrack();
 
             Assert.Equal("SerialAry=[SN1SerialAry=[SN2SerialAry=[", serials.GetSerialBill(db, "any", "", "1", "采购发货单", "1", "P1"));

@@ -100,6 +100,9 @@ namespace BLL.Tests
             Assert.Equal("177", Ids(bll.GetStockDetailReport(Ed, db, "00001", "2026-01-01", "2026-02-28", "", "B1", "E1", "K1", "S1", "1", "u"), r => r.BillTypeID));
             Assert.Equal("C", Ids(bll.GetStockDetailReport(Ed, db, "", "2026-01-01", "2026-02-28", "", "", "", "K2", "", "1", "u"), r => r.Ptypeid));
             Assert.Empty(bll.GetStockDetailReport(Ed, db, "", "2026-01-01", "2026-01-31", "", "B1", "", "", "", "1", "u"));
+            // A purchase of branch S2 is not in branch S1's opening quantity.
+            Bill(db, 329, "2025-12-02 09:00:00", "B2", "E2", 90, "A", 9, "K2", stype: "S2");
+            Assert.Equal("-2,-2", Ids(bll.GetStockDetailReport(Ed, db, "", "2026-01-01", "2026-02-28", "", "", "", "", "S1", "1", "u"), r => r.BeforeData));
         }
 
         [Fact]
@@ -161,6 +164,8 @@ namespace BLL.Tests
         public void StockByWarehouseAndDealersStock()
         {
             string db = Stocked();
+            TestDb.Exec(db, "insert into ptype (typeId, UserCode, FullName, deleted) values ('D', '03', '旧品', 1)");
+            TestDb.Exec(db, "insert into GoodsStocks (KtypeId, PtypeId, Qty, Total) values ('K1', 'D', 7, 7)");
             Assert.Equal("A:K1:24,A:K2:6,B:K1:0,C:K2:5", Ids(bll.GetStockAreaReport(Ed, "", "", "", "", "1", "u", db, ""), r => r.PTypeID_ + ":" + r.KTypeID_ + ":" + r.Qty));
             Assert.Equal("A:K1,B:K1", Ids(bll.GetStockAreaReport(Ed, "00001", "", "", "S1", "1", "u", db, ""), r => r.PTypeID_ + ":" + r.KTypeID_));
             TestDb.Exec(db, "insert into Cargo values ('G2', '二号架', 'K2')");
@@ -182,6 +187,12 @@ namespace BLL.Tests
             Bill(db, 328, "2026-01-06 09:00:00", "B2", "E1", 30, "B", 3);
             Bill(db, 176, "2026-01-07 09:00:00", "B1", "E1", 50, "A", 100);
             TestDb.Exec(db, "update BillIndex set RedWord = 1 where Vchcode = 3");
+            // Delivered, draft and finished orders hold nothing.
+            Bill(db, 176, "2026-01-08 09:00:00", "B1", "E1", 60, "A", 6);
+            Bill(db, 176, "2026-01-09 09:00:00", "B1", "E1", 20, "A", 2, draft: 1);
+            Bill(db, 176, "2026-01-10 09:00:00", "B1", "E1", 40, "A", 4);
+            TestDb.Exec(db, "update BillDetail set ToQty = 6 where Vchcode = 4");
+            TestDb.Exec(db, "update BillIndex set OrderOver = 1 where Vchcode = 6");
             List<GetStockReport.GetXNStockReportt> rows = bll.GetXNStockReport(Ed, db, "00001", "", "", "", 0, "1", "u");
             Assert.Equal("A:25:250,B:3:0", Ids(rows, r => r.PTypeID_ + ":" + r.Qty + ":" + r.Total));
             Assert.Equal("2.08", rows[0].Qty1);

@@ -54,16 +54,17 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// Stock rows (KtypeId, PtypeId, Qty, StockQty, Total). Available stock adds the
-        /// uncancelled orders: purchase orders raise Qty, sale orders lower it.
+        /// Stock rows (KtypeId, PtypeId, Qty, StockQty, Total). Available stock adds what is left
+        /// to deliver (Qty - ToQty) of the posted, unfinished orders: purchase orders raise Qty,
+        /// sale orders lower it.
         /// </summary>
         private static string StockSource(bool available)
         {
             string sql = "select KtypeId, PtypeId, Qty, Qty as StockQty, Total from GoodsStocks";
             if (available)
             {
-                sql += " union all select d.KtypeId, d.PtypeId, case d.VchType when 328 then abs(d.Qty) else -abs(d.Qty) end, 0, 0"
-                    + " from BillDetail d join BillIndex b on b.Vchcode = d.Vchcode where d.VchType in (" + StockOrderTypes + ") and b.RedWord = 0";
+                sql += " union all select d.KtypeId, d.PtypeId, case d.VchType when 328 then 1 else -1 end * (abs(d.Qty) - d.ToQty), 0, 0"
+                    + " from BillDetail d join BillIndex b on b.Vchcode = d.Vchcode where d.VchType in (" + StockOrderTypes + ") and " + StockPosted + " and b.OrderOver = 0";
             }
             return sql;
         }
@@ -113,7 +114,7 @@ namespace DBUtility.PhoneInterface
             string inner = "select p.typeId as PTypeID, p.FullName as PTypeName, p.UserCode, p.ParId as ParID, p.sonnum as Sonnum, p.BarCode, p.Standard as PStandard, p.Type as PType,"
                 + " p.Unit1 as BaseUnit, k.typeId as KTypeID, k.FullName as KTypeName, sum(s.Qty) as Qty, sum(s.StockQty) as StockQty, sum(s.Total) as StockTotal"
                 + " from (" + StockSource(available) + ") s join ptype p on p.typeId = s.PtypeId join stock k on k.typeId = s.KtypeId"
-                + " where p.typeId in (select id from down) and (@p = '' or p.typeId = @p) and " + StockWhereK("s")
+                + " where p.deleted = 0 and p.typeId in (select id from down) and (@p = '' or p.typeId = @p) and " + StockWhereK("s")
                 + " and (@cargo = '' or exists (select 1 from CargoStocks c join Cargo g on g.CargoID = c.CargoID where c.CargoID = @cargo and c.PtypeId = s.PtypeId and g.KtypeId = s.KtypeId))"
                 + (dealerLogin != null ? " and k.DealerBtypeId <> '' and k.DealerBtypeId = (select BTypeID from Belrator_DealersUser where LoginID = @login)" : "")
                 + " group by p.typeId, k.typeId" + (notZero ? " having sum(s.Qty) <> 0" : "");
@@ -216,7 +217,7 @@ namespace DBUtility.PhoneInterface
         /// </summary>
         public DataTable GetStockDetailReport(string DbName, string SortID, string BeginDate, string EndDate, string PTypeID_, string BTypeID_, string ETypeID_, string KTypeID_, string STypeID_, string UserId)
         {
-            string moves = "d.PtypeId <> '' and d.Qty <> 0 and d.VchType not in (" + StockOrderTypes + ") and " + StockPosted + " and (@k = '' or d.KtypeId = @k)";
+            string moves = "d.PtypeId <> '' and d.Qty <> 0 and d.VchType not in (" + StockOrderTypes + ") and " + StockPosted + " and (@k = '' or d.KtypeId = @k) and (@s = '' or b.STypeId = @s)";
             string sql = StockTreeCte("ptype", false)
                 + "select b.Vchcode as BillNumberId, b.BillDate, b.VchType as BillType, case when d.Qty > 0 then d.Qty else 0 end as Rqty, case when d.Qty < 0 then -d.Qty else 0 end as Cqty,"
                 + " case when d.CostPrice <> 0 then d.CostPrice else d.Price end as Price, b.BillCode, b.Comment, p.typeId as PTypeID, p.UserCode as PuserCode, p.FullName as Pfullname,"
@@ -224,7 +225,7 @@ namespace DBUtility.PhoneInterface
                 + " (select ifnull(sum(d.Qty), 0) from BillDetail d join BillIndex b on b.Vchcode = d.Vchcode where d.PtypeId = p.typeId and " + moves + " and date(b.BillDate) < date(@begin)) as BeforeData"
                 + " from BillDetail d join BillIndex b on b.Vchcode = d.Vchcode join ptype p on p.typeId = d.PtypeId left join Stype s on s.typeId = b.STypeId"
                 + " where " + moves + " and p.typeId in (select id from down) and (@p = '' or d.PtypeId = @p) and (@b = '' or b.BtypeId = @b) and (@e = '' or b.EtypeId = @e)"
-                + " and (@s = '' or b.STypeId = @s) and date(b.BillDate) between date(@begin) and date(@end) order by b.BillDate, b.Vchcode, d.DetailId";
+                + " and date(b.BillDate) between date(@begin) and date(@end) order by b.BillDate, b.Vchcode, d.DetailId";
             DataTable dt = StockTable(DbName, sql, "@sort", StockRoot(SortID), "@p", PTypeID_, "@b", BTypeID_, "@e", ETypeID_, "@k", KTypeID_, "@s", STypeID_, "@begin", BeginDate, "@end", EndDate);
             return Billtype.GetBillTypeName("", dt);
         }
@@ -298,7 +299,7 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// Available stock (with uncancelled orders) by product, as a tree under SortID; NotZreo
+        /// Available stock (with open orders) by product, as a tree under SortID; NotZreo
         /// "1" leaves out zero rows. Reserved ("0" from the caller) is not read.
         /// </summary>
         public DataTable GetXNStockReport(string DbName, string SortID, string STypeID_, string KTypeID_, string PTypeID_, int j, string UserId, string NotZreo, string Reserved)

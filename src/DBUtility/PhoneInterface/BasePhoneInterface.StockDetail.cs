@@ -187,7 +187,7 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// The bills (of branch STypeID_) that carried a serial number, oldest first, with
+        /// The posted bills (of branch STypeID_) that carried a serial number, oldest first, with
         /// their type names in BillName.
         /// </summary>
         public DataTable GetSerialTrackOnLine(string DbName, string STypeID_, string PTypeSerial)
@@ -196,7 +196,7 @@ namespace DBUtility.PhoneInterface
                     ifnull(k.FullName, '') as SFullName, p.FullName as PFullName
                 from BillSerial s join BillIndex b on b.Vchcode = s.Vchcode join ptype p on p.typeId = s.PtypeId
                 left join btype bt on bt.typeId = b.BtypeId left join stock k on k.typeId = b.KtypeId
-                where s.Serial = @serial and b.RedWord = 0 and (@s = '' or b.STypeId = @s)
+                where s.Serial = @serial and b.Draft = 0 and b.RedWord = 0 and (@s = '' or b.STypeId = @s)
                 order by b.BillDate, b.Vchcode";
             DataTable dt = SQLDBManger.getDbHelper(DbName).Query(sql, "@serial", PTypeSerial, "@s", STypeID_ ?? "").Tables[0];
             return Billtype.GetBillTypeName("", dt);
