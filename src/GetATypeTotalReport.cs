@@ -186,14 +186,18 @@ namespace BLL.Interface
             double Increase = 0;//借方金额
             double Reduce = 0;//贷方金额
 
-            for (int i = RowBegin; i < RowEnd; i++)
+            for (int i = 0; i < RowEnd; i++)
             {
                 Increase = double.Parse(dt.Rows[i]["Increase"].ToString().Trim().Equals("") ? "0.00" : dt.Rows[i]["Increase"].ToString().Trim());
                 Reduce = double.Parse(dt.Rows[i]["Reduce"].ToString().Trim().Equals("") ? "0.00" : dt.Rows[i]["Reduce"].ToString().Trim());
 
-                // This keeps a running balance, starting from the opening balance, over the rows
-                // on this page. For example, 100 + 30 - 10 gives 120.
+                // This keeps a running balance, starting from the opening balance, over every row
+                // up to this one, earlier pages too; rows before the page are not listed.
                 kyue = kyue + Increase - Reduce;
+                if (i < RowBegin)
+                {
+                    continue;
+                }
 
                 ATypeDetailTotalReport det = new ATypeDetailTotalReport();
                 det.BillNumberID = dt.Rows[i]["BillNumberID"].ToString().Trim();

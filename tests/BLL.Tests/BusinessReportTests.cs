@@ -18,7 +18,7 @@ namespace BLL.Tests
         /// Products P1 (P11, P12) and P2, suppliers S1 and S2, customers C (C1, C2), items A
         /// (A11, A12) and A2; posted bills in March: 1 purchase from S1, 2 its return, 3 purchase
         /// from S2, 6 sale to C1 paid into A11, 7 collection from C2 into A12, 8 payment from
-        /// A11 to S1; bill 4 is in April and bill 5 is a draft.
+        /// A11 to S1; bill 4 is in April and bill 5 is a draft. Apples are red and large.
         /// </summary>
         private static string Seed()
         {
@@ -31,8 +31,8 @@ namespace BLL.Tests
                 "('C1', 'C', 0, '31', 'Cust One', 100, 0), ('C2', 'C', 0, '32', 'Cust Two', 30, 0)");
             TestDb.Exec(db, "insert into employee (typeId, FullName) values ('E1', 'Emp One'), ('E2', 'Emp Two')");
             TestDb.Exec(db, "insert into stock (typeId, FullName) values ('K1', 'Main'), ('K2', 'Second')");
-            TestDb.Exec(db, "insert into atype (typeId, ParId, sonnum, UserCode, FullName) values " +
-                "('A', '00000', 2, '1', 'Cash'), ('A11', 'A', 0, '11', 'Cash box'), ('A12', 'A', 0, '12', 'Bank'), ('A2', '00000', 0, '2', 'Expense')");
+            TestDb.Exec(db, "insert into atype (typeId, ParId, sonnum, UserCode, FullName, Total) values " +
+                "('A', '00000', 2, '1', 'Cash', 0), ('A11', 'A', 0, '11', 'Cash box', 20), ('A12', 'A', 0, '12', 'Bank', 30), ('A2', '00000', 0, '2', 'Expense', 0)");
             TestDb.Exec(db, "insert into BillIndex (Vchcode, BillDate, BillCode, VchType, BtypeId, EtypeId, KtypeId, Total, Draft, DeliveryDate, InputNo) values " +
                 "(1, '2026-03-01 09:00:00', 'JH-1', 329, 'S1', 'E1', 'K1', 150, 0, '', 'E1'), (2, '2026-03-05 09:00:00', 'JT-2', 331, 'S1', 'E1', 'K1', 20, 0, '', 'E1'), " +
                 "(3, '2026-03-10 09:00:00', 'JH-3', 329, 'S2', 'E2', 'K2', 40, 0, '', 'E2'), (4, '2026-04-01 09:00:00', 'JH-4', 329, 'S1', 'E1', 'K1', 10, 0, '', 'E1'), " +
@@ -42,8 +42,9 @@ namespace BLL.Tests
                 "(1, 329, 'P11', '', 'K1', 1, 10, 10, 1, 100, 0, 'first'), (1, 329, 'P12', '', 'K1', 1, 5, 10, 1, 50, 0, ''), (2, 331, 'P11', '', 'K1', 1, -2, 10, 1, -20, 0, ''), " +
                 "(3, 329, 'P2', '', 'K2', 1, 4, 10, 1, 40, 0, ''), (4, 329, 'P11', '', 'K1', 1, 1, 10, 1, 10, 0, ''), (5, 329, 'P11', '', 'K1', 1, 100, 10, 1, 1000, 0, ''), " +
                 "(6, 177, 'P11', '', 'K1', 2, -24, 5, 0.5, 60, 0, 'ok'), (6, 177, 'P12', '', 'K1', 1, -1, 0, 1, 0, 4, 'gift'), (6, 177, '', 'A11', '', 1, 0, 0, 1, 60, 0, ''), " +
-                "(7, 442, '', 'A12', '', 1, 0, 0, 1, 30, 0, ''), (8, 443, '', 'A11', '', 1, 0, 0, 1, -40, 0, '')");
-            TestDb.Exec(db, "update BillDetail set Draft = 0");
+                "(7, 442, '', 'A12', '', 1, 0, 0, 1, 30, 0, ''), (8, 443, '', 'A11', '', 1, 0, 0, 1, 40, 0, '')");
+            TestDb.Exec(db, "update BillDetail set Draft = 0, ColorId = case PtypeId when 'P11' then 'R' else '' end, SizeId = case PtypeId when 'P11' then 'L' else '' end");
+            TestDb.Exec(db, "insert into ColorType values ('R', 'Red'); insert into SizeType values ('L', 'Large')");
             TestDb.Exec(db, "insert into Belrator_User (LoginID, UserName, ETypeID) values ('u1', 'User One', 'E1'), ('admin', 'Admin', '')");
             TestDb.Exec(db, "insert into Belrator_DealersUser (LoginID, BTypeID) values ('d1', 'C1')");
             return db;
@@ -72,6 +73,7 @@ namespace BLL.Tests
             Assert.Equal("Apple", lines[0].PTypeName);
             Assert.Equal("box", lines[0].Unit);
             Assert.Equal("2", lines[0].UnitQty);
+            Assert.Equal("60:Red:Large", lines[0].Price + ":" + lines[0].Color + ":" + lines[0].Size);
             Assert.Equal("Main", lines[0].KTypeName);
             Assert.Equal("ok", lines[0].PassQty);
             Assert.Equal("1953", report.GetList("Menu9", "", "", "false", "", "6", "1", db)[0].PassQty);
@@ -113,6 +115,7 @@ namespace BLL.Tests
             var detail = report.GetProcurementDetailStat("Menu9", db, "", "", Begin, End, "", "P11", "", "", "1", "");
             Assert.Equal(new[] { "JH-1:采购发货单:10:100", "JT-2:采购退货单:-2:-20" }, detail.Select(r => r.BillCode + ":" + r.BillName + ":" + r.Qty + ":" + r.Total));
             Assert.Equal("Emp One", detail[0].EFullname);
+            Assert.Equal("R:Red:L:Large", detail[0].ColorID + ":" + detail[0].ColorName + ":" + detail[0].SizeID + ":" + detail[0].SizeName);
             Assert.Equal(4, report.GetProcurementDetailStat("Menu9", db, "", "", Begin, End, "", "", "", "", "1", "").Count);
             // A user sees only the bills of their own employee; an unknown user sees none.
             Assert.Equal(3, report.GetProcurementDetailStat("Menu9", db, "", "", Begin, End, "", "", "", "", "1", "u1").Count);
@@ -125,6 +128,7 @@ namespace BLL.Tests
             string db = Seed();
             byte[] image = { 1, 2, 3, 4, 5 };
             TestDb.Exec(db, "insert into Belrator_BillImage (Vchcode, BillImage) values (6, @i), (1, @r)", "@i", Gzip(image), "@r", image);
+            TestDb.Exec(db, "insert into BillAudit (Vchcode, Step, EtypeId, AudState) values (6, 1, 'E2', 1)");
             GetBusinessBillReport report = new GetBusinessBillReport();
             GetBusinessBillReport.BusinessBillReport bill = Assert.Single(report.GetList("Standard9", "", "", "销售发货单", "6", db));
             Assert.Equal(Convert.ToBase64String(image), bill.BillImage);
@@ -138,6 +142,7 @@ namespace BLL.Tests
             Assert.Equal("A11", bill.PayATypeID_);
             Assert.Equal("Cash box", bill.PayMoneyAccount);
             Assert.Equal("177", bill.BillType);
+            Assert.Equal("E2:Emp Two", bill.CheckID + ":" + bill.CheckName);
             Assert.Equal(Convert.ToBase64String(image), Assert.Single(report.GetList("Menu9", "", "", "", "1", db)).BillImage);
             Assert.Empty(report.GetList("Menu9", "", "", "采购发货单", "6", db));
         }
@@ -154,6 +159,7 @@ namespace BLL.Tests
             Assert.Equal("销售发货单", sale.BillType);
             Assert.Equal("Cust One", sale.BTypeName);
             Assert.Equal("Emp Two", sale.UserName);
+            Assert.Equal("A11:11:Cash box:60", sale.AtypeID + ":" + sale.AtypeUserCode + ":" + sale.AtypeName + ":" + sale.AtypeTotal);
             Assert.Equal(new[] { "SK-7", "JH-3" }, codes("", "E2", "", "", "", ""));
             Assert.Equal(new[] { "SK-7", "FK-8" }, codes("", "", "442|443", "", "", ""));
             Assert.Equal(new[] { "JH-5" }, codes("", "", "", "0", "", ""));
@@ -226,6 +232,31 @@ namespace BLL.Tests
             Assert.Equal("销售收款单", detail[0].BillTypeName);
             Assert.Equal("Bank", detail[0].AfullName);
             Assert.Equal("FK-8", Assert.Single(report.GetDetailList("Menu9", "2026-03-04", "1", End, "", "A11", "", "", db)).BillCode);
+
+            // Page 2 goes on from the balance at the end of page 1 (30 and 17 lines of 1).
+            TestDb.Exec(db, "with recursive n(i) as (select 1 union all select i + 1 from n where i < 20) " +
+                "insert into BillDetail (Vchcode, VchType, AtypeId, Total, Draft) select 7, 442, 'A12', 1, 0 from n; update atype set Total = 50 where typeId = 'A12'");
+            Assert.Equal("48", report.GetDetailList("Menu9", Begin, "2", End, "", "A12", "", "", db)[0].Balance);
+        }
+
+        /// <summary>
+        /// Phone bills posted on a1 (200 before): a purchase of 50 paying 30, a payment of 20 and
+        /// a sale of 48 collecting 40; the reports count each as posting does.
+        /// </summary>
+        [Fact]
+        public void AccountReportsCountLinesAsPostingDoes()
+        {
+            string db = PostingTests.Seed();
+            TestDb.Exec(db, "update atype set Total = 200");
+            PostingTests.PhoneBill(db, "g1", "329", "k1", "", "30", "2026-03-02", "p1", 5, 10);
+            PostingTests.PhoneBill(db, "g2", "443", "", "", "20", "2026-03-03");
+            PostingTests.PhoneBill(db, "g3", "177", "k1", "", "40", "2026-03-04", "p1", 4, 12);
+            SubmitBill bill = new SubmitBill();
+            Assert.True(bill.YANHUOIsSubmitBill(db, "g1", "") && bill.YANHUOIsSubmitBill(db, "g2", "") && bill.YANHUOIsSubmitBill(db, "g3", ""));
+            GetATypeTotalReport report = new GetATypeTotalReport();
+            Assert.Equal("a1:190", string.Join(",", report.GetList("Menu9", "", "", "", "1", "", "", db).Select(r => r.ATypeID_ + ":" + r.Total)));
+            Assert.Equal(new[] { "0:30:170", "0:20:150", "40:0:190" },
+                report.GetDetailList("Menu9", Begin, "1", End, "", "a1", "", "", db).Select(r => r.Increase + ":" + r.Reduce + ":" + r.Balance));
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace DBUtility.PhoneInterface
         /// product, supplier, employee, department and user.
         /// </summary>
         private static readonly string BizPurchaseLines =
-            "(select d.DetailId, d.Vchcode, b.VchType, b.BillDate, b.BillCode, d.PtypeId, b.BtypeId, b.EtypeId, b.DtypeId, " +
+            "(select d.DetailId, d.Vchcode, b.VchType, b.BillDate, b.BillCode, d.PtypeId, d.ColorId, d.SizeId, b.BtypeId, b.EtypeId, b.DtypeId, " +
             "case b.VchType when 331 then -abs(d.Qty) else abs(d.Qty) end as Qty, case b.VchType when 331 then -abs(d.Total) else abs(d.Total) end as Total " +
             "from BillDetail d join BillIndex b on b.Vchcode = d.Vchcode where b.Draft = 0 and b.RedWord = 0 and b.VchType in (329, 331) and d.PtypeId <> '' " +
             "and date(b.BillDate) between date(@begin) and date(@end) and (@stype = '' or b.STypeId = @stype) and (@stype2 = '' or b.STypeId = @stype2) " +
@@ -123,9 +123,10 @@ namespace DBUtility.PhoneInterface
                 "select d.Vchcode as BillNumberID, d.DetailId as BillID, d.VchType as DetailType, d.PtypeId as PTypeID, p.UserCode as PTypeCode, p.FullName as PTypeName, " +
                 "p.Standard as PStandard, p.Type as PType, p.BarCode, d.KtypeId as KTypeID, k.UserCode as KTypeCode, k.FullName as KTypeName, " +
                 "b.KtypeId2 as KTypeID2, k2.FullName as KTypeName2, d.UnitId as unitID_, d.UnitId as UnitNum, ifnull(u.UnitName, p.Unit1) as Unit, ifnull(u.URate, 1) as UnitRate, " +
-                "abs(d.Qty) / ifnull(u.URate, 1) as UnitQty, d.Price, d.Discount, d.Price * d.Discount as DiscountPrice, abs(d.Qty) * d.Price - abs(d.Total) as discountmoney, " +
-                "abs(d.Total) as DiscountTotal, abs(d.Total) as Total, d.AtypeId as PayMoneyAccount, d.Comment as Remark, d.Comment " +
+                "abs(d.Qty) / ifnull(u.URate, 1) as UnitQty, d.Price * ifnull(u.URate, 1) as Price, d.Discount, d.Price * ifnull(u.URate, 1) * d.Discount as DiscountPrice, abs(d.Qty) * d.Price - abs(d.Total) as discountmoney, " +
+                "abs(d.Total) as DiscountTotal, abs(d.Total) as Total, d.AtypeId as PayMoneyAccount, d.Comment as Remark, d.Comment, d.ColorId as ColorID, d.SizeId as SizeID, c.ColorName as Color, z.SizeName as Size " +
                 "from BillDetail d join BillIndex b on b.Vchcode = d.Vchcode left join ptype p on p.typeId = d.PtypeId left join stock k on k.typeId = d.KtypeId " +
+                "left join ColorType c on c.ColorId = d.ColorId left join SizeType z on z.SizeId = d.SizeId " +
                 "left join stock k2 on k2.typeId = b.KtypeId2" + BizUnitJoin("d.PtypeId", "d.UnitId") +
                 "where d.Vchcode = @id and (@type = '' or b.VchType = @type) order by d.DetailId",
                 "@id", BillNumberID, "@type", BillTypeID);
@@ -190,7 +191,8 @@ namespace DBUtility.PhoneInterface
                 "select x.BillDate, x.BillCode, x.VchType as BillType, x.BtypeId as BTypeID, bt.UserCode, bt.FullName as BTypeName, x.EtypeId as EtypeID, " +
                 "e.UserCode as EUserCode, e.FullName as EFullname, x.DtypeId as STi_meid, dp.UserCode as STUserCode, dp.FullName as STFullName, " +
                 "x.PtypeId as PTypeID, p.UserCode as PTypeCode, p.FullName as PTypeName, p.Standard as PStandard, p.Type as PType, p.Type, p.Area, p.Unit1 as Unit, " +
-                "x.Qty, case when x.Qty <> 0 then round(x.Total / x.Qty, 4) else 0 end as Price, x.Total from " + BizPurchaseLines +
+                "x.Qty, case when x.Qty <> 0 then round(x.Total / x.Qty, 4) else 0 end as Price, x.Total, x.ColorId as ColorID, x.SizeId as SizeID, c.ColorName as Color, z.SizeName as Size from " + BizPurchaseLines +
+                "left join ColorType c on c.ColorId = x.ColorId left join SizeType z on z.SizeId = x.SizeId " +
                 "left join btype bt on bt.typeId = x.BtypeId left join employee e on e.typeId = x.EtypeId left join department dp on dp.typeId = x.DtypeId " +
                 "left join ptype p on p.typeId = x.PtypeId" + BizBillOrder(sortid, "x") + ", x.DetailId",
                 "@begin", BeginDate, "@end", EndDate, "@stype", stypeid_, "@stype2", "", "@ktype", KTypeID_, "@ptype", PTypeID_,
@@ -212,13 +214,14 @@ namespace DBUtility.PhoneInterface
                 "b.STypeId as STypeID, s.FullName as STypeName, b.DeliveryDate as ToDate, b.Comment as Memo, b.Summary as Memo2, " +
                 "ifnull(l.SumQty, 0) as SumQty, ifnull(l.SumTotal, 0) as SumTotal, ifnull(l.FreeTotal, 0) as EnterPrise, abs(b.Total) as BillTotal, " +
                 "ifnull(l.SumTotal, 0) - abs(b.Total) as ReTotal, ifnull(l.SumTotal, 0) - abs(b.Total) as PreferenceMoney, " +
-                "pa.AtypeId as PayMoneyAccount, a.FullName as Explain, a.UserCode as RelationID, a.FullName as PTypeName, pa.Total as TypeActive, i.BillImage " +
+                "pa.AtypeId as PayMoneyAccount, a.FullName as Explain, a.UserCode as RelationID, a.FullName as PTypeName, pa.Total as TypeActive, i.BillImage, ck.EtypeId as CheckID, ce.FullName as CheckName " +
                 "from BillIndex b left join btype bt on bt.typeId = b.BtypeId left join employee e on e.typeId = b.EtypeId left join stock k2 on k2.typeId = b.KtypeId2 " +
                 "left join Stype s on s.typeId = b.STypeId " +
                 "left join (select Vchcode, sum(abs(Qty)) as SumQty, sum(abs(Total)) as SumTotal, sum(case when Total = 0 then abs(Qty) * CostPrice else 0 end) as FreeTotal " +
                 "from BillDetail where PtypeId <> '' group by Vchcode) l on l.Vchcode = b.Vchcode " +
                 "left join (select Vchcode, min(AtypeId) as AtypeId, sum(Total) as Total from BillDetail where AtypeId <> '' group by Vchcode) pa on pa.Vchcode = b.Vchcode " +
                 "left join atype a on a.typeId = pa.AtypeId left join Belrator_BillImage i on i.Vchcode = b.Vchcode " +
+                "left join BillAudit ck on ck.ID = (select max(ID) from BillAudit where Vchcode = b.Vchcode) left join employee ce on ce.typeId = ck.EtypeId " +
                 "where b.Vchcode = @id and (@type = '' or b.VchType = @type)",
                 "@id", BillNumberID, "@type", BillTypeID);
         }
@@ -237,9 +240,12 @@ namespace DBUtility.PhoneInterface
                 "select b.Vchcode as BillNumberID, b.BillCode, b.VchType as BillTypeID, b.VchType as BillType, b.BillDate, b.BtypeId as BTypeID_, " +
                 "bt.UserCode as BTypeCode, bt.FullName as BTypeName, e.UserCode as ETypeCode, e.FullName as ETypeName, k.UserCode as KTypeCode, k.FullName as KTypeName, " +
                 "s.UserCode as STypeCode, s.FullName as STypeName, dp.UserCode as DTypeCode, dp.FullName as DTypeName, ifnull(m.FullName, b.InputNo) as UserName, " +
-                "b.Comment, b.Summary, b.Total, b.DeliveryDate as ToDate, case b.Draft when 0 then '1' else '0' end as Ifaudit " +
+                "b.Comment, b.Summary, b.Total, b.DeliveryDate as ToDate, case b.Draft when 0 then '1' else '0' end as Ifaudit, " +
+                "pa.AtypeId as AtypeID, a.FullName as AtypeName, a.UserCode as AtypeUserCode, pa.Total as AtypeTotal " +
                 "from BillIndex b left join btype bt on bt.typeId = b.BtypeId left join employee e on e.typeId = b.EtypeId left join stock k on k.typeId = b.KtypeId " +
                 "left join Stype s on s.typeId = b.STypeId left join department dp on dp.typeId = b.DtypeId left join employee m on m.typeId = b.InputNo " +
+                "left join (select Vchcode, min(AtypeId) as AtypeId, sum(Total) as Total from BillDetail where AtypeId <> '' group by Vchcode) pa on pa.Vchcode = b.Vchcode " +
+                "left join atype a on a.typeId = pa.AtypeId " +
                 "where b.RedWord = 0 and date(b.BillDate) between date(@begin) and date(@end) and (@stype = '' or b.STypeId = @stype) " +
                 "and (@btype = '' or b.BtypeId = @btype) and " + BizInList("@etype", "b.EtypeId") + " and " + BizInList("@maker", "b.InputNo") +
                 " and (@ktype = '' or b.KtypeId = @ktype) and (@dtype = '' or b.DtypeId = @dtype) and (@code = '' or b.BillCode like '%' || @code || '%') " +
@@ -317,31 +323,45 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// Balances of the accounting items (sums of their posted bill lines) in branch STypeID_
-        /// for UserID: the tree level under ATypeID_ (ANum '' or '0') or each item under it.
+        /// The amount of account line d of bill b in the direction that posting applies it.
+        /// </summary>
+        private static readonly string BizAccountTotal = "d.Total * " + SubmitBill.AccountDirection("b.VchType");
+
+        /// <summary>
+        /// The balance of item tr.id before its first bill: the balance that posting keeps
+        /// (atype.Total) less its posted lines.
+        /// </summary>
+        private static readonly string BizOpening = "(select a.Total - ifnull((select sum(" + BizAccountTotal + ") from BillDetail d join BillIndex b on b.Vchcode = d.Vchcode " +
+            "where d.AtypeId = a.typeId and b.Draft = 0 and b.RedWord = 0), 0) from atype a where a.typeId = tr.id)";
+
+        /// <summary>
+        /// Balances of the accounting items (their balances before their first bills plus their
+        /// posted bill lines) in branch STypeID_ for UserID: the tree level under ATypeID_ (ANum
+        /// '' or '0') or each item under it.
         /// SortID names an item class that the atype table does not keep; it selects nothing.
         /// </summary>
         public DataTable GetATypeTotalReport(string DbName, string SortID, string STypeID_, string ATypeID_, string ANum, string UserID)
         {
             return BizTable(DbName, BizTree("atype", !string.IsNullOrEmpty(ANum) && ANum != "0") +
-                "select t.typeId as ATypeID_, t.ParId as ParID_, t.sonnum as Sonnum, t.FullName as ATypeName, ifnull(m.Total, 0) as Total " +
+                "select t.typeId as ATypeID_, t.ParId as ParID_, t.sonnum as Sonnum, t.FullName as ATypeName, ifnull(m.Total, 0) + (select sum(" + BizOpening + ") from tr where tr.root = t.typeId) as Total " +
                 "from atype t join (select distinct root from tr) r on r.root = t.typeId " +
-                "left join (select tr.root, sum(d.Total) as Total" + BizAccountLines("") + " group by tr.root) m on m.root = t.typeId " +
+                "left join (select tr.root, sum(" + BizAccountTotal + ") as Total" + BizAccountLines("") + " group by tr.root) m on m.root = t.typeId " +
                 "where t.deleted = 0 order by t.UserCode",
                 "@par", ATypeID_, "@stype", STypeID_, "@user", UserID);
         }
 
         /// <summary>
-        /// The posted bill lines of the items at or under ATypeID_ over a date range (Increase a
-        /// positive amount, Reduce a negative one), and in Dt_Start the balance (Total) before it.
+        /// The posted bill lines of the items at or under ATypeID_ over a date range (Increase an
+        /// amount that posting adds, Reduce one it takes), and in Dt_Start the balance (Total) before it.
         /// </summary>
         public DataTable GetATypeTotalDetailList(string DbName, string BeginDate, string EndDate, string STypeID_, string ATypeID_, string UserID, ref DataTable Dt_Start)
         {
-            Dt_Start = BizTable(DbName, BizTree("atype", true) + "select ifnull(sum(d.Total), 0) as Total" + BizAccountLines("") + " and date(b.BillDate) < date(@begin)",
+            Dt_Start = BizTable(DbName, BizTree("atype", true) + "select ifnull(sum(" + BizAccountTotal + "), 0) + ifnull((select sum(" + BizOpening + ") from tr), 0) as Total" + BizAccountLines("") + " and date(b.BillDate) < date(@begin)",
                 "@par", ATypeID_, "@stype", STypeID_, "@user", UserID, "@begin", BeginDate);
             DataTable dt = BizTable(DbName, BizTree("atype", true) +
                 "select b.Vchcode as BillNumberID, b.VchType as BillTypeID, b.VchType as BillType, b.BillDate, d.AtypeId as AtypeID, a.FullName as AfullName, " +
-                "b.EtypeId as EtypeID, e.FullName as ETypeName, case when d.Total > 0 then d.Total else 0 end as Increase, case when d.Total < 0 then -d.Total else 0 end as Reduce, " +
+                "b.EtypeId as EtypeID, e.FullName as ETypeName, case when " + BizAccountTotal + " > 0 then " + BizAccountTotal + " else 0 end as Increase, " +
+                "case when " + BizAccountTotal + " < 0 then -" + BizAccountTotal + " else 0 end as Reduce, " +
                 "b.BillCode, b.Comment, b.BtypeId as BTypeid, bt.FullName as BTypeName" + BizAccountLines(
                 "left join atype a on a.typeId = d.AtypeId left join employee e on e.typeId = b.EtypeId left join btype bt on bt.typeId = b.BtypeId ") +
                 " and date(b.BillDate) between date(@begin) and date(@end) order by b.BillDate, b.Vchcode, d.DetailId",

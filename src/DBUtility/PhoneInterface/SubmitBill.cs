@@ -36,6 +36,20 @@ namespace DBUtility.PhoneInterface
         };
 
         /// <summary>
+        /// SQL of the factor by which posting applies an account line of the bill type in column
+        /// (the paying account's factor of AccountSign); 0 for a type that posting leaves alone.
+        /// </summary>
+        internal static string AccountDirection(string column)
+        {
+            string sql = "(case " + column;
+            foreach (KeyValuePair<int, int[]> sign in AccountSign)
+            {
+                sql += " when " + sign.Key + " then " + sign.Value[4];
+            }
+            return sql + " else 0 end)";
+        }
+
+        /// <summary>
         /// The net price of a phone bill line in its unit, and its rate to the base unit.
         /// </summary>
         private const string Net = "coalesce(nullif(cast(PDADistPrice as real),0), cast(PDAPrice as real)*coalesce(nullif(cast(PDADiscount as real),0),1))";
