@@ -29,6 +29,13 @@ namespace DBUtility.PhoneInterface
         };
 
         /// <summary>
+        /// The account (a) and sum (pa.Total) of bill b's money lines.
+        /// </summary>
+        private const string BizMoneyAccount =
+            "left join (select Vchcode, min(AtypeId) as AtypeId, sum(Total) as Total from BillDetail where AtypeId <> '' group by Vchcode) pa on pa.Vchcode = b.Vchcode " +
+            "left join atype a on a.typeId = pa.AtypeId ";
+
+        /// <summary>
         /// Purchase and purchase-return lines, signed, filtered by date, branches, warehouse,
         /// product, supplier, employee, department and user.
         /// </summary>
@@ -219,8 +226,7 @@ namespace DBUtility.PhoneInterface
                 "left join Stype s on s.typeId = b.STypeId " +
                 "left join (select Vchcode, sum(abs(Qty)) as SumQty, sum(abs(Total)) as SumTotal, sum(case when Total = 0 then abs(Qty) * CostPrice else 0 end) as FreeTotal " +
                 "from BillDetail where PtypeId <> '' group by Vchcode) l on l.Vchcode = b.Vchcode " +
-                "left join (select Vchcode, min(AtypeId) as AtypeId, sum(Total) as Total from BillDetail where AtypeId <> '' group by Vchcode) pa on pa.Vchcode = b.Vchcode " +
-                "left join atype a on a.typeId = pa.AtypeId left join Belrator_BillImage i on i.Vchcode = b.Vchcode " +
+                BizMoneyAccount + "left join Belrator_BillImage i on i.Vchcode = b.Vchcode " +
                 "left join BillAudit ck on ck.ID = (select max(ID) from BillAudit where Vchcode = b.Vchcode) left join employee ce on ce.typeId = ck.EtypeId " +
                 "where b.Vchcode = @id and (@type = '' or b.VchType = @type)",
                 "@id", BillNumberID, "@type", BillTypeID);
@@ -244,8 +250,7 @@ namespace DBUtility.PhoneInterface
                 "pa.AtypeId as AtypeID, a.FullName as AtypeName, a.UserCode as AtypeUserCode, pa.Total as AtypeTotal " +
                 "from BillIndex b left join btype bt on bt.typeId = b.BtypeId left join employee e on e.typeId = b.EtypeId left join stock k on k.typeId = b.KtypeId " +
                 "left join Stype s on s.typeId = b.STypeId left join department dp on dp.typeId = b.DtypeId left join employee m on m.typeId = b.InputNo " +
-                "left join (select Vchcode, min(AtypeId) as AtypeId, sum(Total) as Total from BillDetail where AtypeId <> '' group by Vchcode) pa on pa.Vchcode = b.Vchcode " +
-                "left join atype a on a.typeId = pa.AtypeId " +
+                BizMoneyAccount +
                 "where b.RedWord = 0 and date(b.BillDate) between date(@begin) and date(@end) and (@stype = '' or b.STypeId = @stype) " +
                 "and (@btype = '' or b.BtypeId = @btype) and " + BizInList("@etype", "b.EtypeId") + " and " + BizInList("@maker", "b.InputNo") +
                 " and (@ktype = '' or b.KtypeId = @ktype) and (@dtype = '' or b.DtypeId = @dtype) and (@code = '' or b.BillCode like '%' || @code || '%') " +
