@@ -96,10 +96,9 @@ namespace BLL.Interface
 
         public string Trim(string zifu)
         {
-            // Removes line breaks, quotes, brackets, semicolons, asterisks and hyphens, and also
-            // every lowercase 'n' and 'r' letter, so ordinary words change too. A null input
-            // throws.
-            return zifu.Replace("\n", "").Replace("\r", "").Replace(")", "").Replace(";", "").Replace("(", "").Replace("'", "").Replace("\"", "").Replace("\"", "").Replace("n", "").Replace("r", "").Replace("*", "").Replace("-", "").Replace("(", "").Replace(")", "");
+            // Removes line breaks (also written out as \n and \r), quotes, brackets, semicolons,
+            // asterisks and hyphens. A null input throws.
+            return zifu.Replace("\n", "").Replace("\r", "").Replace(")", "").Replace(";", "").Replace("(", "").Replace("'", "").Replace("\"", "").Replace("\"", "").Replace("\\n", "").Replace("\\r", "").Replace("*", "").Replace("-", "").Replace("(", "").Replace(")", "");
         }
     }
 }

@@ -147,7 +147,7 @@ namespace BLL.Interface
                     }
                     if (dt.Rows[n]["KTypeID"] != null && dt.Rows[n]["KTypeID"].ToString() != "")
                     {
-                        model.PTypeID_ = dt.Rows[n]["KTypeID"].ToString();
+                        model.KTypeID_ = dt.Rows[n]["KTypeID"].ToString();
                     }
                     if (dt.Rows[n]["PTypeName"] != null && dt.Rows[n]["PTypeName"].ToString() != "")
                     {

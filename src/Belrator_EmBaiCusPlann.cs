@@ -355,8 +355,6 @@ namespace BLL.Interface
             }
             else if (zt == "4")
             {
-                // Planned customers are tagged Status "2", the same as visited ones, so callers
-                // cannot tell branch "4" rows from branch "2" rows by Status alone.
                 DataTable ds = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName).JsonGetGuihua(DbName, ename, bdate, edate).Copy();
                 for (int i = 0, p = ds.Rows.Count; i < p; i++)
                 {
@@ -367,7 +365,7 @@ namespace BLL.Interface
                         Address = ds.Rows[i]["Address"].ToString().Trim(),
                         QiandaoAddress = ds.Rows[i]["QiandaoAddress"].ToString().Trim(),
                         QiandaoDate = ds.Rows[i]["QiandaoDate"].ToString().Trim(),
-                        Status = "2",
+                        Status = "4",
                         LodeId = ds.Rows[i]["LodeId"].ToString().Trim(),
                         LodeName = ds.Rows[i]["LodeName"].ToString().Trim(),
                         LodelLoginId = ds.Rows[i]["LodelLoginId"].ToString().Trim(),
@@ -407,7 +405,7 @@ namespace BLL.Interface
             /// </summary>
             public string QiandaoAddress { get; set; }
             /// <summary>
-            /// 状态（1 需拜访；2 已拜访；3 未拜访）
+            /// 状态（1 需拜访；2 已拜访；3 未拜访；4 规划）
             /// </summary>
             public string Status { get; set; }
             /// <summary>

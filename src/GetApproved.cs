@@ -182,12 +182,10 @@ namespace BLL.Interface
                     case DBUtility.PhoneInterfaceConst.ZHXTY:
                     case DBUtility.PhoneInterfaceConst.Cqyks:
                     case DBUtility.PhoneInterfaceConst.Wsw:
-                        // For these editions both fields are read from the BillDate column, so
-                        // FullName holds the date text.
                         MXlist.Add(new Split()
                         {
                             BillDate = dt.Rows[i]["BillDate"].ToString().Trim(), //日期
-                            FullName = dt.Rows[i]["BillDate"].ToString().Trim()//开单人
+                            FullName = dt.Rows[i]["FullName"].ToString().Trim()//开单人
                         });
 
 

@@ -204,17 +204,20 @@ namespace BLL.Interface
             int pagesize = 20;//每页记录
             int pagecount;//总页数
             int startid;//开始数据ID
-            // CountNub must be a whole number; page 1 starts at row 0.
+            int Endid;//结束数据ID
+            // CountNub must be a whole number; page 1 covers rows 0 to 17.
             pagecount = Int32.Parse(CountNub);
             if (pagecount == 1)
             {
                 startid = 0;
+                Endid = 20 - 1 - 1;
             }
             else
             {
-                // Page p starts at 20 * (p - 1) - 2. For example, page 2 starts at 18 and page 3
-                // at 38.
+                // Page p covers rows 20 * (p - 1) - 2 up to, but not including, 20 * p - 2. For
+                // example, page 2 covers rows 18 to 37 and page 3 starts at 38.
                 startid = pagesize * (pagecount - 1) - 1 - 1;//分页开始数据ID
+                Endid = pagesize * pagecount - 1 - 1;//分页结束数据ID
             }
             // A start beyond the row count returns an empty list. For example, page 3 (start 38)
             // with 30 rows returns nothing. A start equal to the row count does not return here.
@@ -226,8 +229,13 @@ namespace BLL.Interface
             // The fixed default fills PassQty on every row unless IsBusiness is exactly "true",
             // compared case-sensitively.
             String OrderStatus = "1953";
-            // The loop runs over every row from 0, not only the rows of the requested page.
-            for (int c = 0; c < i; c++)
+            // The last page stops at the final row.
+            if (Endid > i)
+            {
+                Endid = i;
+            }
+            // Only the rows of the requested page are read.
+            for (int c = startid; c < Endid; c++)
             {
                 if (IsBusiness == "true")
                 {

@@ -37,7 +37,7 @@ namespace BLL.Interface
             }
             for (int i = 0; i < count; i++)
             {
-                str = str + table.Rows[i]["Serial"].ToString().Trim() + "SerialAry=[";
+                str = str + table.Rows[i]["Serial"].ToString().Trim() + (i < count - 1 ? "," : "]");
             }
             return str;
         }

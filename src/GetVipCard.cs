@@ -103,12 +103,11 @@ namespace BLL.Interface
                 fromRow = 0;
                 toRow = dt.Rows.Count;
             }
-            // Declared outside the loop, so a row whose state is not 0, 1, 2 or 4 keeps the name
-            // set by an earlier row. On the first such row it stays empty.
-            string CardStateName = "";
             // Row indexes run from fromRow up to, but not including, toRow.
             for (int i = fromRow; i < toRow; i++)
             {
+                // A row whose state is not 0, 1, 2 or 4 gets an empty name.
+                string CardStateName = "";
                 if ((dt.Rows[i]["CardState"].ToString() == "0"))
                 {
                     CardStateName = "正常";
@@ -501,8 +500,8 @@ namespace BLL.Interface
             string billtypeid = Billtype.GetBillTypeid(BillType, EditionName);
 
 
-            // Starts as an empty table, so if the call throws, the loop adds nothing and the
-            // result is an empty list.
+            // Starts as an empty table, so if the call throws, the loop adds nothing and one entry
+            // carries the error instead.
             DataTable dt = new DataTable();
             string err = "";
             try
@@ -522,6 +521,10 @@ namespace BLL.Interface
                     ReturnValue = dt.Rows[i][1].ToString(),
                     ReturnMsg = err
                 });
+            }
+            if (err != "")
+            {
+                getGetBillCode.Add(new GetGetBillCode() { ReturnType = "", ReturnValue = "", ReturnMsg = err });
             }
 
             return getGetBillCode;

@@ -379,15 +379,18 @@ namespace BLL.Interface
             GetUserData _GetUserData = new GetUserData();
             BasePhoneInterface obase = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName); 
             DataTable dt = obase.GetUserList(DBName, weichatid);
-            // Only the first row is read, so the lookup by messaging account must return at least
-            // one row. Any further rows are ignored.
-            _GetUserData.Comment = dt.Rows[0]["Comment"].ToString();
-            _GetUserData.LoginID = dt.Rows[0]["LoginID"].ToString();
-            _GetUserData.Mobile = dt.Rows[0]["Mobile"].ToString();
-            _GetUserData.Person = dt.Rows[0]["Person"].ToString();
-            _GetUserData.State = dt.Rows[0]["State"].ToString();
-            _GetUserData.SysID = dt.Rows[0]["SysID"].ToString();
-            _GetUserData.WeChatID = dt.Rows[0]["WeChatID"].ToString();
+            // Only the first row is read; any further rows are ignored. An account bound to no
+            // user gives an empty user.
+            if (dt != null && dt.Rows.Count > 0)
+            {
+                _GetUserData.Comment = dt.Rows[0]["Comment"].ToString();
+                _GetUserData.LoginID = dt.Rows[0]["LoginID"].ToString();
+                _GetUserData.Mobile = dt.Rows[0]["Mobile"].ToString();
+                _GetUserData.Person = dt.Rows[0]["Person"].ToString();
+                _GetUserData.State = dt.Rows[0]["State"].ToString();
+                _GetUserData.SysID = dt.Rows[0]["SysID"].ToString();
+                _GetUserData.WeChatID = dt.Rows[0]["WeChatID"].ToString();
+            }
             return _GetUserData;
         }
 

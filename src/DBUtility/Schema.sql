@@ -289,7 +289,7 @@ CREATE TABLE IF NOT EXISTS Belrator_BillIndex_List (
     PDADiscount TEXT NOT NULL DEFAULT '',
     PDADistPrice TEXT NOT NULL DEFAULT '',
     Comment TEXT NOT NULL DEFAULT '',
-    -- read into a line's product id when not empty; nothing writes it
+    -- read into a line's warehouse when KTypeID_ is empty; nothing writes it
     KTypeID TEXT NOT NULL DEFAULT ''
 );
 

@@ -78,6 +78,11 @@ namespace BLL.Tests
             Assert.Equal("ok", lines[0].PassQty);
             Assert.Equal("1953", report.GetList("Menu9", "", "", "false", "", "6", "1", db)[0].PassQty);
             Assert.Empty(report.GetList("Menu9", "", "", "", "采购发货单", "6", "1", db));
+            // With 20 lines the bill comes in two pages: 18 lines, then the last 2.
+            TestDb.Exec(db, "insert into BillDetail (Vchcode, VchType, PtypeId, KtypeId, Qty, Price, Total, Draft) " +
+                "with recursive n(i) as (select 1 union all select i + 1 from n where i < 17) select 6, 177, 'P2', 'K1', -i, 1, i, 0 from n");
+            Assert.Equal(18, report.GetList("Menu9", "", "", "true", "销售发货单", "6", "1", db).Count);
+            Assert.Equal(new[] { "16", "17" }, report.GetList("Menu9", "", "", "true", "销售发货单", "6", "2", db).Select(l => l.UnitQty));
 
             GetBusinessBillListReport.GetBillLookFujinList file = Assert.Single(report.GetBillLookFujin("Menu9", db, "6"));
             Assert.Equal("a.jpg", file.FileName);

@@ -165,6 +165,10 @@ namespace BLL.Tests
             Assert.True(lines.Update(db, line));
             Model.Belrator_BillIndex_List read = lines.GetModelList(db, "Num=" + b).Single();
             Assert.Equal(new[] { "5", "P2", "K2" }, new[] { read.PDAQty, read.PTypeID_, read.KTypeID_ });
+            // A line's KTypeID column is its warehouse, not its product.
+            TestDb.Exec(db, "update Belrator_BillIndex_List set KTypeID = 'K9', KTypeID_ = '' where Num = @n", "@n", b);
+            read = lines.GetModelList(db, "Num=" + b).Single();
+            Assert.Equal(new[] { "P2", "K9" }, new[] { read.PTypeID_, read.KTypeID_ });
 
             Assert.Equal(2, lines.GetRecordCount(db, "KTypeID_='K1'"));
             Assert.Equal(new[] { "P1", "P3" }, Column(lines.GetList(db, "KTypeID_='K1'"), "PTypeID_"));
@@ -304,6 +308,9 @@ namespace BLL.Tests
             Assert.Equal(b, lines.GetMaxId(db));
             Model.belrator_cusstock_list read = lines.GetModelList(db, "PTypeID='P1'").Single();
             Assert.Equal(new[] { "P1", "K1", "K2", "2" }, new[] { read.PTypeID_, read.KTypeID_, read.KTypeID2_, read.UnitID_ });
+            TestDb.Exec(db, "update belrator_cusstock_list set KTypeID = 'K9', KTypeID1 = '' where Num = @n", "@n", b);
+            read = lines.GetModelList(db, "Num=" + b).Single();
+            Assert.Equal(new[] { "P2", "K9" }, new[] { read.PTypeID_, read.KTypeID_ });
 
             Model.belrator_cusstock_list model = lines.GetModel(db, b);
             model.KTypeID_ = "K4";

@@ -180,6 +180,7 @@ namespace BLL.Tests
             Assert.Equal("编号已存在", bll.AddBtype(db, "e", "00001", "C1", "Twin", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ""));
             Assert.Equal("上级不存在", bll.AddBtype(db, "e", "77", "", "Lost", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ""));
             Assert.Empty(bll.GetData(db, "0000100001"));
+            Assert.Equal("Green road 5", bll.Trim("Green (road); 5\r\n"));
         }
 
         [Fact]

@@ -92,6 +92,7 @@ namespace BLL.Tests
             Assert.Equal(new[] { "B1", "b01", "Green" }, new[] { lines[0].BTypeID_, lines[0].BuserCode, lines[3].ColorName });
             List<GetSaleDetailReport.SaleDetailReport> flat = new GetSaleDetailReport().GetFZlxList(Ed, "0", "", From, To, "", "", "", "", "1", "", "", "", "", db);
             Assert.Equal(new[] { "4", "6", "5", "-1" }, flat.Select(r => r.Qty));
+            Assert.Equal("B1", flat[0].BTypeID_);
         }
 
         [Fact]

@@ -130,7 +130,7 @@ namespace BLL.Tests
             TestDb.Exec(db, "insert into BillSerial (Vchcode, PtypeId, Serial) values (1, 'P1', 'SN1'), (1, 'P1', 'SN2'), (1, 'P2', 'SN4'), (2, 'P1', 'SN2'), (3, 'P1', 'SN2')");
             GetSerialTrack serials = new GetSerialTrack();
 
-            Assert.Equal("SerialAry=[SN1SerialAry=[SN2SerialAry=[", serials.GetSerialBill(db, "any", "", "1", "采购发货单", "1", "P1"));
+            Assert.Equal("SerialAry=[SN1,SN2]", serials.GetSerialBill(db, "any", "", "1", "采购发货单", "1", "P1"));
             Assert.Equal("", serials.GetSerialBill(db, "any", "", "1", "177", "1", "P1"));
             Assert.Equal("", serials.GetSerialBill(db, "any", "", "1", "329", "0", "P1"));
 

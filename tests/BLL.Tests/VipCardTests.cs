@@ -190,7 +190,7 @@ namespace BLL.Tests
             Assert.Equal("177-20260106-0001", bll.GetGetBillCodeFromGrasp(db, "any", "u1", "0", "177", "", "2026-01-06")[1].ReturnValue);
             Assert.Equal("MY-1", bll.GetGetBillCodeFromGrasp(db, "any", "u1", "0", "177", "MY-1", "2026-01-06")[1].ReturnValue);
             Assert.Equal("177-20260105-0008", bll.GetGetBillCodeFromGrasp(db, "any", "u1", "0", "177", "X-1", "2026-01-05")[1].ReturnValue);
-            Assert.Empty(bll.GetGetBillCodeFromGrasp(db, "any", "u1", "0", "no such", "", "2026-01-05"));
+            Assert.Equal("单据类型不存在: no such", Assert.Single(bll.GetGetBillCodeFromGrasp(db, "any", "u1", "0", "no such", "", "2026-01-05")).ReturnMsg);
         }
     }
 }

@@ -100,7 +100,8 @@ namespace BLL.Tests
             GetUserData user = bll.GetUserList("", db, "wx1");
             Assert.Equal(new[] { "u1", "Li", "139", "1", "north", "wx1" }, new[] { user.LoginID, user.Person, user.Mobile, user.State, user.Comment, user.WeChatID });
             Assert.Equal("u2", bll.GetUserList(null, db, "wx2").LoginID);
-            Assert.Throws<IndexOutOfRangeException>(() => bll.GetUserList("", db, "wx9"));
+            // An account bound to no user gives an empty user.
+            Assert.Null(bll.GetUserList("", db, "wx9").LoginID);
 
             List<Belrator_UserLimit> rights = bll.GetALLListWeChat("", db, "1234");
             Assert.Equal(new[] { "stock", "sale" }, rights.Select(r => r.LimitName));
