@@ -131,11 +131,11 @@ namespace BLL.Interface
             // when the source lacks them, and then read as empty, which parses as 0.00.
             if (!dt.Columns.Contains("Increase"))
             {
-                DataColumn AdeColumn = dt.Columns.Add("Increase", System.Type.GetType("System.Decimal"));
+                dt.Columns.Add("Increase", System.Type.GetType("System.Decimal"));
             }
             if (!dt.Columns.Contains("Reduce"))
             {
-                DataColumn AdeColumn = dt.Columns.Add("Reduce", System.Type.GetType("System.Decimal"));
+                dt.Columns.Add("Reduce", System.Type.GetType("System.Decimal"));
             }
             //第一行是要加上期初余额的
             //保存返回的数据

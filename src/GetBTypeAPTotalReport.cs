@@ -326,7 +326,7 @@ namespace BLL.Interface
             // Unlike GetBillTypesaleName, the column is added unconditionally. The table must not
             // already have a BillName column, or DataColumnCollection.Add throws
             // DuplicateNameException.
-            DataColumn dc = dt.Columns.Add("BillName", typeof(string));
+            dt.Columns.Add("BillName", typeof(string));
             foreach (DataRow row in dt.Rows)
             {
                 // This edition list differs from GetBillTypesaleName: it includes scPcyl and

@@ -43,27 +43,27 @@ namespace BLL.Interface
             // columns hold DBNull, which reads as an empty string.
             if (!DTable.Columns.Contains("HK"))
             {
-                DataColumn HK = DTable.Columns.Add("HK", Type.GetType("System.String"));
+                DTable.Columns.Add("HK", Type.GetType("System.String"));
             }
             if (!DTable.Columns.Contains("Counts"))
             {
-                DataColumn Counts = DTable.Columns.Add("Counts", Type.GetType("System.String"));
+                DTable.Columns.Add("Counts", Type.GetType("System.String"));
             }
             if (!DTable.Columns.Contains("ParStockMin"))
             {
-                DataColumn ParStockMin = DTable.Columns.Add("ParStockMin", Type.GetType("System.String"));
+                DTable.Columns.Add("ParStockMin", Type.GetType("System.String"));
             }
             if (!DTable.Columns.Contains("ParPrice"))
             {
-                DataColumn ParPrice = DTable.Columns.Add("ParPrice", Type.GetType("System.String"));
+                DTable.Columns.Add("ParPrice", Type.GetType("System.String"));
             }
             if (!DTable.Columns.Contains("MTotal"))
             {
-                DataColumn MTotal = DTable.Columns.Add("MTotal", Type.GetType("System.String"));
+                DTable.Columns.Add("MTotal", Type.GetType("System.String"));
             }
             if (!DTable.Columns.Contains("MlRate"))
             {
-                DataColumn MlRate = DTable.Columns.Add("MlRate", Type.GetType("System.String"));
+                DTable.Columns.Add("MlRate", Type.GetType("System.String"));
             }
 
             // Throws FormatException when CountNub is not a whole number.

@@ -320,8 +320,7 @@ namespace BLL.Interface
                         // There is no empty check on this path. A DBNull image fails the byte[]
                         // cast, the catch below swallows the error, and that row keeps its
                         // original PayATypeID.
-                        object zipBytes = dt1.Rows[i]["BillImage"];
-                        byte[] buffer = (byte[])zipBytes;
+                        byte[] buffer = (byte[])dt1.Rows[i]["BillImage"];
                         // On this edition the stored image is compressed, so it is unpacked before
                         // encoding. The Base64 text is for the raw image bytes.
                         byte[] source = CompressHelper.DecompressBytes(buffer);
@@ -342,11 +341,9 @@ namespace BLL.Interface
                         // turns into its type name, which is not empty, so it passes this check.
                         if (!string.IsNullOrEmpty(dt1.Rows[i]["BillImage"].ToString().Trim()))
                         {
-                            object zipBytes = dt1.Rows[i]["BillImage"];
-
                             // On this path the image is stored uncompressed, so its bytes are
                             // encoded directly with no unpacking step.
-                            byte[] buffer = (byte[])zipBytes;
+                            byte[] buffer = (byte[])dt1.Rows[i]["BillImage"];
 
                             string temp_s = Convert.ToBase64String(buffer);
 

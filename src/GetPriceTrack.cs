@@ -63,19 +63,19 @@ namespace BLL.Interface
             // lets the reads below go through, and those fields then come back as empty strings.
             if (!dt.Columns.Contains("BuyDate"))
             {
-                DataColumn dc1 = dt.Columns.Add("BuyDate", typeof(string));
+                dt.Columns.Add("BuyDate", typeof(string));
             }
             if (!dt.Columns.Contains("SaleDate"))
             {
-                DataColumn dc2 = dt.Columns.Add("SaleDate", typeof(string));
+                dt.Columns.Add("SaleDate", typeof(string));
             }
             if (!dt.Columns.Contains("BuyDiscount"))
             {
-                DataColumn dc3 = dt.Columns.Add("BuyDiscount", typeof(string));
+                dt.Columns.Add("BuyDiscount", typeof(string));
             }
             if (!dt.Columns.Contains("SaleDiscount"))
             {
-                DataColumn dc4 = dt.Columns.Add("SaleDiscount", typeof(string));
+                dt.Columns.Add("SaleDiscount", typeof(string));
             }
 
             // totalDbRow is counted before the columns are added, and adding columns does not

@@ -34,93 +34,93 @@ namespace BLL.Interface
             //根据查询条件给原datatable增加自列
             if (!dr.Columns.Contains("SizeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeID", typeof(string));
+                dr.Columns.Add("SizeID", typeof(string));
             }
             if (!dr.Columns.Contains("SizeName"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeName", typeof(string));
+                dr.Columns.Add("SizeName", typeof(string));
             }
             if (!dr.Columns.Contains("SizeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeID", typeof(string));
+                dr.Columns.Add("SizeID", typeof(string));
             }
             if (!dr.Columns.Contains("ColorName"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorName", typeof(string));
+                dr.Columns.Add("ColorName", typeof(string));
             }
             if (!dr.Columns.Contains("ColorName"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorName", typeof(string));
+                dr.Columns.Add("ColorName", typeof(string));
             }
             if (!dr.Columns.Contains("ColorID"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorID", typeof(string));
+                dr.Columns.Add("ColorID", typeof(string));
             }
             if (!dr.Columns.Contains("PStandard"))
             {
-                DataColumn workD0 = dr.Columns.Add("PStandard", typeof(string));
+                dr.Columns.Add("PStandard", typeof(string));
             }
             if (!dr.Columns.Contains("PType"))
             {
-                DataColumn workD0 = dr.Columns.Add("PType", typeof(string));
+                dr.Columns.Add("PType", typeof(string));
             }
             if (!dr.Columns.Contains("BillCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("BillCode", typeof(string));
+                dr.Columns.Add("BillCode", typeof(string));
             }
             if (!dr.Columns.Contains("BillName"))
             {
-                DataColumn workD0 = dr.Columns.Add("BillName", typeof(string));
+                dr.Columns.Add("BillName", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeID_"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeID_", typeof(string));
+                dr.Columns.Add("BJSTypeID_", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeCode", typeof(string));
+                dr.Columns.Add("BJSTypeCode", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeName"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeName", typeof(string));
+                dr.Columns.Add("BJSTypeName", typeof(string));
             }
             if (!dr.Columns.Contains("EtypeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("EtypeID", typeof(string));
+                dr.Columns.Add("EtypeID", typeof(string));
             }
             if (!dr.Columns.Contains("EUserCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("EUserCode", typeof(string));
+                dr.Columns.Add("EUserCode", typeof(string));
             }
             if (!dr.Columns.Contains("EFullname"))
             {
-                DataColumn workD0 = dr.Columns.Add("EFullname", typeof(string));
+                dr.Columns.Add("EFullname", typeof(string));
             }
             if (!dr.Columns.Contains("Area"))
             {
-                DataColumn workD0 = dr.Columns.Add("Area", typeof(string));
+                dr.Columns.Add("Area", typeof(string));
             }
             if (!dr.Columns.Contains("STtypeId"))
             {
-                DataColumn workD0 = dr.Columns.Add("STtypeId", typeof(string));
+                dr.Columns.Add("STtypeId", typeof(string));
             }
             if (!dr.Columns.Contains("STUserCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("STUserCode", typeof(string));
+                dr.Columns.Add("STUserCode", typeof(string));
             }
             if (!dr.Columns.Contains("STFullName"))
             {
-                DataColumn workD0 = dr.Columns.Add("STFullName", typeof(string));
+                dr.Columns.Add("STFullName", typeof(string));
             }
             // MTotal and MlRate are ensured only in this method, because only this method reads
             // them into the report.
             if (!dr.Columns.Contains("MTotal"))
             {
-                DataColumn workD0 = dr.Columns.Add("MTotal", typeof(string));
+                dr.Columns.Add("MTotal", typeof(string));
             }
             if (!dr.Columns.Contains("MlRate"))
             {
-                DataColumn workD0 = dr.Columns.Add("MlRate", typeof(string));
+                dr.Columns.Add("MlRate", typeof(string));
             }
 
             int countnumber = dr.Rows.Count;//总行数
@@ -182,83 +182,83 @@ namespace BLL.Interface
             //根据查询条件给原datatable增加自列
             if (!dr.Columns.Contains("SizeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeID", typeof(string));
+                dr.Columns.Add("SizeID", typeof(string));
             }
             if (!dr.Columns.Contains("SizeName"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeName", typeof(string));
+                dr.Columns.Add("SizeName", typeof(string));
             }
             if (!dr.Columns.Contains("SizeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeID", typeof(string));
+                dr.Columns.Add("SizeID", typeof(string));
             }
             if (!dr.Columns.Contains("ColorName"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorName", typeof(string));
+                dr.Columns.Add("ColorName", typeof(string));
             }
             if (!dr.Columns.Contains("ColorName"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorName", typeof(string));
+                dr.Columns.Add("ColorName", typeof(string));
             }
             if (!dr.Columns.Contains("ColorID"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorID", typeof(string));
+                dr.Columns.Add("ColorID", typeof(string));
             }
             if (!dr.Columns.Contains("PStandard"))
             {
-                DataColumn workD0 = dr.Columns.Add("PStandard", typeof(string));
+                dr.Columns.Add("PStandard", typeof(string));
             }
             if (!dr.Columns.Contains("PType"))
             {
-                DataColumn workD0 = dr.Columns.Add("PType", typeof(string));
+                dr.Columns.Add("PType", typeof(string));
             }
             if (!dr.Columns.Contains("BillCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("BillCode", typeof(string));
+                dr.Columns.Add("BillCode", typeof(string));
             }
             if (!dr.Columns.Contains("BillName"))
             {
-                DataColumn workD0 = dr.Columns.Add("BillName", typeof(string));
+                dr.Columns.Add("BillName", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeID_"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeID_", typeof(string));
+                dr.Columns.Add("BJSTypeID_", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeCode", typeof(string));
+                dr.Columns.Add("BJSTypeCode", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeName"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeName", typeof(string));
+                dr.Columns.Add("BJSTypeName", typeof(string));
             }
             if (!dr.Columns.Contains("EtypeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("EtypeID", typeof(string));
+                dr.Columns.Add("EtypeID", typeof(string));
             }
             if (!dr.Columns.Contains("EUserCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("EUserCode", typeof(string));
+                dr.Columns.Add("EUserCode", typeof(string));
             }
             if (!dr.Columns.Contains("EFullname"))
             {
-                DataColumn workD0 = dr.Columns.Add("EFullname", typeof(string));
+                dr.Columns.Add("EFullname", typeof(string));
             }
             if (!dr.Columns.Contains("Area"))
             {
-                DataColumn workD0 = dr.Columns.Add("Area", typeof(string));
+                dr.Columns.Add("Area", typeof(string));
             }
             if (!dr.Columns.Contains("STtypeId"))
             {
-                DataColumn workD0 = dr.Columns.Add("STtypeId", typeof(string));
+                dr.Columns.Add("STtypeId", typeof(string));
             }
             if (!dr.Columns.Contains("STUserCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("STUserCode", typeof(string));
+                dr.Columns.Add("STUserCode", typeof(string));
             }
             if (!dr.Columns.Contains("STFullName"))
             {
-                DataColumn workD0 = dr.Columns.Add("STFullName", typeof(string));
+                dr.Columns.Add("STFullName", typeof(string));
             }
 
             int countnumber = dr.Rows.Count;//总行数
@@ -313,87 +313,87 @@ namespace BLL.Interface
             //根据查询条件给原datatable增加自列
             if (!dr.Columns.Contains("SizeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeID", typeof(string));
+                dr.Columns.Add("SizeID", typeof(string));
             }
             if (!dr.Columns.Contains("Unit"))
             {
-                DataColumn workD0 = dr.Columns.Add("Unit", typeof(string));
+                dr.Columns.Add("Unit", typeof(string));
             }
             if (!dr.Columns.Contains("SizeName"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeName", typeof(string));
+                dr.Columns.Add("SizeName", typeof(string));
             }
             if (!dr.Columns.Contains("SizeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeID", typeof(string));
+                dr.Columns.Add("SizeID", typeof(string));
             }
             if (!dr.Columns.Contains("ColorName"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorName", typeof(string));
+                dr.Columns.Add("ColorName", typeof(string));
             }
             if (!dr.Columns.Contains("ColorName"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorName", typeof(string));
+                dr.Columns.Add("ColorName", typeof(string));
             }
             if (!dr.Columns.Contains("ColorID"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorID", typeof(string));
+                dr.Columns.Add("ColorID", typeof(string));
             }
             if (!dr.Columns.Contains("PStandard"))
             {
-                DataColumn workD0 = dr.Columns.Add("PStandard", typeof(string));
+                dr.Columns.Add("PStandard", typeof(string));
             }
             if (!dr.Columns.Contains("PType"))
             {
-                DataColumn workD0 = dr.Columns.Add("PType", typeof(string));
+                dr.Columns.Add("PType", typeof(string));
             }
             if (!dr.Columns.Contains("BillCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("BillCode", typeof(string));
+                dr.Columns.Add("BillCode", typeof(string));
             }
             if (!dr.Columns.Contains("BillName"))
             {
-                DataColumn workD0 = dr.Columns.Add("BillName", typeof(string));
+                dr.Columns.Add("BillName", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeID_"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeID_", typeof(string));
+                dr.Columns.Add("BJSTypeID_", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeCode", typeof(string));
+                dr.Columns.Add("BJSTypeCode", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeName"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeName", typeof(string));
+                dr.Columns.Add("BJSTypeName", typeof(string));
             }
             if (!dr.Columns.Contains("EtypeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("EtypeID", typeof(string));
+                dr.Columns.Add("EtypeID", typeof(string));
             }
             if (!dr.Columns.Contains("EUserCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("EUserCode", typeof(string));
+                dr.Columns.Add("EUserCode", typeof(string));
             }
             if (!dr.Columns.Contains("EFullname"))
             {
-                DataColumn workD0 = dr.Columns.Add("EFullname", typeof(string));
+                dr.Columns.Add("EFullname", typeof(string));
             }
             if (!dr.Columns.Contains("Area"))
             {
-                DataColumn workD0 = dr.Columns.Add("Area", typeof(string));
+                dr.Columns.Add("Area", typeof(string));
             }
             if (!dr.Columns.Contains("STtypeId"))
             {
-                DataColumn workD0 = dr.Columns.Add("STtypeId", typeof(string));
+                dr.Columns.Add("STtypeId", typeof(string));
             }
             if (!dr.Columns.Contains("STUserCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("STUserCode", typeof(string));
+                dr.Columns.Add("STUserCode", typeof(string));
             }
             if (!dr.Columns.Contains("STFullName"))
             {
-                DataColumn workD0 = dr.Columns.Add("STFullName", typeof(string));
+                dr.Columns.Add("STFullName", typeof(string));
             }
 
             int countnumber = dr.Rows.Count;//总行数
@@ -449,87 +449,87 @@ namespace BLL.Interface
             //根据查询条件给原datatable增加自列
             if (!dr.Columns.Contains("SizeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeID", typeof(string));
+                dr.Columns.Add("SizeID", typeof(string));
             }
             if (!dr.Columns.Contains("Unit"))
             {
-                DataColumn workD0 = dr.Columns.Add("Unit", typeof(string));
+                dr.Columns.Add("Unit", typeof(string));
             }
             if (!dr.Columns.Contains("SizeName"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeName", typeof(string));
+                dr.Columns.Add("SizeName", typeof(string));
             }
             if (!dr.Columns.Contains("SizeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("SizeID", typeof(string));
+                dr.Columns.Add("SizeID", typeof(string));
             }
             if (!dr.Columns.Contains("ColorName"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorName", typeof(string));
+                dr.Columns.Add("ColorName", typeof(string));
             }
             if (!dr.Columns.Contains("ColorName"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorName", typeof(string));
+                dr.Columns.Add("ColorName", typeof(string));
             }
             if (!dr.Columns.Contains("ColorID"))
             {
-                DataColumn workD0 = dr.Columns.Add("ColorID", typeof(string));
+                dr.Columns.Add("ColorID", typeof(string));
             }
             if (!dr.Columns.Contains("PStandard"))
             {
-                DataColumn workD0 = dr.Columns.Add("PStandard", typeof(string));
+                dr.Columns.Add("PStandard", typeof(string));
             }
             if (!dr.Columns.Contains("PType"))
             {
-                DataColumn workD0 = dr.Columns.Add("PType", typeof(string));
+                dr.Columns.Add("PType", typeof(string));
             }
             if (!dr.Columns.Contains("BillCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("BillCode", typeof(string));
+                dr.Columns.Add("BillCode", typeof(string));
             }
             if (!dr.Columns.Contains("BillName"))
             {
-                DataColumn workD0 = dr.Columns.Add("BillName", typeof(string));
+                dr.Columns.Add("BillName", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeID_"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeID_", typeof(string));
+                dr.Columns.Add("BJSTypeID_", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeCode", typeof(string));
+                dr.Columns.Add("BJSTypeCode", typeof(string));
             }
             if (!dr.Columns.Contains("BJSTypeName"))
             {
-                DataColumn workD0 = dr.Columns.Add("BJSTypeName", typeof(string));
+                dr.Columns.Add("BJSTypeName", typeof(string));
             }
             if (!dr.Columns.Contains("EtypeID"))
             {
-                DataColumn workD0 = dr.Columns.Add("EtypeID", typeof(string));
+                dr.Columns.Add("EtypeID", typeof(string));
             }
             if (!dr.Columns.Contains("EUserCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("EUserCode", typeof(string));
+                dr.Columns.Add("EUserCode", typeof(string));
             }
             if (!dr.Columns.Contains("EFullname"))
             {
-                DataColumn workD0 = dr.Columns.Add("EFullname", typeof(string));
+                dr.Columns.Add("EFullname", typeof(string));
             }
             if (!dr.Columns.Contains("Area"))
             {
-                DataColumn workD0 = dr.Columns.Add("Area", typeof(string));
+                dr.Columns.Add("Area", typeof(string));
             }
             if (!dr.Columns.Contains("STtypeId"))
             {
-                DataColumn workD0 = dr.Columns.Add("STtypeId", typeof(string));
+                dr.Columns.Add("STtypeId", typeof(string));
             }
             if (!dr.Columns.Contains("STUserCode"))
             {
-                DataColumn workD0 = dr.Columns.Add("STUserCode", typeof(string));
+                dr.Columns.Add("STUserCode", typeof(string));
             }
             if (!dr.Columns.Contains("STFullName"))
             {
-                DataColumn workD0 = dr.Columns.Add("STFullName", typeof(string));
+                dr.Columns.Add("STFullName", typeof(string));
             }
 
             int countnumber = dr.Rows.Count;//总行数
@@ -587,27 +587,27 @@ namespace BLL.Interface
 
             if (!dr.Columns.Contains("STFullName"))
             {
-                DataColumn workD0 = dr.Columns.Add("STFullName", typeof (string));
+                dr.Columns.Add("STFullName", typeof (string));
             }
             if (!dr.Columns.Contains("COMMENT"))
             {
-                DataColumn workD0 = dr.Columns.Add("COMMENT", typeof(string));
+                dr.Columns.Add("COMMENT", typeof(string));
             }
             if (!dr.Columns.Contains("InputName3"))
             {
-                DataColumn workD0 = dr.Columns.Add("InputName3", typeof (string));
+                dr.Columns.Add("InputName3", typeof (string));
             }
             if (!dr.Columns.Contains("InputName4"))
             {
-                DataColumn workD0 = dr.Columns.Add("InputName4", typeof(string));
+                dr.Columns.Add("InputName4", typeof(string));
             }
             if (!dr.Columns.Contains("InputNO4"))
             {
-                DataColumn workD0 = dr.Columns.Add("InputNO4", typeof(string));
+                dr.Columns.Add("InputNO4", typeof(string));
             }
             if (!dr.Columns.Contains("InputNO3"))
             {
-                DataColumn workD0 = dr.Columns.Add("InputNO3", typeof(string));
+                dr.Columns.Add("InputNO3", typeof(string));
             }
             int countnumber = dr.Rows.Count;//总行数
 
@@ -696,11 +696,11 @@ namespace BLL.Interface
 
             if (!dr.Columns.Contains("STFullName"))
             {
-                DataColumn workD0 = dr.Columns.Add("STFullName", typeof(string));
+                dr.Columns.Add("STFullName", typeof(string));
             }
             if (!dr.Columns.Contains("COMMENT"))
             {
-                DataColumn workD0 = dr.Columns.Add("COMMENT", typeof(string));
+                dr.Columns.Add("COMMENT", typeof(string));
             }
             int countnumber = dr.Rows.Count;//总行数
 

@@ -49,7 +49,6 @@ namespace BLL.Interface
             }
             for (int i = num3; i < num4; i++)
             {
-                List<GetSaleOrderPTypeSumReport> list2 = list;
                 GetSaleOrderPTypeSumReport item = new GetSaleOrderPTypeSumReport
                 {
                     PTypeID_ = table.Rows[i]["PTypeID_"].ToString().Trim(),
@@ -68,7 +67,7 @@ namespace BLL.Interface
                 // Sonnum holds the t_o_t_a_l column as text, unparsed and copied onto every row of
                 // the page.
                 item.Sonnum = table.Rows[i]["t_o_t_a_l"].ToString().Trim();
-                list2.Add(item);
+                list.Add(item);
             }
             return list;
         }
@@ -109,7 +108,6 @@ namespace BLL.Interface
             }
             for (int i = num3; i < num4; i++)
             {
-                List<GetSaleOrderPTypeDetailReport> list2 = list;
                 GetSaleOrderPTypeDetailReport item = new GetSaleOrderPTypeDetailReport
                 {
                     PTypeID_ = table.Rows[i]["PTypeID_"].ToString().Trim(),
@@ -128,7 +126,7 @@ namespace BLL.Interface
                 item.StockTotal = double.Parse((table.Rows[i]["StockTotal"].ToString().Trim() == "") ? "0" : table.Rows[i]["StockTotal"].ToString().Trim());
                 item.OrderTotal = double.Parse((table.Rows[i]["OrderTotal"].ToString().Trim() == "") ? "0" : table.Rows[i]["OrderTotal"].ToString().Trim());
                 item.CompleteRate = double.Parse((table.Rows[i]["CompleteRate"].ToString().Trim() == "") ? "0" : table.Rows[i]["CompleteRate"].ToString().Trim());
-                list2.Add(item);
+                list.Add(item);
             }
             return list;
         }

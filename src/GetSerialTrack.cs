@@ -81,7 +81,7 @@ namespace BLL.Interface
             //Serial, PUserCode, PFullName, State_, SFullName, BFullName, InKtypeTime, Comment
             if (!table.Columns.Contains("SSFullName"))
             {
-                DataColumn column = table.Columns.Add("SSFullName", typeof(string));
+                table.Columns.Add("SSFullName", typeof(string));
             }
             for (int i = 0; i < count; i++)
             {

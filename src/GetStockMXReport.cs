@@ -33,37 +33,37 @@ namespace BLL.Interface
             // values, so the matching fields come back blank.
             if (!dt.Columns.Contains("DTypeID_Name"))
             {
-                System.Data.DataColumn column1 = dt.Columns.Add("DTypeID_Name", System.Type.GetType("System.String"));
+                dt.Columns.Add("DTypeID_Name", System.Type.GetType("System.String"));
             }
 
             if (!dt.Columns.Contains("BarCode"))
             {
-                System.Data.DataColumn column1 = dt.Columns.Add("BarCode", System.Type.GetType("System.String"));
+                dt.Columns.Add("BarCode", System.Type.GetType("System.String"));
             }
 
             if (!dt.Columns.Contains("AveTotal"))
             {
-                System.Data.DataColumn column1 = dt.Columns.Add("AveTotal", System.Type.GetType("System.String"));
+                dt.Columns.Add("AveTotal", System.Type.GetType("System.String"));
             }
 
             if (!dt.Columns.Contains("Unit_Name"))
             {
-                System.Data.DataColumn column1 = dt.Columns.Add("Unit_Name", System.Type.GetType("System.String"));
+                dt.Columns.Add("Unit_Name", System.Type.GetType("System.String"));
             }
 
             if (!dt.Columns.Contains("RetailPrice"))
             {
-                System.Data.DataColumn column1 = dt.Columns.Add("RetailPrice", System.Type.GetType("System.String"));
+                dt.Columns.Add("RetailPrice", System.Type.GetType("System.String"));
             }
 
             if (!dt.Columns.Contains("ColorID_Name"))
             {
-                System.Data.DataColumn column1 = dt.Columns.Add("ColorID_Name", System.Type.GetType("System.String"));
+                dt.Columns.Add("ColorID_Name", System.Type.GetType("System.String"));
             }
 
             if (!dt.Columns.Contains("Size_Name"))
             {
-                System.Data.DataColumn column1 = dt.Columns.Add("Size_Name", System.Type.GetType("System.String"));  //Size_Name
+                dt.Columns.Add("Size_Name", System.Type.GetType("System.String"));  //Size_Name
             }
             int count = dt.Rows.Count;//当前搜索出来的数量
             // CountNub must be a numeric string. Otherwise int.Parse throws before any paging

@@ -1552,7 +1552,7 @@ namespace BLL.Interface
 
                     // Columns.Add throws DuplicateNameException if the table already has a
                     // BillName column, so the adapter result must not contain one.
-                    System.Data.DataColumn BillTypeName = dt.Columns.Add("BillName", typeof(string));
+                    dt.Columns.Add("BillName", typeof(string));
                     foreach (DataRow dr in dt.Rows)
                     {
                         // Code comparison is exact and case-sensitive. Within the listed editions

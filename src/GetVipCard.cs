@@ -497,7 +497,6 @@ namespace BLL.Interface
             List<GetGetBillCode> getGetBillCode = new List<GetGetBillCode>();
 
             BasePhoneInterface pif = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
-            string billtypeid = Billtype.GetBillTypeid(BillType, EditionName);
 
 
             // Starts as an empty table, so if the call throws, the loop adds nothing and one entry

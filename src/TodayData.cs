@@ -228,7 +228,6 @@ namespace BLL.Interface
             for (int i = 0; i < nub; i++)
             {
                 System.Collections.Generic.List<TodayData.ATypeList> ATypeList = new System.Collections.Generic.List<TodayData.ATypeList>();
-                TodayData.ATypeList AtypeOrderModel = new ATypeList();
                 volueName = dt.Rows[i]["ktypeid"].ToString().Trim();
                 BillDate = dt.Rows[i]["BillDate"].ToString().Trim();
                 // Restarts at 0 for each row, so a branch with no matching accounts gets SumTotal

@@ -20,7 +20,6 @@ namespace BLL.Interface
         public string images(string EditionName, string DbName, string ptypeid)
         {
             DBUtility.PhoneInterface.BasePhoneInterface bazz = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
-            DataTable dt = new DataTable();
             return bazz.images(DbName, ptypeid);
         }
 

@@ -163,7 +163,7 @@ namespace DBUtility.PhoneInterface
                 }
                 else if (text != "")
                 {
-                    p.SetValue(model, p.PropertyType == typeof(DateTime) ? (object)DateTime.Parse(text, CultureInfo.InvariantCulture) : Convert.ChangeType(text, p.PropertyType, CultureInfo.InvariantCulture));
+                    p.SetValue(model, p.PropertyType == typeof(DateTime) ? DateTime.Parse(text, CultureInfo.InvariantCulture) : Convert.ChangeType(text, p.PropertyType, CultureInfo.InvariantCulture));
                 }
             }
             return model;
