@@ -161,11 +161,11 @@ namespace BLL.Interface
                     // in the Endtime property.
                     if (dt.Rows[n]["endtime"] != null && !"".Equals(dt.Rows[n]["endtime"].ToString(), StringComparison.OrdinalIgnoreCase))
                     {
-                        model.Endtime = (dt.Rows[n]["endtime"].ToString());
+                        model.Endtime = dt.Rows[n]["endtime"].ToString();
                     }
                     else
                     {
-                        model.Endtime = ("");
+                        model.Endtime = "";
                     }
                     if (dt.Rows[n]["Address"] != null && !"".Equals(dt.Rows[n]["Address"].ToString(), StringComparison.OrdinalIgnoreCase))
                     {

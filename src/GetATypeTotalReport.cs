@@ -76,8 +76,8 @@ namespace BLL.Interface
                 // For page 2 and later, both bounds are 20*page - 2. Page 2 reads rows 18 to 37
                 // and page 3 reads rows 38 to 57, so it picks up right after page 1's rows 0 to
                 // 17.
-                RowBegin = ((20 * (RowedBegin - 1)) - 1) - 1;
-                RowEnd = ((20 * RowedBegin) - 1) - 1;
+                RowBegin = 20 * (RowedBegin - 1) - 1 - 1;
+                RowEnd = 20 * RowedBegin - 1 - 1;
             }
 
             // If the page starts past the data, an empty list comes back instead of an exception.
@@ -158,8 +158,8 @@ namespace BLL.Interface
             {
                 // This uses the same page bounds as GetList. Page 1 is rows 0 to 17, and page n is
                 // rows 20n-22 up to but not including 20n-2.
-                RowBegin = ((20 * (RowedBegin - 1)) - 1) - 1;
-                RowEnd = ((20 * RowedBegin) - 1) - 1;
+                RowBegin = 20 * (RowedBegin - 1) - 1 - 1;
+                RowEnd = 20 * RowedBegin - 1 - 1;
             }
             if (RowBegin > rowCount)
             {

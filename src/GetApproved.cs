@@ -361,7 +361,7 @@ namespace BLL.Interface
                // Some editions return no Comment column. Adding an empty one lets the mappings
                // below read row["Comment"] without throwing, and they get DBNull, which becomes an
                // empty string.
-               if(!(dt.Columns.Contains("Comment")))
+               if (!dt.Columns.Contains("Comment"))
             {
                 dt.Columns.Add("Comment", typeof(System.String));
             }
@@ -589,7 +589,7 @@ namespace BLL.Interface
             int length = dt.Rows.Count;
             // This adds an empty Comment column when the data layer omits it, so the row mappings
             // can index it safely.
-            if (!(dt.Columns.Contains("Comment")))
+            if (!dt.Columns.Contains("Comment"))
             {
                 dt.Columns.Add("Comment", typeof(System.String));
             }

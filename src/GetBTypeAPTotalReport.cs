@@ -53,7 +53,7 @@ namespace BLL.Interface
                 // page 2 covers rows 18 to 37 (start 20*1-2, end 20*2-2), and page 3 covers rows
                 // 38 to 57.
                 startNum = 20 * (curpage - 1) - 1 - 1;
-                endNum = 20 * (curpage) - 1 - 1;
+                endNum = 20 * curpage - 1 - 1;
             }
             // When startNum equals datacount, this test is false, but the loop below runs zero
             // times, so the result is also an empty list.
@@ -122,7 +122,7 @@ namespace BLL.Interface
             else
             {
                 startNum = 20 * (curpage - 1) - 1 - 1;
-                endNum = 20 * (curpage) - 1 - 1;
+                endNum = 20 * curpage - 1 - 1;
             }
             if (startNum > datacount)
             {

@@ -142,8 +142,8 @@ namespace BLL.Interface
             }
             else
             {
-                firstid = (20 * (countid - 1) - 1) - 1;
-                lastid = (20 * countid - 1) - 1;
+                firstid = 20 * (countid - 1) - 1 - 1;
+                lastid = 20 * countid - 1 - 1;
             }
             // A page starting past the last row returns an empty list, not an error.
             if (firstid > datacount)
@@ -244,8 +244,8 @@ namespace BLL.Interface
             }
             else
             {
-                firstid = (20 * (countid - 1) - 1) - 1;
-                lastid = (20 * countid - 1) - 1;
+                firstid = 20 * (countid - 1) - 1 - 1;
+                lastid = 20 * countid - 1 - 1;
             }
             // An out-of-range page returns an empty list.
             if (firstid > datacount)

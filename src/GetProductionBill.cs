@@ -62,8 +62,8 @@ namespace BLL.Interface
                 // For page 2, firstid = 20*1-1-1 = 18 and lastid = 20*2-1-1 = 38, so rows 18 to 37
                 // are read (20 rows). Page 3 reads rows 38 to 57. Each later page starts where the
                 // previous one stopped.
-                firstid = (20 * (countid - 1) - 1) - 1;
-                lastid = (20 * countid - 1) - 1;
+                firstid = 20 * (countid - 1) - 1 - 1;
+                lastid = 20 * countid - 1 - 1;
             }
             // A start past the end gives an empty list. When firstid equals datacount, the loop
             // below runs zero times, so the result is also empty.

@@ -44,8 +44,8 @@ namespace BLL.Interface
             }
             else
             {
-                firstid = (20 * (countid - 1) - 1) - 1;
-                lastid = (20 * countid - 1) - 1;
+                firstid = 20 * (countid - 1) - 1 - 1;
+                lastid = 20 * countid - 1 - 1;
             }
 
             // A start beyond the row count gives an empty list. A start equal to the row count

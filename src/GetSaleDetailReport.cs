@@ -136,12 +136,12 @@ namespace BLL.Interface
             if (count == 1)
             {
                 oneNumber = 0;
-                twoNumber = 19 - 1;
+                twoNumber = 18;
             }
             else
             {
-                oneNumber = (20) * (count - 1) - 1 - 1;
-                twoNumber = (20) * count - 1 - 1;
+                oneNumber = 20 * (count - 1) - 1 - 1;
+                twoNumber = 20 * count - 1 - 1;
             }
             // A start equal to the row count passes this check but leaves the loop empty. A page
             // number of 0 or less gives negative bounds and also returns an empty list.
@@ -271,12 +271,12 @@ namespace BLL.Interface
             if (count == 1)
             {
                 oneNumber = 0;
-                twoNumber = 19 - 1;
+                twoNumber = 18;
             }
             else
             {
-                oneNumber = (20) * (count - 1) - 1 - 1;
-                twoNumber = (20) * count - 1 - 1;
+                oneNumber = 20 * (count - 1) - 1 - 1;
+                twoNumber = 20 * count - 1 - 1;
             }
             if (oneNumber > countnumber)
             {
@@ -406,12 +406,12 @@ namespace BLL.Interface
             if (count == 1)
             {
                 oneNumber = 0;
-                twoNumber = 19 - 1;
+                twoNumber = 18;
             }
             else
             {
-                oneNumber = (20) * (count - 1) - 1 - 1;
-                twoNumber = (20) * count - 1 - 1;
+                oneNumber = 20 * (count - 1) - 1 - 1;
+                twoNumber = 20 * count - 1 - 1;
             }
             if (oneNumber > countnumber)
             {
@@ -542,12 +542,12 @@ namespace BLL.Interface
             if (count == 1)
             {
                 oneNumber = 0;
-                twoNumber = 19 - 1;
+                twoNumber = 18;
             }
             else
             {
-                oneNumber = (20) * (count - 1) - 1 - 1;
-                twoNumber = (20) * count - 1 - 1;
+                oneNumber = 20 * (count - 1) - 1 - 1;
+                twoNumber = 20 * count - 1 - 1;
             }
             if (oneNumber > countnumber)
             {
@@ -619,12 +619,12 @@ namespace BLL.Interface
             if (count == 1)
             {
                 oneNumber = 0;
-                twoNumber = 19 - 1;
+                twoNumber = 18;
             }
             else
             {
-                oneNumber = (20) * (count - 1) - 1 - 1;
-                twoNumber = (20) * count - 1 - 1;
+                oneNumber = 20 * (count - 1) - 1 - 1;
+                twoNumber = 20 * count - 1 - 1;
             }
             if (oneNumber > countnumber)
             {
@@ -712,7 +712,7 @@ namespace BLL.Interface
             if (count == 1)
             {
                 oneNumber = 0;
-                twoNumber = 19 - 1;
+                twoNumber = 18;
             }
             else
             {

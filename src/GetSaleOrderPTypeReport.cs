@@ -32,8 +32,8 @@ namespace BLL.Interface
             }
             else
             {
-                num3 = ((20 * (num2 - 1)) - 1) - 1;
-                num4 = ((20 * num2) - 1) - 1;
+                num3 = 20 * (num2 - 1) - 1 - 1;
+                num4 = 20 * num2 - 1 - 1;
             }
             // A start beyond the row count gives an empty page. A start equal to the count also
             // gives one, because the loop does not run.
@@ -94,8 +94,8 @@ namespace BLL.Interface
             }
             else
             {
-                num3 = ((20 * (num2 - 1)) - 1) - 1;
-                num4 = ((20 * num2) - 1) - 1;
+                num3 = 20 * (num2 - 1) - 1 - 1;
+                num4 = 20 * num2 - 1 - 1;
             }
             // An empty list is returned when the page starts past the end of the table.
             if (num3 > count)

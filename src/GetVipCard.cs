@@ -77,7 +77,7 @@ namespace BLL.Interface
                     fromRow = 0;
                     // Page 1 is rows 0 to 17, since toRow is exclusive in the loop below, so page
                     // 2 starts at row 18.
-                    toRow = 19 - 1;
+                    toRow = 18;
                 }
                 else
                 {
@@ -108,19 +108,19 @@ namespace BLL.Interface
             {
                 // A row whose state is not 0, 1, 2 or 4 gets an empty name.
                 string CardStateName = "";
-                if ((dt.Rows[i]["CardState"].ToString() == "0"))
+                if (dt.Rows[i]["CardState"].ToString() == "0")
                 {
                     CardStateName = "正常";
                 }
-                else if ((dt.Rows[i]["CardState"].ToString() == "1"))
+                else if (dt.Rows[i]["CardState"].ToString() == "1")
                 {
                     CardStateName = "挂失";
                 }
-                else if ((dt.Rows[i]["CardState"].ToString() == "2"))
+                else if (dt.Rows[i]["CardState"].ToString() == "2")
                 {
                     CardStateName = "退卡";
                 }
-                else if ((dt.Rows[i]["CardState"].ToString() == "4"))
+                else if (dt.Rows[i]["CardState"].ToString() == "4")
                 {
                     CardStateName = "休眠";
                 }
@@ -186,7 +186,7 @@ namespace BLL.Interface
                 if (countNub == 1)
                 {
                     fromRow = 0;
-                    toRow = 19 - 1;
+                    toRow = 18;
                 }
                 else
                 {
@@ -269,7 +269,7 @@ namespace BLL.Interface
                 if (countNub == 1)
                 {
                     fromRow = 0;
-                    toRow = 19 - 1;
+                    toRow = 18;
                 }
                 else
                 {
@@ -330,7 +330,7 @@ namespace BLL.Interface
                 if (countNub == 1)
                 {
                     fromRow = 0;
-                    toRow = 19 - 1;
+                    toRow = 18;
                 }
                 else
                 {
@@ -370,19 +370,19 @@ namespace BLL.Interface
             string CardStateName = "";
             for (int i = fromRow; i < toRow; i++)
             {
-                if ((dt.Rows[i]["CardState"].ToString() == "0"))
+                if (dt.Rows[i]["CardState"].ToString() == "0")
                 {
                     CardStateName = "正常";
                 }
-                else if ((dt.Rows[i]["CardState"].ToString() == "1"))
+                else if (dt.Rows[i]["CardState"].ToString() == "1")
                 {
                     CardStateName = "挂失";
                 }
-                else if ((dt.Rows[i]["CardState"].ToString() == "2"))
+                else if (dt.Rows[i]["CardState"].ToString() == "2")
                 {
                     CardStateName = "退卡";
                 }
-                else if ((dt.Rows[i]["CardState"].ToString() == "4"))
+                else if (dt.Rows[i]["CardState"].ToString() == "4")
                 {
                     CardStateName = "休眠";
                 }
@@ -442,7 +442,7 @@ namespace BLL.Interface
                 if (countNub == 1)
                 {
                     fromRow = 0;
-                    toRow = 19 - 1;
+                    toRow = 18;
                 }
                 else
                 {

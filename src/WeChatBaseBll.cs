@@ -50,8 +50,8 @@ namespace BLL.Interface
                     }
                     else
                     {
-                        n = ((20 * (pageCount - 1)) - 1) - 1;
-                        m = (20 * pageCount) - 1 - 1;
+                        n = 20 * (pageCount - 1) - 1 - 1;
+                        m = 20 * pageCount - 1 - 1;
                     }
                     // A start index past the row count gives an empty page. A start equal to the
                     // count also gives an empty page, because the loop below does not run.
@@ -103,8 +103,8 @@ namespace BLL.Interface
                 }
                 else
                 {
-                    n = ((20 * (pageCount - 1)) - 1) - 1;
-                    m = (20 * pageCount) - 1 - 1;
+                    n = 20 * (pageCount - 1) - 1 - 1;
+                    m = 20 * pageCount - 1 - 1;
                 }
                 if (n > count)
                 {
@@ -157,8 +157,8 @@ namespace BLL.Interface
                 }
                 else
                 {
-                    n = ((20 * (pageCount - 1)) - 1) - 1;
-                    m = (20 * pageCount) - 1 - 1;
+                    n = 20 * (pageCount - 1) - 1 - 1;
+                    m = 20 * pageCount - 1 - 1;
                 }
                 if (n > count)
                 {
@@ -209,8 +209,8 @@ namespace BLL.Interface
                 }
                 else
                 {
-                    n = ((20 * (pageCount - 1)) - 1) - 1;
-                    m = (20 * pageCount) - 1 - 1;
+                    n = 20 * (pageCount - 1) - 1 - 1;
+                    m = 20 * pageCount - 1 - 1;
                 }
                 if (n > count)
                 {
@@ -262,8 +262,8 @@ namespace BLL.Interface
                 }
                 else
                 {
-                    n = ((20 * (pageCount - 1)) - 1) - 1;
-                    m = (20 * pageCount) - 1 - 1;
+                    n = 20 * (pageCount - 1) - 1 - 1;
+                    m = 20 * pageCount - 1 - 1;
                 }
                 if (n > count)
                 {
@@ -340,8 +340,8 @@ namespace BLL.Interface
                 }
                 else
                 {
-                    n = ((20 * (pageCount - 1)) - 1) - 1;
-                    m = (20 * pageCount) - 1 - 1;
+                    n = 20 * (pageCount - 1) - 1 - 1;
+                    m = 20 * pageCount - 1 - 1;
                 }
                 if (n > count)
                 {
