@@ -23,24 +23,24 @@ namespace BLL.Interface
         {
             List<Belrator_PtypeImages> modelnum = new List<Belrator_PtypeImages>();
             DataTable ds = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName).GetPtypeImages(DbName, Ptypeid);
-            int ii = ds.Rows.Count;
-            int cc = int.Parse(CountNub);
-            int p, o;
-            // Rows taken are [p, o). Page 1 covers rows 0..17. Page 2 gives p=18, o=38, so rows
-            // 18..37; page 3 gives rows 38..57.
-            if (cc == 1)
+            int count = ds.Rows.Count;
+            int pageNo = int.Parse(CountNub);
+            int start, end;
+            // Rows taken are [start, end). Page 1 covers rows 0..17. Page 2 gives start=18, end=38,
+            // so rows 18..37; page 3 gives rows 38..57.
+            if (pageNo == 1)
             {
-                p = 0;
-                o = 18;
+                start = 0;
+                end = 18;
             }
             else
             {
-                p = 20 * (cc - 1) - 1 - 1;
-                o = 20 * cc - 1 - 1;
+                start = 20 * (pageNo - 1) - 1 - 1;
+                end = 20 * pageNo - 1 - 1;
             }
-            // When p equals the row count the loop below runs zero times, so the result is also
-            // empty.
-            if (p > ii)
+            // When start equals the row count the loop below runs zero times, so the result is
+            // also empty.
+            if (start > count)
             {
                 return modelnum;
             }
@@ -48,11 +48,11 @@ namespace BLL.Interface
             {
                 // Clamps the end so the last page stops at the final row instead of indexing past
                 // it.
-                if (o > ii)
+                if (end > count)
                 {
-                    o = ii;
+                    end = count;
                 }
-                for (int i = p; i < o; i++)
+                for (int i = start; i < end; i++)
                 {
                     // Deleted rows are skipped but still count toward the page range, so a page
                     // can hold fewer entries.

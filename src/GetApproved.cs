@@ -201,10 +201,10 @@ namespace BLL.Interface
                         // These editions take the date from the server clock when the list is
                         // built, not from the row. So every entry in one call shares one
                         // timestamp, in the server's current culture format.
-                        string sdsd = DateTime.Now.ToString();
+                        string now = DateTime.Now.ToString();
                         MXlist.Add(new Split()
                         {
-                            BillDate = sdsd, //日期
+                            BillDate = now, //日期
                             FullName = dt.Rows[i]["FullName"].ToString().Trim()//开单人
                         });
                         break;
@@ -306,13 +306,13 @@ namespace BLL.Interface
         {
             DBUtility.PhoneInterface.BasePhoneInterface BasePhoneInter = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(editionname);
 
-            string Returnbolls = DBUtility.Billtype.GetBillTypeid(BillIndexType, editionname);
-            if (string.IsNullOrEmpty(Returnbolls.Trim()))
+            string billTypeId = DBUtility.Billtype.GetBillTypeid(BillIndexType, editionname);
+            if (string.IsNullOrEmpty(billTypeId.Trim()))
             {
-                Returnbolls = BillIndexType;
+                billTypeId = BillIndexType;
             }
            
-            return BasePhoneInter.GetReview(DbName, STypeID_,OperatorId, nBillID, AudStat, AudExplain, Returnbolls, strReturnBillCode);
+            return BasePhoneInter.GetReview(DbName, STypeID_,OperatorId, nBillID, AudStat, AudExplain, billTypeId, strReturnBillCode);
         }
 
         /// <summary>
@@ -794,17 +794,17 @@ namespace BLL.Interface
                     case DBUtility.PhoneInterfaceConst.Xianyang:
                     case DBUtility.PhoneInterfaceConst.Jlkm:
 
-                        string Ss = "";
+                        string billTypeName = "";
                         // Unlike IsNoApproved, these editions use the single-argument bill type
                         // lookup here, so BillIndexType is not consulted.
-                        Ss = DBUtility.Billtype.GetBillType(editionname, dt.Rows[i]["BillType"].ToString().Trim());
+                        billTypeName = DBUtility.Billtype.GetBillType(editionname, dt.Rows[i]["BillType"].ToString().Trim());
                     
                         MXlist.Add(new Approved()
                             {
                                 BillNumberID = dt.Rows[i]["BillNumberID"].ToString().Trim(),//单号
                                 BillDate = dt.Rows[i]["BillDate"].ToString().Trim(), //日期
                                 BillCode = dt.Rows[i]["BillCode"].ToString().Trim(),
-                                BillType = Ss,
+                                BillType = billTypeName,
                                 Totalmoney = dt.Rows[i]["Totalmoney"].ToString().Trim(),//总额
                                 DealBTypeId = dt.Rows[i]["BType"].ToString().Trim(),//客户
                                 Btypeid = dt.Rows[i]["Comment"].ToString().Trim(),

@@ -191,18 +191,17 @@ namespace BLL.Interface
             List<BusinessBillReport> listItem = new List<BusinessBillReport>();
 
             DataTable dt1 = new DataTable();
-            // If the lookup gives null or blank, Convert.ToString yields an empty string and the
-            // caller's BillTypeID is used as it was passed.
-            string aa = Billtype.GetBillTypeid(BillTypeID, EditionName);
-            if (Convert.ToString(aa).Trim().Equals(""))
+            // If the lookup gives a blank code, the caller's BillTypeID is used as it was passed.
+            string billTypeId = Billtype.GetBillTypeid(BillTypeID, EditionName);
+            if (billTypeId.Trim().Equals(""))
             {
-                aa = BillTypeID;
+                billTypeId = BillTypeID;
             }
 
 
             // Copy gives a separate table, so the columns added and values written below change
             // only this copy, not the table returned by the interface.
-            dt1 = Billtype.GetBillTypeName(EditionName, basePhoneInterface.GetBusinessBillReport(DbName, sortid, IsBusiness, aa, BillNumberID).Copy());
+            dt1 = Billtype.GetBillTypeName(EditionName, basePhoneInterface.GetBusinessBillReport(DbName, sortid, IsBusiness, billTypeId, BillNumberID).Copy());
 
             // Each column read further down is added if the query did not supply it, so the
             // indexer cannot fail for that name. An added column is null in every row, and

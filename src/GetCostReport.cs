@@ -28,7 +28,7 @@ namespace BLL.Interface
         public List<GetCostReport.GetCostReportt> GetList(string DbName, string editionname, string STypeid, string StartTime, string EndTime, string Etypeid_, string ATypeID_, string CountNub, string loginid)
         {
             DBUtility.PhoneInterface.BasePhoneInterface k = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(editionname);
-            List<GetCostReport.GetCostReportt> GetCostReportt = new List<GetCostReport.GetCostReportt>();
+            List<GetCostReport.GetCostReportt> list = new List<GetCostReport.GetCostReportt>();
             DataTable dt = new DataTable();
             // Copy detaches the rows from the table the data layer returned, so the paging below
             // works on its own copy.
@@ -57,7 +57,7 @@ namespace BLL.Interface
             // the loop below also adds nothing.
             if (Num > count)
             {
-                return GetCostReportt;
+                return list;
             }
             else
             {
@@ -68,7 +68,7 @@ namespace BLL.Interface
                 }
                 for (int j = Num; j < Total; j++)
                 {
-                    GetCostReportt.Add(new GetCostReport.GetCostReportt
+                    list.Add(new GetCostReport.GetCostReportt
                     {
                         ATypeID_ = dt.Rows[j]["ATypeID_"].ToString().Trim(),
                         UserCode =  dt.Rows[j]["Usercode"].ToString().Trim(),
@@ -78,7 +78,7 @@ namespace BLL.Interface
                       Total =  dt.Rows[j]["Total"].ToString().Trim(),
                     });;
                 }
-                return GetCostReportt;
+                return list;
             }
 
         }

@@ -29,7 +29,7 @@ namespace BLL.Interface
              string PTypeID_, string ETypeID, string BTypeID_, string KTypeID_, string CountNub, string UserId, int j, string PNum, string BNum, string KNum, string ENum, string DbName)
         {
             DBUtility.PhoneInterface.BasePhoneInterface k = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
-            List<GetEmployeeSale.GetEmployeeSalee> UserClient = new List<GetEmployeeSale.GetEmployeeSalee>();
+            List<GetEmployeeSale.GetEmployeeSalee> list = new List<GetEmployeeSale.GetEmployeeSalee>();
             DataTable dt = new DataTable();
             // The three empty strings, the trailing empty string and j are passed straight through
             // to the edition's data layer.
@@ -66,7 +66,7 @@ namespace BLL.Interface
             // the loop below also adds nothing.
             if (Num > count)
             {
-                return UserClient;
+                return list;
             }
             else
             {
@@ -77,7 +77,7 @@ namespace BLL.Interface
                 }
                 for (int i = Num; i < Total; i++)
                 {
-                    UserClient.Add(new GetEmployeeSale.GetEmployeeSalee
+                    list.Add(new GetEmployeeSale.GetEmployeeSalee
                     {
                         ETypeID_ =  dt.Rows[i]["ETypeID_"].ToString().Trim(), ParentId = dt.Rows[i]["ParID_"].ToString().Trim(), Sonnum = dt.Rows[i]["Sonnum"].ToString().Trim(),
                         ETypeCode = dt.Rows[i]["ETypeCode"].ToString().Trim(),
@@ -89,7 +89,7 @@ namespace BLL.Interface
                         MTotal = dt.Rows[i]["busmTotal"].ToString().Trim(),
                     });
                 }
-                return UserClient;
+                return list;
             }
 
         }

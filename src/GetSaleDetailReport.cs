@@ -24,13 +24,13 @@ namespace BLL.Interface
         public List<SaleDetailReport> GetList(string EditionName, string sortid, string stypeid_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string CountNub, string UserId, string PNum, string BNum, string ENum, string DbName, int NotZreo)
         {
             //创建和某个基类的新实例，而该实例的类型是运行时确定的
-            BasePhoneInterface tmp = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            BasePhoneInterface phoneInterface = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             List<SaleDetailReport> list = new List<SaleDetailReport>();
             //获取数据集
             DataTable dr = new DataTable();
             // Which data-layer implementation answers is chosen at run time from EditionName. The
             // returned table's column set can differ between editions.
-            dr = tmp.GetSaleDetailReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), NotZreo);
+            dr = phoneInterface.GetSaleDetailReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), NotZreo);
             //根据查询条件给原datatable增加自列
             if (!dr.Columns.Contains("SizeID"))
             {
@@ -173,12 +173,12 @@ namespace BLL.Interface
         public List<SaleDetailReport> GetlxList(string EditionName, string sortid, string stypeid_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string CountNub, string UserId, string PNum, string BNum,string DbName)
         {
             //创建和某个基类的新实例，而该实例的类型是运行时确定的
-            BasePhoneInterface tmp = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            BasePhoneInterface phoneInterface = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             List<SaleDetailReport> list = new List<SaleDetailReport>();
             //获取数据集
             DataTable dr = new DataTable();
             // This query takes no NotZreo argument, unlike GetList.
-            dr = tmp.GetSaleDetaillxReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875));
+            dr = phoneInterface.GetSaleDetaillxReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875));
             //根据查询条件给原datatable增加自列
             if (!dr.Columns.Contains("SizeID"))
             {
@@ -303,13 +303,13 @@ namespace BLL.Interface
         public List<SaleDetailReport> GetFZList(string EditionName, string sortid, string stypeid_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string CountNub, string UserId, string PNum, string BNum, string ENum, string DbName)
         {
             //创建和某个基类的新实例，而该实例的类型是运行时确定的
-            BasePhoneInterface tmp = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            BasePhoneInterface phoneInterface = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             List<SaleDetailReport> list = new List<SaleDetailReport>();
             //获取数据集
             DataTable dr = new DataTable();
             // This is the clothing-edition query. Its table may lack Unit, so Unit is ensured here
             // as well.
-            dr = tmp.GetFZSaleDetailReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875));
+            dr = phoneInterface.GetFZSaleDetailReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875));
             //根据查询条件给原datatable增加自列
             if (!dr.Columns.Contains("SizeID"))
             {
@@ -439,13 +439,13 @@ namespace BLL.Interface
         public List<SaleDetailReport> GetFZlxList(string EditionName, string sortid, string stypeid_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string CountNub, string UserId, string PNum, string BNum, string ENum, string DbName)
         {
             //创建和某个基类的新实例，而该实例的类型是运行时确定的
-            BasePhoneInterface tmp = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            BasePhoneInterface phoneInterface = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             List<SaleDetailReport> list = new List<SaleDetailReport>();
             //获取数据集
             DataTable dr = new DataTable();
             // This method follows the same steps as GetFZList but uses a different data-layer
             // query. Its column needs are the same.
-            dr = tmp.GetFZSaleDetaillxReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875));
+            dr = phoneInterface.GetFZSaleDetaillxReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875), EmbeddedStringTable.ReadString(875));
             //根据查询条件给原datatable增加自列
             if (!dr.Columns.Contains("SizeID"))
             {
@@ -573,7 +573,7 @@ namespace BLL.Interface
         public List<yaohuoSaleDetailReport> GetFZFZGetBillCourse(string EditionName, string BeginDate, string EndDate, string State, string EtypeID_, string BillCode, string KtypeID_, string KtypeID2_, string PtypeID_, string SaveBeginDate, string SaveEnddate, string CountNub, string LoginID, string StypeID_, string DbName)
         {
             //创建和某个基类的新实例，而该实例的类型是运行时确定的
-            BasePhoneInterface tmp = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            BasePhoneInterface phoneInterface = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
 
             //创建返回的列表
             List<yaohuoSaleDetailReport> list = new List<yaohuoSaleDetailReport>();
@@ -581,7 +581,7 @@ namespace BLL.Interface
             DataTable dr = new DataTable();
             // This query returns bill headers. Only the name, comment and fields 3 and 4 are
             // ensured. Every other column read below must come from the data layer.
-            dr = tmp.GetFZFZGetBillCourse(DbName, BeginDate, EndDate, State, EtypeID_, BillCode, KtypeID_, KtypeID2_,
+            dr = phoneInterface.GetFZFZGetBillCourse(DbName, BeginDate, EndDate, State, EtypeID_, BillCode, KtypeID_, KtypeID2_,
                 PtypeID_, SaveBeginDate, SaveEnddate, LoginID, StypeID_);
             //根据查询条件给原datatable增加自列
 
@@ -680,7 +680,7 @@ namespace BLL.Interface
         public List<yaohuodetailSaleDetailReport> GetFZFZGetBillCourseDetail(string EditionName, string Vchcode, string CountNub, string DbName)
         {
             //创建和某个基类的新实例，而该实例的类型是运行时确定的
-            BasePhoneInterface tmp = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            BasePhoneInterface phoneInterface = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
 
             //创建返回的列表
             List<yaohuodetailSaleDetailReport> list = new List<yaohuodetailSaleDetailReport>();
@@ -688,7 +688,7 @@ namespace BLL.Interface
             DataTable dr_= new DataTable();
             // The lines of the bill identified by Vchcode are fetched here. The table is paged
             // like the other reports, with the same 18-row first page.
-            dr_ = tmp.GetFZFZGetBillCourseDetail(DbName, Vchcode);
+            dr_ = phoneInterface.GetFZFZGetBillCourseDetail(DbName, Vchcode);
             // Columns are added to a copy so that the table returned by the data layer is left
             // unchanged.
             DataTable dr = dr_.Copy();

@@ -19,35 +19,34 @@ namespace BLL.Interface
             DataTable table = new DataTable();
             table = phoneInterfaceVersion.GetSaleOrderPTypeSumReport(DbName, LoginID, BeginDate, EndDate, JHBeginDate, JHEndDate, STypeID_, KTypeID_, BTypeID_, ETypeID_, PTypeID_, CountNub, NotZreo, j).Copy();
             int count = table.Rows.Count;
-            int num2 = CountNub;
-            int num3;
-            int num4;
+            int startRow;
+            int endRow;
             // Page 1 covers rows 0 to 17, which is 18 rows. Page n starts at 20(n-1)-2 and stops
             // before 20n-2, so page 2 is rows 18 to 37 and page 3 is rows 38 to 57. The pages are
             // contiguous with no gap or overlap.
-            if (num2 == 1)
+            if (CountNub == 1)
             {
-                num3 =0;
-                num4 = 18;
+                startRow = 0;
+                endRow = 18;
             }
             else
             {
-                num3 = 20 * (num2 - 1) - 1 - 1;
-                num4 = 20 * num2 - 1 - 1;
+                startRow = 20 * (CountNub - 1) - 1 - 1;
+                endRow = 20 * CountNub - 1 - 1;
             }
             // A start beyond the row count gives an empty page. A start equal to the count also
             // gives one, because the loop does not run.
-            if (num3 > count)
+            if (startRow > count)
             {
                 return list;
             }
             // Clamping the end lets the last page hold fewer rows, e.g. 25 rows on page 2 gives
             // rows 18 to 24.
-            if (num4 > count)
+            if (endRow > count)
             {
-                num4 = count;
+                endRow = count;
             }
-            for (int i = num3; i < num4; i++)
+            for (int i = startRow; i < endRow; i++)
             {
                 GetSaleOrderPTypeSumReport item = new GetSaleOrderPTypeSumReport
                 {
@@ -83,30 +82,29 @@ namespace BLL.Interface
             DataTable table = new DataTable();
             table = phoneInterfaceVersion.GetSaleOrderPTypeDetailReport(DbName, LoginID, BeginDate, EndDate, JHBeginDate, JHEndDate, STypeID_, KTypeID_, BTypeID_, ETypeID_, PTypeID_, CountNub, NotZreo, j).Copy();
             int count = table.Rows.Count;
-            int num2 = CountNub;
-            int num3;
-            int num4;
+            int startRow;
+            int endRow;
             // Page 1 is 18 rows. Later pages are 20 rows each, and page 2 starts at row 18.
-            if (num2 == 1)
+            if (CountNub == 1)
             {
-                num3 = 0;
-                num4 = 18;
+                startRow = 0;
+                endRow = 18;
             }
             else
             {
-                num3 = 20 * (num2 - 1) - 1 - 1;
-                num4 = 20 * num2 - 1 - 1;
+                startRow = 20 * (CountNub - 1) - 1 - 1;
+                endRow = 20 * CountNub - 1 - 1;
             }
             // An empty list is returned when the page starts past the end of the table.
-            if (num3 > count)
+            if (startRow > count)
             {
                 return list;
             }
-            if (num4 > count)
+            if (endRow > count)
             {
-                num4 = count;
+                endRow = count;
             }
-            for (int i = num3; i < num4; i++)
+            for (int i = startRow; i < endRow; i++)
             {
                 GetSaleOrderPTypeDetailReport item = new GetSaleOrderPTypeDetailReport
                 {

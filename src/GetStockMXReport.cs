@@ -20,7 +20,7 @@ namespace BLL.Interface
         public List<StockMXReport> GetList(string EditionName, string DbName, string KTypeID_,
            string PTypeID_, string ColorID, string SizeID, int j,string CountNub,string LoginID,string PNum,string KNum,int NotZreo,string STypeID_)
         {
-            List<StockMXReport> B_u = new List<StockMXReport>();
+            List<StockMXReport> list = new List<StockMXReport>();
             DBUtility.PhoneInterface.BasePhoneInterface pif = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             DataTable dt = new DataTable();
             // Which query runs depends on EditionName, because each edition returns its own
@@ -104,7 +104,7 @@ namespace BLL.Interface
                     // Columns outside the added set, such as PTypeID_Name, ParID_, why_n,
                     // ColorID_, Size_, Stock_Qty and Total, must come from the report itself. A
                     // missing one throws here.
-                    B_u.Add(new StockMXReport
+                    list.Add(new StockMXReport
                     {
                         PTypeID_ = dt.Rows[i]["PTypeID_Name"].ToString().Trim(),
                         ParID_ = dt.Rows[i]["ParID_"].ToString().Trim(),
@@ -123,7 +123,7 @@ namespace BLL.Interface
                         Total = dt.Rows[i]["Total"].ToString().Trim(),
                     });
                 }
-                return B_u;
+                return list;
             }
         }
 

@@ -20,7 +20,7 @@ namespace BLL.Interface
         /// </summary>
         public List<VipCard> GetList(string DbName, string EditionName, string VipCardCode, string VipCardName, string VipCardPhone, string BeginDate, string EndDate, string STypeID_, string CardType, string CardZT, string CountNub)
         {
-            List<VipCard> __VipCard = new List<VipCard>();
+            List<VipCard> vipCards = new List<VipCard>();
             BasePhoneInterface pif = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             DataTable dt = pif.GetVipCard(DbName, VipCardCode, VipCardName, VipCardPhone, BeginDate, EndDate, STypeID_, CardType, CardZT);
             int Count = dt.Rows.Count;
@@ -90,7 +90,7 @@ namespace BLL.Interface
                 // an empty list too, because the loop body never runs.
                 if (fromRow > Count)
                 {
-                    return __VipCard;
+                    return vipCards;
                 }
                 // Clamp the end so the last page stops at the final row and never indexes past it.
                 if (toRow > Count)
@@ -155,9 +155,9 @@ namespace BLL.Interface
                 vipCard.Discount = dt.Rows[i]["Discount"].ToString().Trim();
                 vipCard.STypeID_ = dt.Rows[i]["STypeID_"].ToString().Trim();
                 vipCard.STypeName = dt.Rows[i]["STypeName"].ToString().Trim();
-                __VipCard.Add(vipCard);
+                vipCards.Add(vipCard);
             }
-            return __VipCard;
+            return vipCards;
         }
 
         /// <summary>

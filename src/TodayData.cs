@@ -43,11 +43,11 @@ namespace BLL.Interface
         public System.Collections.Generic.List<TodayData.TodayDatas> TodayyData(string DbName, string editionname, string stypeid, string StartTime, string EndTime)
         {
             System.Collections.Generic.List<TodayData.TodayDatas> List = new System.Collections.Generic.List<TodayData.TodayDatas>();
-            DBUtility.PhoneInterface.BasePhoneInterface bazz = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(editionname);
+            DBUtility.PhoneInterface.BasePhoneInterface phoneInterface = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(editionname);
             DataTable dt = new DataTable();
             // Copy works on a detached table, so adding columns below leaves the data layer's
             // table unchanged.
-            dt = bazz.TodayDataa(DbName, stypeid, StartTime, EndTime).Copy();
+            dt = phoneInterface.TodayDataa(DbName, stypeid, StartTime, EndTime).Copy();
             // Optional columns are added empty when the edition's query does not return them, so
             // the row reads below get "" instead of throwing. Columns read below without such a
             // guard must always be present.
@@ -165,13 +165,13 @@ namespace BLL.Interface
         public System.Collections.Generic.List<TodayData.TodayDatafz> GetListFZ(string DbName, string editionname, string stypeid, string StartTime, string EndTime, string Type, string LoginID)
         {
             System.Collections.Generic.List<TodayData.TodayDatafz> List = new System.Collections.Generic.List<TodayData.TodayDatafz>();
-            DBUtility.PhoneInterface.BasePhoneInterface bazz = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(editionname);
+            DBUtility.PhoneInterface.BasePhoneInterface phoneInterface = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(editionname);
             DataTable dt = new DataTable();
             DataTable atypDt = new DataTable();
             DataTable atypQtyDt = new DataTable();
             // Copy detaches dt so the guard columns below can be added without touching the data
             // layer's table.
-            dt = bazz.GetListFZ(DbName, editionname, stypeid, StartTime, EndTime, Type, LoginID, out atypQtyDt, out atypDt).Copy();
+            dt = phoneInterface.GetListFZ(DbName, editionname, stypeid, StartTime, EndTime, Type, LoginID, out atypQtyDt, out atypDt).Copy();
             // Guarded columns default to empty strings. The return columns read later must come
             // from the query.
             if (!dt.Columns.Contains("KtypeName"))

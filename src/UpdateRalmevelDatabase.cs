@@ -19,8 +19,8 @@ namespace BLL.Interface
         /// <param name="EditionName">版本类型</param>
         public string images(string EditionName, string DbName, string ptypeid)
         {
-            DBUtility.PhoneInterface.BasePhoneInterface bazz = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
-            return bazz.images(DbName, ptypeid);
+            DBUtility.PhoneInterface.BasePhoneInterface phoneInterface = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            return phoneInterface.images(DbName, ptypeid);
         }
 
         /// <summary>

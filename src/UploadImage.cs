@@ -84,9 +84,9 @@ namespace BLL.Interface
         public List<GetPhotoListData> GetPhotoList(string EditionName, string DbName, string bdate, string edate, string imagetype, string userid, string btypeid, string sortid, string CountNub)
         {
             List<GetPhotoListData> List = new List<GetPhotoListData>();
-            DBUtility.PhoneInterface.BasePhoneInterface bazz = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            DBUtility.PhoneInterface.BasePhoneInterface phoneInterface = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             DataTable dt = new DataTable();
-            dt = bazz.GetPhotoList(DbName, bdate, edate, imagetype, userid, btypeid, sortid);
+            dt = phoneInterface.GetPhotoList(DbName, bdate, edate, imagetype, userid, btypeid, sortid);
             int dtrow = dt.Rows.Count;
             int startNub = 0;
             int endNub = 0;
