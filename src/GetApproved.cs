@@ -749,8 +749,8 @@ namespace BLL.Interface
                     case DBUtility.PhoneInterfaceConst.ZHXTY:
                     case DBUtility.PhoneInterfaceConst.Cqyks:
                     case DBUtility.PhoneInterfaceConst.Wsw:
-                            string SW;
-                            SW = DBUtility.Billtype.GetBillType(editionname, dt.Rows[i]["BillType"].ToString().Trim());
+                            string billType;
+                            billType = DBUtility.Billtype.GetBillType(editionname, dt.Rows[i]["BillType"].ToString().Trim());
                             string AudType = "";
                             // This is the same audit type label mapping as in IsNoApproved. Values
                             // other than "1" and "2" give an empty label.
@@ -773,7 +773,7 @@ namespace BLL.Interface
                                 BillNumberID = dt.Rows[i]["BillNumberID"].ToString().Trim(),//单号
                                 BillDate = dt.Rows[i]["BillDate"].ToString().Trim(), //日期
                                 BillCode = dt.Rows[i]["BillCode"].ToString().Trim(),
-                                BillType = SW,
+                                BillType = billType,
                                 Totalmoney = dt.Rows[i]["Totalmoney"].ToString().Trim(),//总额
                                 ETypeId = dt.Rows[i]["InvestName"].ToString().Trim(),//开单人
                                 DealBTypeId = dt.Rows[i]["BType"].ToString().Trim(),//客户

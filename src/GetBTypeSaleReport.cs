@@ -67,35 +67,35 @@ namespace BLL.Interface
             }
 
             // Throws FormatException when CountNub is not a whole number.
-            int Conunds = int.Parse(CountNub);
-            int i, w;
+            int pageNo = int.Parse(CountNub);
+            int startRow, endRow;
             // Page 1 is rows 0 to 17 (18 rows). Later pages hold 20 rows each: page 2 starts at
             // 20*1-2 = 18 and stops before 38, page 3 covers 38 to 57. The pages meet with no gap
             // or overlap, so the first page's size and this formula must change together.
-            if (Conunds == 1)
+            if (pageNo == 1)
             {
-                i = 0;
-                w = 18;
+                startRow = 0;
+                endRow = 18;
             }
             else
             {
-                i = 20 * (Conunds - 1) - 1 - 1;
-                w = 20 * Conunds - 1 - 1;
+                startRow = 20 * (pageNo - 1) - 1 - 1;
+                endRow = 20 * pageNo - 1 - 1;
             }
 
             // A start past the end returns an empty list. A start equal to Count falls through,
             // and the loop adds nothing.
-            if (i > Count)
+            if (startRow > Count)
             {
                 return list;
             }
             // Clamping the end lets the last page hold fewer rows than a full page.
-            if (w > Count)
+            if (endRow > Count)
             {
-                w = Count;
+                endRow = Count;
             }
 
-            for (int p = i; p < w; p++)
+            for (int p = startRow; p < endRow; p++)
             {
                 // Every field is trimmed text. Null cells become empty strings, so callers get no
                 // numeric types or nulls.

@@ -33,40 +33,40 @@ namespace BLL.Interface
             int Count = DTable.Rows.Count;
 
             // Throws FormatException when CountNub is not a whole number.
-            int Conunds = int.Parse(CountNub);
+            int pageNo = int.Parse(CountNub);
 
-            int i;
-            int w;
+            int startRow;
+            int endRow;
             // Same paging as the sales report. Page 1 is rows 0 to 17. Page n is rows 20n-22 to
             // 20n-3, so page 2 is rows 18 to 37. Keep both reports in step so the phone pages them
             // alike.
-            if (Conunds == 1)
+            if (pageNo == 1)
             {
-                i = 0;
-                w = 18;
+                startRow = 0;
+                endRow = 18;
             }
             else
             {
-                i = 20 * (Conunds - 1) - 1 - 1;
-                w = 20 * Conunds - 1 - 1;
+                startRow = 20 * (pageNo - 1) - 1 - 1;
+                endRow = 20 * pageNo - 1 - 1;
             }
 
             // A start past the row count gives an empty page. A start equal to it also ends empty
             // because the loop does not run.
-            if (i > Count)
+            if (startRow > Count)
             {
                 return List;
             }
             // A short last page is cut at the row count.
-            if (w > Count)
+            if (endRow > Count)
             {
-                w = Count;
+                endRow = Count;
             }
             // StartTime is built from the Date column, so Date and StartTime show the same moment
             // in two formats. An empty date or end time stays empty. Any other text goes through
             // DateTime.Parse with the current culture and throws if it cannot be read. Longitude
             // is read from y1 and Latitude from x1.
-            for (int p = i; p < w; p++)
+            for (int p = startRow; p < endRow; p++)
             {
                 List.Add(new GetTableByDataa
                 {
