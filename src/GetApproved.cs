@@ -350,7 +350,7 @@ namespace BLL.Interface
                 // This is a reference comparison between the incoming string and the shared
                 // empty-table object. It is true only when the very same object was passed in. In
                 // that case the filter falls back to an empty bill type.
-                if ((object)BillTypeID == (object)DBUtility.ConstObject.DTablenull)
+                if ((object)BillTypeID == DBUtility.ConstObject.DTablenull)
                 { BillTypeID = ""; }
                 BILLTYPE = BillTypeID;
             }
@@ -581,7 +581,7 @@ namespace BLL.Interface
             {
                 // This is the same reference check against the shared empty-table object as in
                 // IsNoApproved.
-                if ((object)BillTypeID == (object)DBUtility.ConstObject.DTablenull)
+                if ((object)BillTypeID == DBUtility.ConstObject.DTablenull)
                 { BillTypeID = ""; }
                 BILLTYPE = BillTypeID;
             }
